@@ -1,0 +1,34 @@
+using DataServerCommon;
+using DataServerResources;
+using System;
+using System.Linq;
+using System.Xml.Schema;
+
+namespace RenvatecDataImporter
+{
+    /// <summary>
+    /// Renvatec dmo loader class
+    /// </summary>
+    internal class RenvatecDmoLoader : RenvatecDataLoader
+    {
+        /// <summary>
+        /// Load data
+        /// </summary>
+        /// <param name="data">Data</param>
+        /// <returns>Renvatec data node</returns>
+        public override RenvatecDataNode loadData(object data)
+        {
+            throw new Exception(DataServerResources.Properties.LogStrings.DataServerNotImplemented);
+        }
+
+        /// <summary>
+        /// Load data from file
+        /// </summary>
+        /// <param name="fileName">File name</param>
+        /// <returns>Renvatec data node</returns>
+        public override RenvatecDataNode loadDataFromFile(string fileName)
+        {
+            throw new Exception(DataServerResources.Properties.LogStrings.DataServerNotImplemented);
+        }
+    }
+}
