@@ -890,12 +890,6 @@ namespace DataServerResources.Properties {
             }
         }
         
-        public static string Name {
-            get {
-                return ResourceManager.GetString("Name", resourceCulture);
-            }
-        }
-        
         public static string NoCycleDataFound {
             get {
                 return ResourceManager.GetString("NoCycleDataFound", resourceCulture);
@@ -935,12 +929,6 @@ namespace DataServerResources.Properties {
         public static string RankedStatisticsSingleError {
             get {
                 return ResourceManager.GetString("RankedStatisticsSingleError", resourceCulture);
-            }
-        }
-        
-        public static string ReflectedType {
-            get {
-                return ResourceManager.GetString("ReflectedType", resourceCulture);
             }
         }
         
