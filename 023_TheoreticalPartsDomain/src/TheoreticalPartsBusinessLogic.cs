@@ -9,7 +9,6 @@ using System.Reflection;
 using System.Runtime.Serialization;
 using System.Text;
 using System.Xml;
-using TheoreticalPartsDataLayer;
 
 namespace TheoreticalPartsDomain
 {

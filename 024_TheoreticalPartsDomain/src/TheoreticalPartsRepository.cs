@@ -5,6 +5,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+// The entities live in TheoreticalPartsDomain; the qualified names below use this alias.
+using TheoreticalPartsDomainObjects = TheoreticalPartsDomain;
 
 
 namespace TheoreticalPartsDomain

@@ -8,7 +8,7 @@ using Telerik.OpenAccess.Metadata;
 
 namespace TheoreticalPartsDomain
 {
-	public class TheoreticalPartsContext : OpenAccessContext, ITheoreticalPartsContextUnitOfWork
+	public class TheoreticalPartsContext : OpenAccessContext, ITheoreticalPartsContextUnitOfWork, ITheoreticalPartsContext
 	{
 		private static string connectionStringName = @"Oracle";
 		/// <summary>
