@@ -429,6 +429,9 @@ CREATE TABLE IF NOT EXISTS VERSIONS (
   DATE_MODIFIED DATETIME(6),
   MODIFIED_BY TEXT
 );
+-- The version row that getVersion reads; a new database starts at the first release.
+INSERT INTO VERSIONS (DATASERVER_VERSION, DATABASE_VERSION, DATE_CREATED, CREATED_BY)
+  SELECT '1.0', '1.0', NOW(), 'schema.sql' FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM VERSIONS);
 
 -- Q-DAS style tables of the Pulse sensor hubs (020): TEIL = hub, MERKMAL = sensor, WERTEVAR = reading,
 -- EG_AEND = versions of a sensor's tolerance bands

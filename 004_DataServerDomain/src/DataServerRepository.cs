@@ -1,7 +1,6 @@
 #region Imports 
 
 using System;
-using DataServerDomainObjects;
 using System.Linq.Expressions;
 
 using DataServerCommon;

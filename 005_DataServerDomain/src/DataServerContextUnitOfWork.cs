@@ -3,7 +3,7 @@ using Telerik.OpenAccess;
 
 namespace DataServerDomain
 {
-	public partial class DataServerContext : IUnitOfWork
+	public partial class DataServerContext : IUnitOfWork, IDataServerContext
 	{
 		/// <summary>
 		/// Explicit interface members forward to the base context so that code holding only an
