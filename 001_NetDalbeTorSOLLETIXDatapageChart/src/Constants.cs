@@ -14,6 +14,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
         TruePosition,
         Elliptical,
         Rectangular,
+        Circle = TruePosition,
     }
 
     /// <summary>

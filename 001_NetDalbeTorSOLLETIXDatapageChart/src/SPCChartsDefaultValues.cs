@@ -36,7 +36,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
    /// </summary>
    public class HorizontalLine:DPLine
     {
-       public HorizontalLine(double value, double thickness, Color color, string axisLabel, string tipOnLegend, bool isDashed = false)
+       public HorizontalLine(double value, double thickness, Color color, string axisLabel, string tipOnLegend = null, bool isDashed = false)
        {
            Thickness = thickness;
            Value = value;

@@ -29,7 +29,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
         #endregion
 
         #region Constructors
-        public SPCIndividualChartHandler(SPCChartsHandler.CoordinateInfo info)
+        public SPCIndividualChartHandler(CoordinateInfo info)
             : base(info)
         {
         }

@@ -37,16 +37,16 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
             bool calculateSubgorups = false;
             switch (DBHandler.SPCCalculationParameters.Current.ControlChartsParams.RegIndChartType.Value)
             {
-                case SPCChartData.CHART_TYPE.NA:
-                case SPCChartData.CHART_TYPE.XmrMedian:
+                case INDChartType.XMR:
+                case INDChartType.XMR_2:
                     calculateSubgorups = true;
                     break;
-                case SPCChartData.CHART_TYPE.XmrMean:
+                case INDChartType.XMR_3:
                     // Calculate subgroup mean. Subgorup size is 3
                     subgroupSize = 3;
                     calculateSubgorups = true;
                     break;
-                case SPCChartData.CHART_TYPE.ImrChart:
+                case INDChartType.XR:
                     // No need to calculate subgroup mean. Total mean will be calculated later.
                     break;
             }

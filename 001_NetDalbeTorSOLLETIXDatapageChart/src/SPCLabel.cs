@@ -17,7 +17,11 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
         {
             SingleCanvas,
             SplitedUpperCanvas,
-            SplitedLowerCanvas
+            SplitedLowerCanvas,
+            UpperHalf = SplitedUpperCanvas,
+            UPPERHALF = SplitedUpperCanvas,
+            LowerHalf = SplitedLowerCanvas,
+            LOWERHALF = SplitedLowerCanvas
         }
 
         #endregion

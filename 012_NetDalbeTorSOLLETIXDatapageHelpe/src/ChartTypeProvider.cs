@@ -24,7 +24,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
 
         private static ICollection<SPCChartType> GetDefaultCadChartTypeList()
         {
-            ICollection<SPCChartType> chartTypeList = DPApplication.ChartTypeList.Where(p => (p.ChartTypeArea == ChartTypeArea.CADReview || p.ChartTypeArea == ChartTypeArea.Both) ).Select(p => p.ChartType).ToList();
+            ICollection<SPCChartType> chartTypeList = DPApplication.ChartTypeList.Where(p => (p.ChartTypeArea == ChartTypeArea.CadReport || p.ChartTypeArea == ChartTypeArea.Both) ).Select(p => p.ChartType).ToList();
             chartTypeList.Add(SPCChartType.DefaultChart);
             return chartTypeList;
         }

@@ -65,6 +65,8 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
         WeekToWeek = 1,
         OneYear = 2,
         MultiYear = 3,
+        Currently = 4,
+        Daily = DayToDay,
     }
 
     public enum RFTApplyToEnum
@@ -74,6 +76,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
         /// </summary>
         First = 0,
         Last = 1,
+        Parts = 2,
     }
 
     public enum DataReportHeaderTypes

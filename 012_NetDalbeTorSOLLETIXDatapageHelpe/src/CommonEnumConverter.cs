@@ -114,13 +114,16 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
     public enum ChartHeaderMode
     {
         Normal = 0,
-        NoChartTypeDisplay = 1
+        NoChartTypeDisplay = 1,
+        AUTO = Normal
     }
 
     public enum ColorLineMode
     {
         VWMode = 0,
-        DimensionColorMode = 1
+        DimensionColorMode = 1,
+        Line = 2,
+        Zone = 3
     }
 
     public enum AxisOrientation
@@ -230,7 +233,8 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
         CalculationStyle = 1,
         TraceDefinition = 2,
         GeneralOption = 3,
-        AssemblyQualifiedRateChart=4
+        AssemblyQualifiedRateChart=4,
+        VariableSet = 5
     }
 
     public enum ChartStyle
@@ -298,6 +302,9 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
         OnColumn = 0,
         OnTopOfColumn = 1,
         OnLabelsArea = 2,
+        UpOfColumn = OnColumn,
+        AboveColumn = OnTopOfColumn,
+        BelowColumn = OnLabelsArea,
     }
 
     public enum OutConditions
@@ -311,6 +318,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
     {
         Parameters = 0,
         Traces = 1,
+        Statistics = 2,
     }
 
     public enum EnumExcelContent
@@ -559,6 +567,16 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
         ColumnChart,
         LineChart,
         AssemblyQualifiedRateChart,
+        // Names the chart handlers use: the slots of the multi chart, and the chart families of
+        // the control-rule tests.
+        SPCNOCHART,
+        SPCXBARCHART,
+        SPCRANGECHART,
+        SPCHISTOCHART,
+        SPCSIGMACHART,
+        SubGroupChart = SubgroupChart,
+        enmAverageAndRange = SubgroupChart,
+        enmIndividualOrMatrix = IndividualChart,
     }
 
     public enum INDChartType
@@ -568,6 +586,11 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
         /// </summary>
         XMR = -1, XMR_2 = 0, XMR_3,
         XR,
+        XrPr_PR,
+        // Names the chart handlers use for the same kinds.
+        MOVING_RANGE = XMR_2,
+        SUBGROUP = XMR_3,
+        INDIVIDUAL = XR,
     }
 
     public enum SUBChartType
@@ -575,6 +598,18 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
         XBarR = 0,
         XBarS,
         XTildeR,
+        XT_S,
+        XT_SD,
+        // Names the chart handlers use for the same kinds.
+        MeanChart = XBarR,
+        XBAR_R = XBarR,
+        SigmaChart = XBarS,
+        XBAR_S = XBarS,
+        SIGMA = XBarS,
+        GordonProchownikChart = XBarS,
+        MedianChart = XTildeR,
+        MEDIAN = XTildeR,
+        LottAssaressonChart = XTildeR,
     }
 
     public enum SplittedParts
@@ -641,7 +676,9 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
         DataPageStats = 13,
         WebReportServiceSetting = 14,
         SettingsEditor = 15,
-        RuleManager = 16
+        RuleManager = 16,
+        BasicRail = 17,
+        DatapageMobileSPC = 18
     }
 
     public enum DPDatabaseType

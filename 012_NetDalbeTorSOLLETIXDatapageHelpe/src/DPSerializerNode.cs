@@ -87,7 +87,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
 
         public void Dispose()
         {
-            if (_serializer.Mode == DPSerializerMode.Save && _parentNode != null)
+            if (_serializer.Mode == DPSerializeMode.Save && _parentNode != null)
             {
                 _parentNode._currentElement.Add(_currentElement);
             }
@@ -670,7 +670,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
             }
         }
 
-        public void SaveData_Int(string xName, int xValue, int defaultValue)
+        public void SaveData_Int(string xName, int xValue, int defaultValue = 0)
         {
             if (xValue != defaultValue)
             {
@@ -678,7 +678,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
             }
         }
 
-        public void SaveData_Double(string xName, Double xValue, Double defaultValue)
+        public void SaveData_Double(string xName, Double xValue, Double defaultValue = 0)
         {
             if (!Object.Equals(xValue, defaultValue))
             {
@@ -694,7 +694,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
             }
         }
 
-        public void SaveData_Boolean(string xName, Boolean xValue, Boolean defaultValue)
+        public void SaveData_Boolean(string xName, Boolean xValue, Boolean defaultValue = false)
         {
             if (!Object.Equals(xValue, defaultValue))
             {
@@ -1023,7 +1023,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
             }
         }
 
-        public Double LoadData_Double(string xName, Double defaultValue)
+        public Double LoadData_Double(string xName, Double defaultValue = 0)
         {
             try
             {

@@ -197,19 +197,11 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
 
                             Value = (T)(object)DPApplication.ToDouble(regValue.ToString());
                         }
-                        else if (type == typeof(FontWeight))
+                        else
                         {
-                            // Value types with no branch here, such as long, are left at their
-                            // current value.
-                            Value = (T)(new FontWeightConverter()).ConvertFromString(regValue.ToString());
-                        }
-                        else if (type == typeof(FontStyle))
-                        {
-                            Value = (T)(new FontStyleConverter()).ConvertFromString(regValue.ToString());
-                        }
-                        else if (type == typeof(Color))
-                        {
-                            Value = (T)(ColorConverter.ConvertFromString(regValue.ToString()));
+                            // The WPF types are read in LoadMediaValue, so that Load itself runs
+                            // where WPF is not installed.
+                            LoadMediaValue(type, regValue);
                         }
                     }
                     else if (type.IsClass)
@@ -249,13 +241,9 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
                                 // survive a reload.
                                 Value = (T)(object)regValue.ToString().Trim();
                             }
-                            else if (type == typeof(System.Windows.Media.Brush))
+                            else
                             {
-                                Value = (T)new BrushConverter().ConvertFromString(regValue.ToString().Trim());
-                            }
-                            else if (type == typeof(System.Windows.Media.FontFamily))
-                            {
-                                Value = (T)new FontFamilyConverter().ConvertFromString(regValue.ToString().Trim());
+                                LoadMediaValue(type, regValue);
                             }
                         }
                     }
@@ -283,6 +271,32 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
             {
                 ExceptionHandler.ThrowException(ex);
             }
+        }
+
+        private void LoadMediaValue(Type type, object regValue)
+        {
+                        if (type == typeof(FontWeight))
+                        {
+                            // Value types with no branch here, such as long, are left at their
+                            // current value.
+                            Value = (T)(new FontWeightConverter()).ConvertFromString(regValue.ToString());
+                        }
+                        else if (type == typeof(FontStyle))
+                        {
+                            Value = (T)(new FontStyleConverter()).ConvertFromString(regValue.ToString());
+                        }
+                        else if (type == typeof(Color))
+                        {
+                            Value = (T)(ColorConverter.ConvertFromString(regValue.ToString()));
+                        }
+                            else if (type == typeof(System.Windows.Media.Brush))
+                            {
+                                Value = (T)new BrushConverter().ConvertFromString(regValue.ToString().Trim());
+                            }
+                            else if (type == typeof(System.Windows.Media.FontFamily))
+                            {
+                                Value = (T)new FontFamilyConverter().ConvertFromString(regValue.ToString().Trim());
+                            }
         }
 
         // for set binding value to default value
