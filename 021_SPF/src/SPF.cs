@@ -51,7 +51,7 @@ namespace SPF
             }
         }
 
-        public SPFMMSAdapter.SPFMMSAdapter spfLogin(String serverHost, String serverSite, String userName, String userPassword)
+        public SPFMMSAdapter spfLogin(String serverHost, String serverSite, String userName, String userPassword)
         {
             var fullNameSpace = MethodBase.GetCurrentMethod().ReflectedType;
 
@@ -65,7 +65,7 @@ namespace SPF
             {
                 // The returned adapter holds the signed-in session; the caller owns it and passes
                 // its login user to the other calls.
-                SPFMMSAdapter.SPFMMSAdapter adaptor = this.spfHelper.spfLogin(serverHost, serverSite, userName, userPassword);
+                SPFMMSAdapter adaptor = this.spfHelper.spfLogin(serverHost, serverSite, userName, userPassword);
                 logger.LogExit(methodName);
                 return adaptor;
             }
@@ -192,7 +192,7 @@ namespace SPF
                 throw;
             }
         }
-        internal SPFMMSAdapter.SPFMMSAdapter spfLogin(String serverHost, String serverSite, String userName, String userPassword)
+        internal SPFMMSAdapter spfLogin(String serverHost, String serverSite, String userName, String userPassword)
         {
             var fullNameSpace = MethodBase.GetCurrentMethod().ReflectedType;
 
@@ -206,7 +206,7 @@ namespace SPF
                 logger.LogEnter(methodName);
                 // Each call builds a new adapter and signs in again; nothing is cached, so two
                 // logins give two independent sessions.
-                SPFMMSAdapter.SPFMMSAdapter adapter = new SPFMMSAdapter.SPFMMSAdapter("RENVATECTool");
+                SPFMMSAdapter adapter = new SPFMMSAdapter("MMSTool");
                 // Both timeouts are passed as strings of milliseconds: "3600000" is 3,600,000 ms,
                 // i.e. one hour, so long uploads and submits are not cut off before the service
                 // replies.

@@ -37,6 +37,7 @@ public enum RENVATECUserRoles
     PowerUser = 1,
     StandardUser = 2,
     Operator = 3,
-
+    BSC = 4,
+    Viewer = 5,
     Unknown = 100
 }

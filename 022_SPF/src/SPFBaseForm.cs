@@ -4,7 +4,6 @@ using System.IO;
 
 using SPF.Client.Schema.Interface;
 
-using PCDMISMMSApplicationModule;
 
 public class SPFBaseForm : Form
 {

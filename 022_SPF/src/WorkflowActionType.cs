@@ -11,5 +11,6 @@ public enum WorkflowActionType
     RejectWorkflow,
     SignOffStep,
     TerminateWorkflow,
-    ReassignStep
+    ReassignStep,
+    SaveStepChangesOnly
 }

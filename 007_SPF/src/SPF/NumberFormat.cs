@@ -30,6 +30,8 @@ namespace SPF
         /// Leading and trailing signs, a decimal point and an exponent are always allowed. Group
         /// separators are accepted only when pblnAllowThousands is true.
         /// </summary>
+        public static NumberStyles NumberStyles => get_NumberStyles();
+
         public static NumberStyles get_NumberStyles(bool pblnAllowThousands = true)
         {
             var result = NumberStyles.AllowLeadingSign | NumberStyles.AllowTrailingSign | NumberStyles.AllowDecimalPoint | NumberStyles.AllowExponent;

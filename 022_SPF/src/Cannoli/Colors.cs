@@ -22,14 +22,14 @@ namespace Cannoli
         const string DarkTextDepth1 = "White";
         const string DarkTextDepth2 = "0xFF9B9B9B";
         const string DarkTextDepth3 = "0xFF9B9B9B";
-        static RENVATEC.RENVATECSettings _settings;
+        static global::RENVATECSettings _settings;
         static Dictionary<string, string> _theme = null;
 
-        private static RENVATEC.RENVATECSettings Settings
+        private static global::RENVATECSettings Settings
         {
             get
             {
-                return _settings ?? (_settings = new RENVATEC.RENVATECSettings());
+                return _settings ?? (_settings = new global::RENVATECSettings());
             }
         }
 

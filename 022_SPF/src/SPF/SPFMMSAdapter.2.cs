@@ -5,7 +5,7 @@ using SPF.Client.Schema.Collection;
 using SPF.Client.Schema.Converter;
 using SPF.Client.Schema.Interface;
 using SPF.Client.Schema.Model;
-using SPF.Client.Schema.Utilities;
+using static SPF.Client.Schema.Utilities;
 using System.Windows.Forms;
 using System.Xml.XPath;
 using System.Xml.Xsl;

@@ -22,7 +22,7 @@ namespace BELVATEC.Utilities
 		public static string PackFileToString(System.IO.FileInfo pobjFilePath, bool pblnDeleteSourceFile)
 		{
 			string text = BELVATEC.Utilities.FileUtilities.CompressFileToTempDir(pobjFilePath.FullName, pblnDeleteSourceFile);
-			BELVATEC.Diagnostics.Tracing.Info(BELVATEC.Diagnostics.TracingTypes.General, "Reading the file content into a Byte array");
+			SPF.Diagnostics.Tracing.Info(SPF.Diagnostics.TracingTypes.General, "Reading the file content into a Byte array");
 			System.IO.FileStream fileStream = System.IO.File.OpenRead(text);
 			byte[] inArray = new byte[checked((int)(fileStream.Length - 1L) + 1)];
 			fileStream.Read(inArray, 0, checked((int)fileStream.Length));
@@ -82,7 +82,7 @@ namespace BELVATEC.Utilities
 		}
 		public static void CompressFile(string pstrUnCompressedFileSourcePath, string pstrCompressedFileTargetPath, bool pblnDeleteSourceFile)
 		{
-			BELVATEC.Diagnostics.Tracing.Info(BELVATEC.Diagnostics.TracingTypes.Core, string.Concat(new string[]
+			SPF.Diagnostics.Tracing.Info(SPF.Diagnostics.TracingTypes.Core, string.Concat(new string[]
 			{
 				"Compressing '",
 				pstrUnCompressedFileSourcePath,
@@ -92,7 +92,7 @@ namespace BELVATEC.Utilities
 			}));
 			if (!System.IO.File.Exists(pstrUnCompressedFileSourcePath))
 			{
-				BELVATEC.Diagnostics.Tracing.Info(BELVATEC.Diagnostics.TracingTypes.Core, "File not found " + pstrUnCompressedFileSourcePath);
+				SPF.Diagnostics.Tracing.Info(SPF.Diagnostics.TracingTypes.Core, "File not found " + pstrUnCompressedFileSourcePath);
 				throw new BELVATEC.Common.BELVATECException(6715, 1806, new string[] { pstrUnCompressedFileSourcePath });
 			}
 			if (System.IO.File.Exists(pstrCompressedFileTargetPath))
@@ -109,19 +109,19 @@ namespace BELVATEC.Utilities
 			byte[] array = null;
 			if (BELVATEC.Utilities.FileUtilities.IsFileCompressed(pstrUnCompressedFileSourcePath))
 			{
-				BELVATEC.Diagnostics.Tracing.Info(BELVATEC.Diagnostics.TracingTypes.Core, "Source file is already compressed, copying source file to target path.");
+				SPF.Diagnostics.Tracing.Info(SPF.Diagnostics.TracingTypes.Core, "Source file is already compressed, copying source file to target path.");
 				System.IO.File.Copy(pstrUnCompressedFileSourcePath, pstrCompressedFileTargetPath);
 				return;
 			}
 			try
 			{
-				BELVATEC.Diagnostics.Tracing.Info(BELVATEC.Diagnostics.TracingTypes.Core, "Opening the file stream ('" + pstrUnCompressedFileSourcePath + "').");
+				SPF.Diagnostics.Tracing.Info(SPF.Diagnostics.TracingTypes.Core, "Opening the file stream ('" + pstrUnCompressedFileSourcePath + "').");
 				fileStream = System.IO.File.OpenRead(pstrUnCompressedFileSourcePath);
 				int num = checked((int)fileStream.Length);
 				string tempFileName = System.IO.Path.GetTempFileName();
 				fileStream2 = new System.IO.FileStream(tempFileName, System.IO.FileMode.Create);
 				stream = new System.IO.Compression.GZipStream(fileStream2, System.IO.Compression.CompressionMode.Compress, true);
-				BELVATEC.Diagnostics.Tracing.Info(BELVATEC.Diagnostics.TracingTypes.Core, "Compressing the file stream.");
+				SPF.Diagnostics.Tracing.Info(SPF.Diagnostics.TracingTypes.Core, "Compressing the file stream.");
 				int num3;
 				for (int num2 = 0; num2 < num; num2 += num3)
 				{
@@ -150,13 +150,13 @@ namespace BELVATEC.Utilities
 					{
 						System.IO.File.Delete(tempFileName);
 					}
-					BELVATEC.Diagnostics.Tracing.Info(BELVATEC.Diagnostics.TracingTypes.Core, "Could not compress the file efficiently, copying the source file to the target path.");
+					SPF.Diagnostics.Tracing.Info(SPF.Diagnostics.TracingTypes.Core, "Could not compress the file efficiently, copying the source file to the target path.");
 					System.IO.File.Copy(pstrUnCompressedFileSourcePath, pstrCompressedFileTargetPath);
 				}
 				else
 				{
 					double num5 = Microsoft.VisualBasic.CompilerServices.Conversions.ToDouble(Microsoft.VisualBasic.Interaction.IIf(num != 0, (double)num4 / (double)num, 1));
-					BELVATEC.Diagnostics.Tracing.Info(BELVATEC.Diagnostics.TracingTypes.Core, string.Concat(new string[]
+					SPF.Diagnostics.Tracing.Info(SPF.Diagnostics.TracingTypes.Core, string.Concat(new string[]
 					{
 						"File compressed. Original size: ",
 						Microsoft.VisualBasic.CompilerServices.Conversions.ToString(num),
@@ -166,7 +166,7 @@ namespace BELVATEC.Utilities
 						checked((int)Math.Round(unchecked(100.0 - num5 * 100.0))).ToString("G"),
 						"% decrease)."
 					}));
-					BELVATEC.Diagnostics.Tracing.Info(BELVATEC.Diagnostics.TracingTypes.Core, "Adding the file header.");
+					SPF.Diagnostics.Tracing.Info(SPF.Diagnostics.TracingTypes.Core, "Adding the file header.");
 					System.Collections.SortedList sortedList = new System.Collections.SortedList();
 					fileStream2.Position = 0L;
 					sortedList.Add("1", BELVATEC.Utilities.FileUtilities.CreateCRCHash(fileStream2));
@@ -195,7 +195,7 @@ namespace BELVATEC.Utilities
 					enumerator = null;
 					text = "#HEADER_START#" + text + "#HEADER_END#";
 					byte[] bytes = System.Text.Encoding.ASCII.GetBytes(text);
-					BELVATEC.Diagnostics.Tracing.Info(BELVATEC.Diagnostics.TracingTypes.Core, "Writing the compressed stream to '" + pstrCompressedFileTargetPath + "'.");
+					SPF.Diagnostics.Tracing.Info(SPF.Diagnostics.TracingTypes.Core, "Writing the compressed stream to '" + pstrCompressedFileTargetPath + "'.");
 					fileStream = new System.IO.FileStream(pstrCompressedFileTargetPath, System.IO.FileMode.Create);
 					fileStream.Write(bytes, 0, bytes.Length);
 					int num6;
@@ -224,7 +224,7 @@ namespace BELVATEC.Utilities
 				}
 				if (pblnDeleteSourceFile)
 				{
-					BELVATEC.Diagnostics.Tracing.Info(BELVATEC.Diagnostics.TracingTypes.Core, "Deleting source file (" + pstrUnCompressedFileSourcePath + ").");
+					SPF.Diagnostics.Tracing.Info(SPF.Diagnostics.TracingTypes.Core, "Deleting source file (" + pstrUnCompressedFileSourcePath + ").");
 					System.IO.File.Delete(pstrUnCompressedFileSourcePath);
 				}
 			}
@@ -235,7 +235,7 @@ namespace BELVATEC.Utilities
 			}
 			finally
 			{
-				BELVATEC.Diagnostics.Tracing.Info(BELVATEC.Diagnostics.TracingTypes.Core, "Clearing up streams.");
+				SPF.Diagnostics.Tracing.Info(SPF.Diagnostics.TracingTypes.Core, "Clearing up streams.");
 				if (fileStream != null)
 				{
 					fileStream.Close();
@@ -260,7 +260,7 @@ namespace BELVATEC.Utilities
 		}
 		public static void DeCompressFile(string pstrCompressedFilePath, string pstrDeCompressedFilePath, bool pblnDeleteSourceFile)
 		{
-			BELVATEC.Diagnostics.Tracing.Info(BELVATEC.Diagnostics.TracingTypes.Core, string.Concat(new string[]
+			SPF.Diagnostics.Tracing.Info(SPF.Diagnostics.TracingTypes.Core, string.Concat(new string[]
 			{
 				" Preparing to DeCompress file '",
 				pstrCompressedFilePath,
@@ -280,9 +280,9 @@ namespace BELVATEC.Utilities
 			System.IO.FileStream fileStream2 = null;
 			try
 			{
-				BELVATEC.Diagnostics.Tracing.Info(BELVATEC.Diagnostics.TracingTypes.Core, "Opening the source file stream.");
+				SPF.Diagnostics.Tracing.Info(SPF.Diagnostics.TracingTypes.Core, "Opening the source file stream.");
 				fileStream = new System.IO.FileStream(pstrCompressedFilePath, System.IO.FileMode.Open, System.IO.FileAccess.Read);
-				BELVATEC.Diagnostics.Tracing.Info(BELVATEC.Diagnostics.TracingTypes.Core, "Preparing to write the decompressed data to '" + pstrDeCompressedFilePath + "'.");
+				SPF.Diagnostics.Tracing.Info(SPF.Diagnostics.TracingTypes.Core, "Preparing to write the decompressed data to '" + pstrDeCompressedFilePath + "'.");
 				fileStream2 = new System.IO.FileStream(pstrDeCompressedFilePath, System.IO.FileMode.Create);
 				BELVATEC.Utilities.FileUtilities.DeCompressFile(fileStream, fileStream2);
 			}
@@ -301,7 +301,7 @@ namespace BELVATEC.Utilities
 			}
 			if (pblnDeleteSourceFile)
 			{
-				BELVATEC.Diagnostics.Tracing.Info(BELVATEC.Diagnostics.TracingTypes.Core, "Deleting the Source file '" + pstrCompressedFilePath + "'.");
+				SPF.Diagnostics.Tracing.Info(SPF.Diagnostics.TracingTypes.Core, "Deleting the Source file '" + pstrCompressedFilePath + "'.");
 				System.IO.File.Delete(pstrCompressedFilePath);
 			}
 		}
@@ -309,7 +309,7 @@ namespace BELVATEC.Utilities
 		{
 			if (!BELVATEC.Utilities.FileUtilities.IsFileCompressed(pobjInputStream))
 			{
-				BELVATEC.Diagnostics.Tracing.Info(BELVATEC.Diagnostics.TracingTypes.Core, "File is not compressed, copying source stream to target stream.");
+				SPF.Diagnostics.Tracing.Info(SPF.Diagnostics.TracingTypes.Core, "File is not compressed, copying source stream to target stream.");
 				pobjInputStream.Position = 0L;
 				byte[] array = new byte[1024];
 				int num = array.Length;
@@ -331,7 +331,7 @@ namespace BELVATEC.Utilities
 				int num = 0;
 				string text = "";
 				System.Collections.SortedList sortedList = new System.Collections.SortedList();
-				BELVATEC.Diagnostics.Tracing.Info(BELVATEC.Diagnostics.TracingTypes.Core, "Attempting to read the file header.");
+				SPF.Diagnostics.Tracing.Info(SPF.Diagnostics.TracingTypes.Core, "Attempting to read the file header.");
 				while (text.IndexOf("#HEADER_END#") <= -1)
 				{
 					byte[] array = new byte[1];
@@ -339,13 +339,13 @@ namespace BELVATEC.Utilities
 					text += System.Text.Encoding.ASCII.GetString(array);
 					if (text.Length > 4096)
 					{
-						BELVATEC.Diagnostics.Tracing.Info(BELVATEC.Diagnostics.TracingTypes.Core, "Failed to read compressed file header, unable to continue.");
+						SPF.Diagnostics.Tracing.Info(SPF.Diagnostics.TracingTypes.Core, "Failed to read compressed file header, unable to continue.");
 						throw new BELVATEC.Common.BELVATECException(6769, 1857);
 					}
 				}
 				text = text.Replace("#HEADER_START#", "");
 				text = text.Replace("#HEADER_END#", "");
-				BELVATEC.Diagnostics.Tracing.Info(BELVATEC.Diagnostics.TracingTypes.Core, "Extracting header values.");
+				SPF.Diagnostics.Tracing.Info(SPF.Diagnostics.TracingTypes.Core, "Extracting header values.");
 				string text2 = text;
 				char[] separator = new char[]
 				{
@@ -368,18 +368,18 @@ namespace BELVATEC.Utilities
 						sortedList.Add(text4, value);
 					}
 				}
-				BELVATEC.Diagnostics.Tracing.Info(BELVATEC.Diagnostics.TracingTypes.Core, "Running a CRC check on the compressed data.");
+				SPF.Diagnostics.Tracing.Info(SPF.Diagnostics.TracingTypes.Core, "Running a CRC check on the compressed data.");
 				string value2 = Microsoft.VisualBasic.CompilerServices.Conversions.ToString(sortedList["1"]);
 				long position = pobjInputStream.Position;
 				string text5 = BELVATEC.Utilities.FileUtilities.CreateCRCHash(pobjInputStream);
 				pobjInputStream.Position = position;
 				if (Microsoft.VisualBasic.CompilerServices.Operators.CompareString(value2, text5, false) != 0)
 				{
-					BELVATEC.Diagnostics.Tracing.Info(BELVATEC.Diagnostics.TracingTypes.Core, "CRC verification failed, unable to continue.");
+					SPF.Diagnostics.Tracing.Info(SPF.Diagnostics.TracingTypes.Core, "CRC verification failed, unable to continue.");
 					throw new BELVATEC.Common.BELVATECException(6770, 1858);
 				}
 				int num2 = Microsoft.VisualBasic.CompilerServices.Conversions.ToInteger(Microsoft.VisualBasic.CompilerServices.Conversions.ToString(sortedList["2"]));
-				BELVATEC.Diagnostics.Tracing.Info(BELVATEC.Diagnostics.TracingTypes.Core, "Decompressing the file stream.");
+				SPF.Diagnostics.Tracing.Info(SPF.Diagnostics.TracingTypes.Core, "Decompressing the file stream.");
 				gZipStream = new System.IO.Compression.GZipStream(pobjInputStream, System.IO.Compression.CompressionMode.Decompress);
 				num = 0;
 				while (num < num2)
@@ -403,12 +403,12 @@ namespace BELVATEC.Utilities
 			catch (Exception ex)
 			{
 				Exception ex2 = ex;
-				BELVATEC.Diagnostics.Tracing.Info(BELVATEC.Diagnostics.TracingTypes.Core, "File decompression failed.");
+				SPF.Diagnostics.Tracing.Info(SPF.Diagnostics.TracingTypes.Core, "File decompression failed.");
 				throw new BELVATEC.Common.BELVATECException(6771, 1859, ex2);
 			}
 			finally
 			{
-				BELVATEC.Diagnostics.Tracing.Info(BELVATEC.Diagnostics.TracingTypes.Core, "Cleaning up the streams.");
+				SPF.Diagnostics.Tracing.Info(SPF.Diagnostics.TracingTypes.Core, "Cleaning up the streams.");
 				if (gZipStream != null)
 				{
 					gZipStream.Close();
@@ -434,7 +434,7 @@ namespace BELVATEC.Utilities
 		}
 		public static bool IsFileCompressed(string pstrFilePath)
 		{
-			BELVATEC.Diagnostics.Tracing.Info(BELVATEC.Diagnostics.TracingTypes.Core, "Checking compression status of file: '" + pstrFilePath + "'.");
+			SPF.Diagnostics.Tracing.Info(SPF.Diagnostics.TracingTypes.Core, "Checking compression status of file: '" + pstrFilePath + "'.");
 			bool result = false;
 			bool flag = false;
 			System.IO.FileStream fileStream = null;
@@ -445,7 +445,7 @@ namespace BELVATEC.Utilities
 			{
 				try
 				{
-					BELVATEC.Diagnostics.Tracing.Info(BELVATEC.Diagnostics.TracingTypes.Core, "Opening the file stream.");
+					SPF.Diagnostics.Tracing.Info(SPF.Diagnostics.TracingTypes.Core, "Opening the file stream.");
 					fileStream = new System.IO.FileStream(pstrFilePath, System.IO.FileMode.Open, System.IO.FileAccess.Read);
 					flag = BELVATEC.Utilities.FileUtilities.IsFileCompressed(fileStream);
 					fileStream.Close();
@@ -465,7 +465,7 @@ namespace BELVATEC.Utilities
 		}
 		public static bool IsFileCompressed(System.IO.Stream pobjStream)
 		{
-			BELVATEC.Diagnostics.Tracing.Info(BELVATEC.Diagnostics.TracingTypes.Core, "Attempting to read the file header.");
+			SPF.Diagnostics.Tracing.Info(SPF.Diagnostics.TracingTypes.Core, "Attempting to read the file header.");
 			bool result = false;
 			byte[] array = new byte[checked("#HEADER_START#".Length - 1 + 1)];
 			pobjStream.Read(array, 0, array.Length);
@@ -475,11 +475,11 @@ namespace BELVATEC.Utilities
 			}
 			if (result)
 			{
-				BELVATEC.Diagnostics.Tracing.Info(BELVATEC.Diagnostics.TracingTypes.Core, "File is compressed.");
+				SPF.Diagnostics.Tracing.Info(SPF.Diagnostics.TracingTypes.Core, "File is compressed.");
 			}
 			else
 			{
-				BELVATEC.Diagnostics.Tracing.Info(BELVATEC.Diagnostics.TracingTypes.Core, "File is not compressed.");
+				SPF.Diagnostics.Tracing.Info(SPF.Diagnostics.TracingTypes.Core, "File is not compressed.");
 			}
 			return result;
 		}
@@ -515,7 +515,7 @@ namespace BELVATEC.Utilities
 			{
 				System.IO.File.Delete(pstrDownloadPath);
 			}
-			BELVATEC.Diagnostics.Tracing.Info(BELVATEC.Diagnostics.TracingTypes.Core, "Validating URL '" + pstrFileDownloadURL + "'.");
+			SPF.Diagnostics.Tracing.Info(SPF.Diagnostics.TracingTypes.Core, "Validating URL '" + pstrFileDownloadURL + "'.");
 			int num = 40000;
 			string text = System.Configuration.ConfigurationManager.AppSettings["FileServiceTimeout"];
 			if (!(text == null))
@@ -527,7 +527,7 @@ namespace BELVATEC.Utilities
 					num = checked(num2 * 1000);
 				}
 			}
-			BELVATEC.Utilities.TransactionHelper.AcceptSSLCertificatePolicy(pstrFileDownloadURL);
+			TransactionHelper.AcceptSSLCertificatePolicy(pstrFileDownloadURL);
 			string text2 = System.Environment.GetEnvironmentVariable("TEMP");
 			Guid guid = System.Guid.NewGuid();
 			string text3 = System.IO.Path.Combine(text2, guid.ToString());
@@ -540,7 +540,7 @@ namespace BELVATEC.Utilities
 					System.IO.Directory.CreateDirectory(fileInfo.DirectoryName);
 				}
 				string text4 = System.IO.Path.Combine(text3, fileInfo.Name);
-				BELVATEC.Diagnostics.Tracing.Info(BELVATEC.Diagnostics.TracingTypes.Core, string.Concat(new string[]
+				SPF.Diagnostics.Tracing.Info(SPF.Diagnostics.TracingTypes.Core, string.Concat(new string[]
 				{
 					"Downloading file from '",
 					pstrFileDownloadURL,
@@ -556,12 +556,12 @@ namespace BELVATEC.Utilities
 				webClient = null;
 				if (!pblnKeepFileCompressed)
 				{
-					BELVATEC.Diagnostics.Tracing.Info(BELVATEC.Diagnostics.TracingTypes.Core, "Decompressing the downloaded file to '" + pstrDownloadPath + "'.");
+					SPF.Diagnostics.Tracing.Info(SPF.Diagnostics.TracingTypes.Core, "Decompressing the downloaded file to '" + pstrDownloadPath + "'.");
 					BELVATEC.Utilities.FileUtilities.DeCompressFile(text4, pstrDownloadPath, true);
 				}
 				else
 				{
-					BELVATEC.Diagnostics.Tracing.Info(BELVATEC.Diagnostics.TracingTypes.Core, "Moving the downloaded file to '" + pstrDownloadPath + "'.");
+					SPF.Diagnostics.Tracing.Info(SPF.Diagnostics.TracingTypes.Core, "Moving the downloaded file to '" + pstrDownloadPath + "'.");
 					System.IO.File.Move(text4, pstrDownloadPath);
 				}
 			}
@@ -569,11 +569,11 @@ namespace BELVATEC.Utilities
 			{
 				System.Net.WebException ex2 = ex;
 				System.Net.WebExceptionStatus status = ex2.Status;
-				BELVATEC.Diagnostics.Tracing.Info(BELVATEC.Diagnostics.TracingTypes.Core, "DownloadFile: Failed to download file to server. Web Exception Status: " + status.ToString());
-				BELVATEC.Diagnostics.Tracing.Error(BELVATEC.Diagnostics.TracingTypes.Core, ex2);
+				SPF.Diagnostics.Tracing.Info(SPF.Diagnostics.TracingTypes.Core, "DownloadFile: Failed to download file to server. Web Exception Status: " + status.ToString());
+				SPF.Diagnostics.Tracing.Error(SPF.Diagnostics.TracingTypes.Core, ex2);
 				if (ex2.Message.Contains("(404) Not Found"))
 				{
-					BELVATEC.Diagnostics.Tracing.Warning(BELVATEC.Diagnostics.TracingTypes.Core, "No File Service available at specified address: " + pstrFileDownloadURL.ToLower());
+					SPF.Diagnostics.Tracing.Warning(SPF.Diagnostics.TracingTypes.Core, "No File Service available at specified address: " + pstrFileDownloadURL.ToLower());
 					Exception innerEx = new Exception("File download failed.", ex2);
 					throw new BELVATEC.Common.BELVATECException(16104, 2243, new string[] { pstrFileDownloadURL.ToLower(), "Web Exception Status: " + status.ToString() }, ref innerEx);
 				}
@@ -583,8 +583,8 @@ namespace BELVATEC.Utilities
 			catch (Exception ex)
 			{
 				Exception ex3 = ex;
-				BELVATEC.Diagnostics.Tracing.Info(BELVATEC.Diagnostics.TracingTypes.Core, "DownloadFile: Failed to download file to server");
-				BELVATEC.Diagnostics.Tracing.Error(BELVATEC.Diagnostics.TracingTypes.Core, ex3);
+				SPF.Diagnostics.Tracing.Info(SPF.Diagnostics.TracingTypes.Core, "DownloadFile: Failed to download file to server");
+				SPF.Diagnostics.Tracing.Error(SPF.Diagnostics.TracingTypes.Core, ex3);
 				throw new BELVATEC.Common.BELVATECException(6717, 1855, ex3);
 			}
 			finally
@@ -598,7 +598,7 @@ namespace BELVATEC.Utilities
 				}
 				System.GC.Collect();
 			}
-			BELVATEC.Diagnostics.Tracing.Info(BELVATEC.Diagnostics.TracingTypes.Core, "Transaction complete.");
+			SPF.Diagnostics.Tracing.Info(SPF.Diagnostics.TracingTypes.Core, "Transaction complete.");
 		}
 		public static void UploadFile(string pstrSessionID, string pstrUploadURL, string pstrUploadFilePath)
 		{

@@ -1,4 +1,4 @@
-using BELVATEC.Diagnostics;
+using SPF.Diagnostics;
 using System.Xml.Xsl;
 using BELVATEC.Common;
 using System.Security.Cryptography;

@@ -21,6 +21,16 @@ namespace SPF.Client
         private int mintNumber;
         private string mstrStackTrace;
         private string mstrSource;
+        public SPFException(int pintNumber) : this(pintNumber, SPFResources.GetString(pintNumber), (string[])null, null, "", (string)null)
+        {
+
+        }
+
+        public SPFException(int pintNumber, string[] pstrParameters) : this(pintNumber, ConvertMsgPlaceHolders(pintNumber, SPFResources.GetString(pintNumber), ref pstrParameters), pstrParameters, null, "", (string)null)
+        {
+
+        }
+
         /// <summary>
         /// Message is looked up by number from the resources, with no parameters.
         /// </summary>

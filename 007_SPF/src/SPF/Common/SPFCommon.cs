@@ -198,6 +198,14 @@ namespace SPF.Common
         {
         }
 
+        public SPFException(int pintClientNumber, int pintServerNumber) : this(pintClientNumber, pintServerNumber, (string[])null)
+        {
+        }
+
+        public SPFException(int pintClientNumber, int pintServerNumber, string[] pstrParameters) : this(pintClientNumber, pintServerNumber, pstrParameters, ref mobjException)
+        {
+        }
+
         public SPFException(int pintClientNumber, int pintServerNumber, string[] pstrParameters, ref Exception pobjInnerException)
         {
             // The message is looked up from both numbers before the client or server branch is

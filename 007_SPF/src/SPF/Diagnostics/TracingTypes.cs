@@ -19,6 +19,7 @@ namespace SPF.Diagnostics
         DocMgmt = 11,
         Loader = 12,
         Scheduler = 13,
-        Custom = 14
+        Custom = 14,
+        Query = 15
     }
 }

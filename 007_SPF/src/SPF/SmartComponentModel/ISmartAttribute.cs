@@ -72,6 +72,12 @@ namespace SPF.SmartComponentModel
         /// Hides the non-generic GetEnumerator so callers get the typed enumerator.
         /// </summary>
         new ISmartAttributeEnumerator GetEnumerator();
+
+        ISmartAttribute this[string pstrName] { get; }
+
+        bool Contains(string pstrName);
+
+        ISmartAttribute SetAttribute(string pstrName);
     }
 
     public interface ISmartAttributeEnumerator : IEnumerator

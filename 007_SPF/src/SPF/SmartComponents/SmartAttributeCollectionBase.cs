@@ -56,6 +56,23 @@ namespace SPF.SmartComponents
         }
 
         /// <summary>
+        /// True when an attribute of that exact name is in the collection.
+        /// </summary>
+        public bool Contains(string pstrName)
+        {
+            return this[pstrName] != null;
+        }
+
+        /// <summary>
+        /// Returns the named attribute, adding it with a null value first when it is missing.
+        /// </summary>
+        public ISmartAttribute SetAttribute(string pstrName)
+        {
+            if (this[pstrName] == null) InnerList.Add(new SmartAttributeBase(pstrName, pstrName, null));
+            return this[pstrName];
+        }
+
+        /// <summary>
         /// Wraps the base enumerator so callers get typed access through the Attribute property.
         /// </summary>
         public ISmartAttributeEnumerator GetEnumerator()

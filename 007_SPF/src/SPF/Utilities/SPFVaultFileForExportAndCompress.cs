@@ -196,7 +196,7 @@ namespace SPF.Utilities
                 try
                 {
                     SPF.Diagnostics.Tracing.Info(SPF.Diagnostics.TracingTypes.General, "Calling DecompressFile() for source file " + LocalFilePath + " to be copied to target location " + pstrTargetLocation);
-                    FileUtilities.DeCompressFile(LocalFilePath, pstrTargetLocation, blnDeleteSourceFile: false);
+                    FileUtilities.DeCompressFile(LocalFilePath, pstrTargetLocation, pblnDeleteSourceFile: false);
                 }
                 catch (Exception ex)
                 {

@@ -6,6 +6,7 @@ using System.Xml;
 using System.Windows.Forms;
 using System;
 using BELVATEC.Utilities;
+using SPF.Utilities;
 
 namespace System.Configuration
 {
@@ -281,7 +282,7 @@ namespace System.Configuration
 				if (strXPath == "")
 					strXPath = "configuration";
 
-				objParentNode = BELVATEC.Utilities.XmlUtilities.BuildXPathStructure(mobjXMLDocument, strXPath);
+				objParentNode = SPF.Utilities.XmlUtilities.BuildXPathStructure(mobjXMLDocument, strXPath);
 
 				// Write settings
 				WriteToXml(this, objParentNode);
@@ -418,7 +419,7 @@ namespace System.Configuration
 				if (ConfigurationAttribute.HasConfigurationAttribute(objProperty, ref strXPath))
 				{
 						XmlNode objXMLNode;
-						objXMLNode = BELVATEC.Utilities.XmlUtilities.BuildXPathStructure(pobjXMLNode, strXPath);
+						objXMLNode = SPF.Utilities.XmlUtilities.BuildXPathStructure(pobjXMLNode, strXPath);
 
 						object objValue = objProperty.GetGetMethod().Invoke(pobjConfigItem, new object[] { });
 

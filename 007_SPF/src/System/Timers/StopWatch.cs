@@ -74,13 +74,13 @@ namespace System.Timers
 
         public void WriteToDebug(string pstrOperation)
         {
-            BELVATEC.Diagnostics.Tracing.Verbose(BELVATEC.Diagnostics.TracingTypes.Performance, pstrOperation, this.ToString());
+            SPF.Diagnostics.Tracing.Verbose(SPF.Diagnostics.TracingTypes.Performance, pstrOperation, this.ToString());
         }
 
         public void WriteToDebugWarning(string pstrOperation)
         {
             // Milliseconds is only the 0–999 part, not the total; 2.5 s shows 500.
-            BELVATEC.Diagnostics.Tracing.Warning(BELVATEC.Diagnostics.TracingTypes.Performance, pstrOperation + ": " + this.TimeSpan.Milliseconds.ToString(), this.ToString());
+            SPF.Diagnostics.Tracing.Warning(SPF.Diagnostics.TracingTypes.Performance, pstrOperation + ": " + this.TimeSpan.Milliseconds.ToString(), this.ToString());
         }
     }
 

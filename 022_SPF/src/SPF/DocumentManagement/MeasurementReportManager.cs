@@ -11,6 +11,7 @@ using SPF.Client.Schema.Object;
 using SPF.Client.Schema.Collection;
 using SPF.Client.Schema.Commit;
 using SPF.Client.Schema.Model;
+using SPF.Client.Administration;
 //=========================================
 namespace SPF.DocumentManagement
 {

@@ -10,6 +10,7 @@ using System.IO;
 
 namespace SPF.DocumentManagement
 {
+    using Utilities = SPF.Client.Schema.Utilities;
     /// <summary>
     /// Stores, revises and queries QDas report templates, linked to the enterprise configuration
     /// top, a factory or a part revision.

@@ -10,6 +10,7 @@ using System.IO;
 
 namespace SPF.DocumentManagement
 {
+    using Utilities = SPF.Client.Schema.Utilities;
     /// <summary>
     /// Creates workflow report objects with their uploaded file and finds reports for a workflow,
     /// step, item or document version.

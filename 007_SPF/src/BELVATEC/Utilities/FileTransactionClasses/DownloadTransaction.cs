@@ -1,7 +1,7 @@
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using System;
-using BELVATEC.Diagnostics;
+using SPF.Diagnostics;
 using System.Runtime.InteropServices;
 
 namespace BELVATEC.Utilities.FileTransactionClasses

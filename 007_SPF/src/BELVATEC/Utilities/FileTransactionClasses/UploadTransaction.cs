@@ -8,7 +8,7 @@ using System.Text;
 using System.Xml;
 using System.Runtime.InteropServices;
 using BELVATEC.Common;
-using BELVATEC.Diagnostics;
+using SPF.Diagnostics;
 
 namespace BELVATEC.Utilities.FileTransactionClasses
 {

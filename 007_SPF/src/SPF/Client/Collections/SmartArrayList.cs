@@ -22,7 +22,7 @@ namespace SPF.Client.Collections
                 IEnumerator s = GetEnumerator();
                 while (s.MoveNext())
                 {
-                    if (((ISmartComponent)s.Current).Name == name)
+                    if (Equals(((ISmartComponent)s.Current).Name.Value, name))
                         return (ISmartComponent)s.Current;
                 }
                 return null;

@@ -22,6 +22,20 @@ namespace SPF.Client.Resources {
         public SPFResources() {
         }
         
+        /// <summary>
+        ///   The message numbers; a number is looked up as its decimal text.
+        /// </summary>
+        public enum eResourceKeys {
+        }
+        
+        public static string GetString(int pintKey) {
+            return get_GetString(pintKey);
+        }
+        
+        public static string GetString(eResourceKeys peKey) {
+            return get_GetString((int)peKey);
+        }
+        
         public static string get_GetString(int pintKey) {
             string returnValue = default(string);
             try {

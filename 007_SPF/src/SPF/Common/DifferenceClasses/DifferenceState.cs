@@ -8,6 +8,8 @@ namespace SPF.Common.DifferenceClasses
         Added = 1,
         Changed = 2,
         Matched = 3,
-        Removed = 4
+        Removed = 4,
+        New = Added,
+        Deleted = Removed
     }
 }

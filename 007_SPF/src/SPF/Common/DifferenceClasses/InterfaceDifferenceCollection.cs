@@ -31,7 +31,7 @@ namespace SPF.Common.DifferenceClasses {
         /// Hides the base indexer: returns null for an unknown UID instead of throwing, found by a
         /// linear scan over the values.
         /// </summary>
-        public new ISmartComponent this[string pstrInterfaceDefUID] {
+        public new InterfaceDifference this[string pstrInterfaceDefUID] {
             get {
                 foreach (InterfaceDifference aIntDiff in this.Values) {
                     if (string.Compare(aIntDiff.InterfaceDefinitionUID, pstrInterfaceDefUID, false) == 0) return aIntDiff;

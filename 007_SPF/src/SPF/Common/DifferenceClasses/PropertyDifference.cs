@@ -44,7 +44,7 @@ namespace SPF.Common.DifferenceClasses
 					string strReturn = string.Empty;
 
 					if(Attributes.Contains("Value"))
-						strReturn = Attributes["Value"].Value;
+						strReturn = Convert.ToString(Attributes["Value"].Value);
 
 					return strReturn;
 				}	
@@ -57,7 +57,7 @@ namespace SPF.Common.DifferenceClasses
 					string strReturn = string.Empty;
 
 					if(Attributes.Contains("NewValue"))
-						strReturn = Attributes["NewValue"].Value; 
+						strReturn = Convert.ToString(Attributes["NewValue"].Value); 
 
 					return strReturn;
 				}	

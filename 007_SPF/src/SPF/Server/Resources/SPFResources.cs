@@ -65,6 +65,18 @@ namespace SPF.Server.Resources
 		/// The numeric key is looked up as its decimal text, e.g. 1296 becomes "1296"; a missing
 		/// resource file gives the fallback error text rather than an empty string.
 		/// </summary>
+		/// <summary>
+		/// The message numbers; a number is looked up as its decimal text.
+		/// </summary>
+		public enum eResourceKeys
+		{
+		}
+
+		public static string GetString(eResourceKeys peKey)
+		{
+			return get_GetString((long)peKey);
+		}
+
 		public static string get_GetString(long plngKey)
 		{
 			string result;

@@ -20,7 +20,7 @@ namespace SPF.SPFAdapters.RENVATEC
 	/// Plain holder for the choices made in the input window. Strings start empty and every
 	/// collection or object starts null, so a reader must check for null before use.
 	/// </summary>
-	internal class CADInterfaceResult
+	public class CADInterfaceResult
 	{
 		public string ProductID
 		{

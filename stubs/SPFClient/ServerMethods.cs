@@ -1,0 +1,255 @@
+// Stand-in for the PLM server: the server methods the SPF component calls, answered from the site's
+// objects and files. A method not listed here fails with "not available on site".
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xml;
+using SPF.Client.Administration;
+using SPF.Client.Schema.Model;
+
+namespace SPF.Client.StandIn
+{
+    public partial class ServerSite
+    {
+        private Dictionary<string, Action<SPFSession, XmlElement, XmlElement>> Methods()
+        {
+            return new Dictionary<string, Action<SPFSession, XmlElement, XmlElement>>
+            {
+                ["WizardProcessor"] = WizardProcessor,
+                ["DisconnectUser"] = (s, q, r) => { CloseSession(s.SessionID); Add(r, "Success", ""); },
+                ["GetVaultForNewFile"] = GetVaultForNewFile,
+                ["GetFileServiceDetailsForVault"] = GetFileServiceDetailsForVault,
+                ["GetLocalHostAndAnyRemoteHost"] = (s, q, r) => Add(r, "LocalHost", FileServiceHost),
+                ["RENVATECMoveUploadedFileToFolder"] = MoveUploadedFileToFolder,
+                ["RENVATECUpdateInspectionPlanFromFile"] = UpdateInspectionPlanFromFile,
+                // No licence server stands behind this site: every feature licence request is refused.
+                ["RENVATECFeatureLicenseCheck"] = (s, q, r) => Add(r, "Result", "false"),
+                ["LoadConfigRoleSelectionData"] = (s, q, r) => Add(r, "Success", ""),
+                ["RENVATECGetRolesForUserInFactory"] = GetRolesForUserInFactory,
+                ["RENVATECAssetManagement"] = AssetManagement,
+                ["RENVATECGetProducts"] = GetProducts,
+                ["RENVATECGetProductsFiltered"] = GetProducts,
+                ["RENVATECGetAssemblyLines"] = GetAssemblyLines,
+                ["RENVATECGetPartDetailsInfo"] = GetPartDetailsInfo,
+                ["GetWorkflowStepsForLoginUser"] = GetWorkflowStepsForLoginUser,
+                ["RENVATECGetClientMethods"] = (s, q, r) => AddContainer(r, "Container", Query(d => d.Has("ISPFMethod"))),
+            };
+        }
+
+        private static XmlElement Add(XmlElement pobjParent, string pstrName, string pstrText)
+        {
+            var e = pobjParent.OwnerDocument.CreateElement(pstrName);
+            if (!string.IsNullOrEmpty(pstrText)) e.InnerText = pstrText;
+            pobjParent.AppendChild(e);
+            return e;
+        }
+
+        private static XmlElement AddContainer(XmlElement pobjParent, string pstrName, IEnumerable<ObjectData> pcolObjects)
+        {
+            var c = Add(pobjParent, pstrName, "");
+            foreach (var d in pcolObjects) c.AppendChild(d.ToXml(pobjParent.OwnerDocument));
+            return c;
+        }
+
+        private static string Arg(XmlElement pobjQuery, string pstrName) => pobjQuery.SelectSingleNode(pstrName)?.InnerText ?? "";
+
+        private ObjectData Required(string pstrUID, string pstrWhat)
+            => Get(pstrUID) ?? throw new KeyNotFoundException("The " + pstrWhat + " " + pstrUID + " does not exist.");
+
+        /// <summary>Commits a container: creates, updates and deletes in one go.</summary>
+        private void WizardProcessor(SPFSession pobjSession, XmlElement pobjQuery, XmlElement pobjReply)
+        {
+            var container = pobjQuery.SelectSingleNode("Container") as XmlElement ?? throw new ArgumentException("WizardProcessor needs a Container.");
+            var success = Add(pobjReply, "Success", "");
+            Apply(pobjSession, container, pobjReply.OwnerDocument, Add(success, "CreatedItems", ""), Add(success, "UpdatedItems", ""));
+        }
+
+        /// <summary>The vault linked to the create configuration's plant, else the site's general vault.</summary>
+        private void GetVaultForNewFile(SPFSession pobjSession, XmlElement pobjQuery, XmlElement pobjReply)
+        {
+            var plant = pobjSession.ConfigurationCreate?.Levels.Plant?.ConfigItem;
+            var vault = plant == null ? null : RelsOf(plant.UID, true).Where(r => r.Get("IRel", "DefUID") == "SPFConfigurationItemVault").Select(r => Get(r.Get("IRel", "UID2"))).FirstOrDefault(v => v != null);
+            vault = vault ?? Query(d => d.Has("ISPFVault")).FirstOrDefault() ?? throw new InvalidOperationException("No vault is configured on site " + Name + ".");
+            AddContainer(pobjReply, "Container", new[] { vault });
+        }
+
+        private void GetFileServiceDetailsForVault(SPFSession pobjSession, XmlElement pobjQuery, XmlElement pobjReply)
+        {
+            var obid = (pobjQuery.SelectSingleNode("Object") as XmlElement)?.GetAttribute("OBID");
+            var vault = Query(d => d.Has("ISPFVault") && d.Get("IObject", "OBID") == obid).FirstOrDefault()
+                ?? throw new KeyNotFoundException("The vault with OBID " + obid + " does not exist.");
+            Add(pobjReply, "FileServiceDirectory", Name);
+            Add(pobjReply, "FileServiceHTTPScheme", "http");
+        }
+
+        /// <summary>Moves a file uploaded to the server into a named server folder.</summary>
+        private void MoveUploadedFileToFolder(SPFSession pobjSession, XmlElement pobjQuery, XmlElement pobjReply)
+        {
+            var source = UploadedFile(Arg(pobjQuery, "FileName"));
+            if (!File.Exists(source)) throw new FileNotFoundException("The file " + Arg(pobjQuery, "FileName") + " was not uploaded.");
+            var folder = Path.Combine(FilesFolder, "folders", Path.GetFileName(Arg(pobjQuery, "TargetFolder")));
+            Directory.CreateDirectory(folder);
+            var target = Path.Combine(folder, Path.GetFileName(source));
+            if (File.Exists(target)) File.Delete(target);
+            File.Move(source, target);
+            Add(pobjReply, "Success", "");
+        }
+
+        /// <summary>Replaces the content of the inspection plan's file(s) with a file uploaded to the server.</summary>
+        private void UpdateInspectionPlanFromFile(SPFSession pobjSession, XmlElement pobjQuery, XmlElement pobjReply)
+        {
+            var plan = Required(Arg(pobjQuery, "InspectionPlanUID"), "inspection plan");
+            var uploaded = UploadedFile(Arg(pobjQuery, "FileName"));
+            if (!File.Exists(uploaded)) throw new FileNotFoundException("The file " + Arg(pobjQuery, "FileName") + " was not uploaded.");
+            var files = RelsOf(plan.UID, false).Where(r => r.Get("IRel", "DefUID") == "SPFFileComposition").Select(r => r.Get("IRel", "UID1")).ToList();
+            if (files.Count == 0) throw new InvalidOperationException("The inspection plan " + plan.Name + " has no file.");
+            foreach (var file in files) File.Copy(uploaded, VaultFile(file), true);
+            Add(pobjReply, "Success", "");
+        }
+
+        /// <summary>
+        /// Records a machine status event (or an alive message) on the machine: status type, the UID
+        /// of the event and the time, and the user and routine when they are sent.
+        /// </summary>
+        private void AssetManagement(SPFSession pobjSession, XmlElement pobjQuery, XmlElement pobjReply)
+        {
+            var machine = Required(Arg(pobjQuery, "MachineUID"), "machine");
+            var factory = Arg(pobjQuery, "FactoryUID");
+            if (factory.Length > 0 && !RelsOf(factory, true).Any(r => r.Get("IRel", "DefUID") == "RENVATECFactoryMachines" && r.Get("IRel", "UID2") == machine.UID))
+                throw new InvalidOperationException("The machine " + machine.Name + " is not in the factory " + factory + ".");
+            lock (mobjLock)
+            {
+                var status = mcolObjects[machine.UID].Interface("IMMSMachine", true);
+                string type = Arg(pobjQuery, "StatusType");
+                string now = DateTime.UtcNow.ToString("yyyy/MM/dd-HH:mm:ss:fff", System.Globalization.CultureInfo.InvariantCulture);
+                if (type == "SendAliveMessage") status["RENVATECMachineLastAlive"] = now;
+                else
+                {
+                    status["RENVATECMachineStatus"] = type;
+                    status["RENVATECMachineStatusUID"] = Arg(pobjQuery, "UID");
+                    status["RENVATECMachineStatusDate"] = now;
+                    foreach (var name in new[] { "UserUID", "LoginUID", "RoutineUID", "RoutineName", "SourceName" })
+                        if (pobjQuery.SelectSingleNode(name) != null) status["RENVATECMachineStatus" + name] = Arg(pobjQuery, name);
+                }
+            }
+            Add(pobjReply, "Success", "");
+        }
+
+        // ---- products: a product is a part master (SPFDesignDocMaster) with its revisions, versions, files,
+        // inspection plans and routines.
+
+        private List<ObjectData> Related(string pstrUID, string pstrRelDef, bool pblnFromEnd1)
+            => RelsOf(pstrUID, pblnFromEnd1).Where(r => r.Get("IRel", "DefUID") == pstrRelDef)
+                .Select(r => Get(r.Get("IRel", pblnFromEnd1 ? "UID2" : "UID1"))).Where(d => d != null).ToList();
+
+        private static bool Superseded(ObjectData pobjRevision)
+            => pobjRevision.Get("ISPFDocumentRevision", "SPFRevState") == "e1SUPERSEDED" || pobjRevision.Get("ISPFDocumentRevision", "SPFRevState") == "Superseded";
+
+        private ObjectData MasterOf(string pstrProductID)
+            => Query(d => d.ClassDefinitionUID == "SPFDesignDocMaster" && d.Get("IMMSExternalProduct", "RENVATECProductProductID") == pstrProductID).FirstOrDefault()
+               ?? throw new KeyNotFoundException("The product " + pstrProductID + " does not exist.");
+
+        private XmlElement ProductElement(XmlElement pobjParent, ObjectData pobjMaster)
+        {
+            var current = Related(pobjMaster.UID, "SPFDocumentRevisions", true).Where(r => !Superseded(r)).LastOrDefault();
+            var e = Add(pobjParent, "Product", "");
+            e.SetAttribute("ID", pobjMaster.Get("IMMSExternalProduct", "RENVATECProductProductID"));
+            e.SetAttribute("Name", pobjMaster.Name);
+            e.SetAttribute("Revision", current?.Get("IMMSExternalProductRevision", "ProductRevisionRevision") ?? "");
+            e.SetAttribute("UID", pobjMaster.UID);
+            return e;
+        }
+
+        /// <summary>
+        /// The products the criteria select: name and product ID ("*" wildcards), top-line products
+        /// unless TopLine is False, created in the last CreatedInDays days, and visible in one of the
+        /// plants given (a scope-restricted product only in the plants it is linked to).
+        /// </summary>
+        private void GetProducts(SPFSession pobjSession, XmlElement pobjQuery, XmlElement pobjReply)
+        {
+            string name = Arg(pobjQuery, "ProductName"), id = Arg(pobjQuery, "ProductID");
+            bool topLineOnly = Arg(pobjQuery, "TopLine") != "False";
+            int days; int.TryParse(Arg(pobjQuery, "CreatedInDays"), out days);
+            var plants = pobjQuery.SelectNodes("PlantUID").Cast<XmlNode>().Select(n => n.InnerText).ToList();
+            var products = Add(pobjReply, "Products", "");
+            foreach (var master in Query(d => d.ClassDefinitionUID == "SPFDesignDocMaster").OrderBy(d => d.Name))
+            {
+                if (name.Length > 0 && !Like(master.Name, name)) continue;
+                if (id.Length > 0 && !Like(master.Get("IMMSExternalProduct", "RENVATECProductProductID"), id)) continue;
+                if (topLineOnly && master.Get("IMMSAssembly", "RENVATECAssemblyIsTopLine") != "True") continue;
+                if (days > 0 && (Schema.Interface.SPFDateValue.Parse(master.Get("IObject", "CreationDate"))?.ServerDate ?? DateTime.MinValue) < DateTime.UtcNow.AddDays(-days)) continue;
+                if (plants.Count > 0 && master.Get("IMMSAccessControl", "RENVATECScopeRestricted") == "True"
+                    && !Related(master.UID, "RENVATECAccessControlScope", true).Any(p => plants.Contains(p.UID))) continue;
+                ProductElement(products, master);
+            }
+        }
+
+        /// <summary>The product and its sub-parts (RENVATECAssemblyAssemblyChild) as nested Product elements.</summary>
+        private void GetAssemblyLines(SPFSession pobjSession, XmlElement pobjQuery, XmlElement pobjReply)
+        {
+            Action<XmlElement, ObjectData, HashSet<string>> add = null;
+            add = (parent, master, path) =>
+            {
+                var e = ProductElement(parent, master);
+                if (!path.Add(master.UID)) return;
+                foreach (var child in Related(master.UID, "RENVATECAssemblyAssemblyChild", true)) add(e, child, path);
+                path.Remove(master.UID);
+            };
+            add(pobjReply, MasterOf(Arg(pobjQuery, "ProductID")), new HashSet<string>());
+        }
+
+        /// <summary>
+        /// The revisions of a product, each with its versions, inspection plans and routines below it,
+        /// and the files below the object they make up (relations written from parent to child).
+        /// </summary>
+        private void GetPartDetailsInfo(SPFSession pobjSession, XmlElement pobjQuery, XmlElement pobjReply)
+        {
+            var master = MasterOf(Arg(pobjQuery, "ProductID"));
+            var items = new List<ObjectData>();
+            Action<ObjectData, ObjectData, string> link = (parent, child, def) =>
+            {
+                items.Add(child);
+                var rel = new ObjectData("Rel");
+                var r = rel.Interface("IRel", true);
+                r["DefUID"] = def; r["UID1"] = parent.UID; r["UID2"] = child.UID;
+                items.Add(rel);
+            };
+            Action<ObjectData> files = owner => { foreach (var f in Related(owner.UID, "SPFFileComposition", false)) link(owner, f, "SPFFileComposition"); };
+            foreach (var revision in Related(master.UID, "SPFDocumentRevisions", true))
+            {
+                items.Add(revision);
+                foreach (var version in Related(revision.UID, "SPFRevisionVersions", true)) { link(revision, version, "SPFRevisionVersions"); files(version); }
+                foreach (var plan in Related(revision.UID, "RENVATECProductRevisionInspectionPlan", true)) { link(revision, plan, "RENVATECProductRevisionInspectionPlan"); files(plan); }
+                foreach (var routine in Related(revision.UID, "RENVATECProductRevisionPartProgram", true)) { link(revision, routine, "RENVATECProductRevisionPartProgram"); files(routine); }
+            }
+            AddContainer(pobjReply, "Container", items);
+        }
+
+        /// <summary>The user's workflow steps with the status asked for, below their workflows.</summary>
+        private void GetWorkflowStepsForLoginUser(SPFSession pobjSession, XmlElement pobjQuery, XmlElement pobjReply)
+        {
+            string user = pobjSession.User.IObject.UID, status = Arg(pobjQuery, "StepStatus");
+            var items = new List<ObjectData>();
+            foreach (var step in Query(d => d.Has("ISPFWorkflowStep") && (status.Length == 0 || d.Get("ISPFWorkflowStep", "SPFStepStatus") == status)))
+            {
+                if (!Related(step.UID, "SPFWorkflowStepStepRecipient", true).Any(u => u.UID == user)) continue;
+                items.Add(step);
+                foreach (var rel in RelsOf(step.UID, false).Where(r => r.Get("IRel", "DefUID") == "SPFWorkflowWorkflowStep"))
+                {
+                    var workflow = Get(rel.Get("IRel", "UID1"));
+                    if (workflow != null) { items.Add(workflow); items.Add(rel); }
+                }
+            }
+            AddContainer(pobjReply, "Objects", items);
+        }
+
+        /// <summary>Roles assigned to the user (SPFRoleAssignment objects named Role.User.Factory), or all roles for a user with no assignment.</summary>
+        private void GetRolesForUserInFactory(SPFSession pobjSession, XmlElement pobjQuery, XmlElement pobjReply)
+        {
+            string user = Arg(pobjQuery, "UserUID"), config = Arg(pobjQuery, "ConfigUID");
+            var assigned = Query(d => d.ClassDefinitionUID == "SPFRoleAssignment").Select(d => d.Name.Split('.')).Where(p => p.Length == 3 && p[1] == user && p[2] == config).Select(p => p[0]).ToList();
+            AddContainer(pobjReply, "Container", Query(d => d.Has("ISPFRole") && (assigned.Count == 0 || assigned.Contains(d.UID))));
+        }
+    }
+}

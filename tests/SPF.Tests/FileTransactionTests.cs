@@ -1,0 +1,58 @@
+using System;
+using System.IO;
+using BELVATEC.Utilities.FileTransactionClasses;
+using Xunit;
+
+/// <summary>007's COM file transactions: compression, and upload / download through the site's file service.</summary>
+[Collection("SPF site")]
+public class FileTransactionTests
+{
+    private readonly StandInSiteFixture mobjSite;
+    public FileTransactionTests(StandInSiteFixture pobjSite) { mobjSite = pobjSite; }
+
+    [Fact]
+    public void Compression_RoundTrips()
+    {
+        string source = mobjSite.NewFile("report.txt", new string('x', 5000) + "end");
+        string packed = source + ".gz";
+        var compression = new CompressionTransaction();
+        compression.CompressFile(source, packed);
+        Assert.True(compression.IsFileCompressed(packed));
+        Assert.True(new FileInfo(packed).Length < 5000);
+        string unpacked = source + ".out";
+        compression.DeCompressFile(packed, unpacked);
+        Assert.Equal(File.ReadAllText(source), File.ReadAllText(unpacked));
+    }
+
+    [Fact]
+    public void Upload_ThenDownload_ThroughTheFileService()
+    {
+        var adapter = mobjSite.Login();
+        string name = "routine-" + Guid.NewGuid().ToString("N") + ".prg";
+        string source = mobjSite.NewFile(name, "MOVE X10 Y20");
+
+        var upload = new UploadTransaction { Timeout = 20000 };
+        upload.StartTransaction(adapter.SPFSession.SessionID, "http://" + mobjSite.Site.Host + "/" + mobjSite.Site.Name + "/Upload.aspx");
+        upload.AddFile(source);
+        upload.EndTransaction(false);
+        string stored = mobjSite.Site.UploadedFilePath(name);
+        Assert.True(File.Exists(stored));
+
+        // The file service keeps what was sent (compressed); the download decompresses it.
+        var file = SPF.Client.Schema.Utilities.CreateObject(adapter.SPFSession, "RENVATECFile", name, "");
+        ((SPF.Client.Schema.Interface.ISPFFile)file.Interfaces["ISPFFile"]).SetFileInfo(new FileInfo(stored));
+        ((SPF.Client.Schema.Interface.ISPFFile)file.Interfaces["ISPFFile"]).UploadToLocalFileService(adapter.SPFSession.GetObjectByUID("V_General"));
+        string target = Path.Combine(mobjSite.Work, Guid.NewGuid().ToString("N"), name);
+        new DownloadTransaction().DownloadFile(((SPF.Client.Schema.Interface.ISPFFile)file.Interfaces["ISPFFile"]).URL, target);
+        Assert.Equal("MOVE X10 Y20", File.ReadAllText(target));
+        adapter.Logout();
+    }
+
+    [Fact]
+    public void Upload_OfAMissingFile_IsRefused()
+    {
+        var upload = new UploadTransaction();
+        upload.StartTransaction("session", "http://" + mobjSite.Site.Host + "/Upload.aspx");
+        Assert.ThrowsAny<Exception>(() => upload.AddFile(Path.Combine(mobjSite.Work, "missing.prg")));
+    }
+}
