@@ -123,8 +123,7 @@ namespace DataServerCommon
             FileStream fileStream = null;
             try
             {
-                // BaseDirectory ends in a separator, so plain concatenation gives a valid path.
-                String path = String.Format("{0}{1}", AppDomain.CurrentDomain.BaseDirectory, "DataServerLogger.config");
+                String path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DataServerLogger.config");
 
                 if (!File.Exists(path))
                 {

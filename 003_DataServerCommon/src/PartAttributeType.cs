@@ -19,6 +19,10 @@ namespace DataServerCommon
         [EnumMember]
         UserAttributesPart,
         [EnumMember]
-        UserAttributesOutput
+        UserAttributesOutput,
+        [EnumMember]
+        MeasurementInformation,
+        [EnumMember]
+        None
     }
 }

@@ -243,9 +243,9 @@ namespace DataServerCommon
             try
             {
                 // Get location for settings file.
-                String serviceOptionsFile = AppDomain.CurrentDomain.BaseDirectory +
+                String serviceOptionsFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
                                             DataServerResources.Properties.LogStrings.
-                                                DataServerServiceOptionsFilename;
+                                                DataServerServiceOptionsFilename);
 
                 // If file can't be found, create a file with default settings.
                 if (!File.Exists(serviceOptionsFile))

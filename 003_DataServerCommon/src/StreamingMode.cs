@@ -15,6 +15,8 @@ namespace DataServerCommon
         [EnumMember]
         Add,
         [EnumMember]
-        End
+        End,
+        [EnumMember]
+        EventBusTheoretical
     }
 }

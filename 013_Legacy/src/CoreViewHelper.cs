@@ -483,7 +483,7 @@ namespace Legacy
                 var dataItem = new DataInfo { Data = completeCycleXml, Name = "LegacyAPI.xml", Extension = "XML", Path = "NONE" };
 
                 logger.LogInfo(LogStrings.DataServerImportCoreView);
-                var renvatecCoreViewTranslator = new RenvatecCoreViewTranslator(dataItem, DataFormat.COREVIEW.ToString(), null);
+                var renvatecCoreViewTranslator = new RenvatecCoreViewTranslator(dataItem, DataFormat.CoreView.ToString(), null);
                 // The data must be loaded before translate is called, because the translator works
                 // on what loadMeasuredData read.
                 renvatecCoreViewTranslator.loadMeasuredData();
@@ -516,6 +516,19 @@ namespace Legacy
             }
         }
 
+        /// <summary>
+        /// Adds the content of a streamed CoreView XML to the stored cycle it names (by its
+        /// Measurement Component time and cell), the way the service's streamed import does.
+        /// </summary>
+        private void importCoreViewStep(string xml, StreamingMode streamingMode)
+        {
+            var dataItem = new DataInfo { Data = xml, Name = "LegacyAPI.xml", Extension = "XML", Path = "NONE" };
+            var renvatecCoreViewTranslator = new RenvatecCoreViewTranslator(dataItem, DataFormat.CoreView.ToString(), null);
+            renvatecCoreViewTranslator.loadMeasuredData();
+            var measuredParts = (MEASURED_PARTS)renvatecCoreViewTranslator.translate(serviceOptions, streamingMode);
+            new MeasuredPartsDomain.MeasuredPartsBusinessLogic(serviceOptions.databaseConnection).updateMeasuredPart(measuredParts);
+        }
+
         public StatusInformation addFeature(string addFeatureXml)
         {
             var t = MethodBase.GetCurrentMethod().ReflectedType;
@@ -525,6 +538,7 @@ namespace Legacy
             logger.LogEnter(dataserverLegacyHelperLogEnter);
             try
             {
+                importCoreViewStep(addFeatureXml, StreamingMode.Add);
                 logger.LogExit(dataserverLegacyHelperLogEnter);
                 return null;
             }
@@ -544,6 +558,7 @@ namespace Legacy
             logger.LogEnter(dataserverLegacyHelperLogEnter);
             try
             {
+                importCoreViewStep(sendEndXml, StreamingMode.End);
                 logger.LogExit(dataserverLegacyHelperLogEnter);
                 return null;
             }

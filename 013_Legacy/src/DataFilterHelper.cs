@@ -1,7 +1,6 @@
 using Legacy.CoreView;
 using DataServerCommon;
 using DataServerResources.Properties;
-using HelperLib;
 using System;
 using System.Collections.Generic;
 using System.Reflection;

@@ -7,6 +7,7 @@ using DataServerCommon;
 using Legacy.CoreView;
 using Legacy.CoreView.ResultFile;
 using Legacy.DataFilter;
+using DataType = Legacy.CoreView.DataType;
 
 using DataServerResources.Properties;
 
@@ -139,7 +140,7 @@ namespace Legacy
             {
                 // The empty-cell and default seven-day window rules described above belong to the
                 // helper; this method forwards the values as given.
-                var retVal = coreViewHelper.freeTextSearch(cell, searchText, startDateTime, endDateTime, out status);
+                status = new StatusInformation(); var retVal = coreViewHelper.freeTextSearch(cell, searchText, startDateTime, endDateTime, ref status);
 
                 logger.LogExit(methodStringValue);
 
@@ -183,7 +184,7 @@ namespace Legacy
             {
                 // The bundle variant adds partName and bundleSetup and passes them to the helper
                 // in the same order as declared.
-                var retVal = coreViewHelper.freeTextSearchByBundle(cell, searchText, startDateTime, endDateTime, partName, bundleSetup, out status);
+                status = new StatusInformation(); var retVal = coreViewHelper.freeTextSearchByBundle(cell, searchText, startDateTime, endDateTime, partName, bundleSetup, ref status);
 
                 logger.LogExit(methodStringValue);
 
@@ -212,7 +213,7 @@ namespace Legacy
             {
                 // This forwards the cycle as given. Comments are looked up by the helper, not
                 // filtered here.
-                var retVal = coreViewHelper.getComments(cycleInfo, out status);
+                status = new StatusInformation(); var retVal = coreViewHelper.getComments(cycleInfo, ref status);
 
                 logger.LogExit(methodStringValue);
 
@@ -272,7 +273,7 @@ namespace Legacy
             {
                 // The cellInformation string is passed through unparsed. Matching on line, group
                 // and cell names happens in the helper.
-                var retVal = coreViewHelper.getCycleLast(cellInformation, out status);
+                status = new StatusInformation(); var retVal = coreViewHelper.getCycleLast(cellInformation, ref status);
 
                 logger.LogExit(methodStringValue);
 
@@ -301,7 +302,7 @@ namespace Legacy
             {
                 // Navigation is relative to the given cycle. What the helper returns when no
                 // earlier cycle exists is not decided here.
-                var retVal = coreViewHelper.getCyclePriorTo(cycleInfo, out status);
+                status = new StatusInformation(); var retVal = coreViewHelper.getCyclePriorTo(cycleInfo, ref status);
 
                 logger.LogExit(methodStringValue);
 
@@ -329,7 +330,7 @@ namespace Legacy
             try
             {
                 // This mirrors getCyclePriorTo, but in the forward direction.
-                var retVal = coreViewHelper.getCyclePostTo(cycleInfo, out status);
+                status = new StatusInformation(); var retVal = coreViewHelper.getCyclePostTo(cycleInfo, ref status);
 
                 logger.LogExit(methodStringValue);
 
@@ -359,7 +360,7 @@ namespace Legacy
             {
                 // Returns the XML as a string. getFeaturesObject is the variant that returns a
                 // ResultFile object instead.
-                var retVal = coreViewHelper.getFeatures(cycleInfo, out status);
+                status = new StatusInformation(); var retVal = coreViewHelper.getFeatures(cycleInfo, ref status);
 
                 logger.LogExit(methodStringValue);
 
@@ -389,7 +390,7 @@ namespace Legacy
             {
                 // Same lookup as getFeatures, but the result is the helper's ResultFile object
                 // rather than serialized XML.
-                var retVal = coreViewHelper.getFeaturesObject(cycleInfo, out status);
+                status = new StatusInformation(); var retVal = coreViewHelper.getFeaturesObject(cycleInfo, ref status);
 
                 logger.LogExit(methodStringValue);
 
@@ -445,7 +446,7 @@ namespace Legacy
             try
             {
                 // The mode is forwarded unchanged and selects how the helper gathers the results.
-                var retVal = coreViewHelper.getStatistics(cycleInfo, mode, out status);
+                status = new StatusInformation(); var retVal = coreViewHelper.getStatistics(cycleInfo, mode, ref status);
 
                 logger.LogExit(methodStringValue);
 
@@ -617,7 +618,7 @@ namespace Legacy
             {
                 // A null version is passed through unchanged. The doc comment above says the
                 // helper then returns the most recent plan.
-                var retVal = coreViewHelper.getCtn(model, version, out status);
+                status = new StatusInformation(); var retVal = coreViewHelper.getCtn(model, version, ref status);
 
                 logger.LogExit(methodStringValue);
 
@@ -648,7 +649,7 @@ namespace Legacy
             {
                 // A true result means the model and version pair already exists. Callers can check
                 // this before sendCtn to avoid storing a duplicate.
-                var retVal = coreViewHelper.checkCtn(model, version, out status);
+                status = new StatusInformation(); var retVal = coreViewHelper.checkCtn(model, version, ref status);
 
                 logger.LogExit(methodStringValue);
 
@@ -677,7 +678,7 @@ namespace Legacy
             {
                 // A null model is passed through. The doc comment above says null is accepted,
                 // presumably to list plans for all models.
-                var retVal = coreViewHelper.listCtns(model, out status);
+                status = new StatusInformation(); var retVal = coreViewHelper.listCtns(model, ref status);
 
                 logger.LogExit(methodStringValue);
 
@@ -740,7 +741,7 @@ namespace Legacy
             {
                 // Both status and dataType are out values set only by the helper. The description
                 // must match the one used when the file was sent.
-                var retVal = coreViewHelper.getExternalData(cycleInfo, description, out status, out dataType);
+                status = new StatusInformation(); dataType = default(DataType); var retVal = coreViewHelper.getExternalData(cycleInfo, description, ref status, ref dataType);
 
                 logger.LogExit(methodStringValue);
 
@@ -772,7 +773,7 @@ namespace Legacy
             {
                 // numCycles is an out parameter, so the helper reports it back; the caller does
                 // not supply it.
-                var retVal = coreViewHelper.getHistoricalStatistics(cellInformation, mode, out numCycles, out status);
+                numCycles = int.MaxValue; status = new StatusInformation(); var retVal = coreViewHelper.getHistoricalStatistics(cellInformation, mode, ref numCycles, ref status);
 
                 logger.LogExit(methodStringValue);
 
@@ -805,7 +806,7 @@ namespace Legacy
             {
                 // This is like getHistoricalStatistics, with partName and bundleSetup passed
                 // before the status out parameter.
-                var retVal = coreViewHelper.getHistoricalStatisticsByBundle(cellInformation, mode, out numCycles, partName, bundleSetup, out status);
+                numCycles = int.MaxValue; status = new StatusInformation(); var retVal = coreViewHelper.getHistoricalStatisticsByBundle(cellInformation, mode, ref numCycles, partName, bundleSetup, ref status);
 
                 logger.LogExit(methodStringValue);
 
@@ -835,7 +836,7 @@ namespace Legacy
             try
             {
                 // The featureName may contain wildcards. Matching is done by the helper.
-                var retVal = coreViewHelper.getFeature(cycleInfo, out status, featureName);
+                status = new StatusInformation(); var retVal = coreViewHelper.getFeature(cycleInfo, ref status, featureName);
 
                 logger.LogExit(methodStringValue);
 
@@ -865,7 +866,7 @@ namespace Legacy
             {
                 // This returns the ResultFile object form of getFeature for the same wildcard
                 // feature name.
-                var retVal = coreViewHelper.getFeatureObject(cycleInfo, out status, featureName);
+                status = new StatusInformation(); var retVal = coreViewHelper.getFeatureObject(cycleInfo, ref status, featureName);
 
                 logger.LogExit(methodStringValue);
 
@@ -901,7 +902,7 @@ namespace Legacy
                 // A value of 0 for numberOfCycles or numberOfStatistics means all, as documented
                 // above. For example, 50 cycles with 0 statistics ranks every statistic from the
                 // last 50 cycles. featureName is listed last here, after the status out parameter.
-                var retVal = coreViewHelper.getRankedStatistics(cellName, partName, mode, statisticFocus, numberOfCycles, numberOfStatistics, out status, featureName);
+                status = new StatusInformation(); var retVal = coreViewHelper.getRankedStatistics(cellName, partName, mode, statisticFocus, numberOfCycles, numberOfStatistics, ref status, featureName);
 
                 logger.LogExit(methodStringValue);
 
@@ -939,7 +940,7 @@ namespace Legacy
                 // The parameter order differs from getRankedStatistics: featureName and
                 // bundleSetup come before status. Keep call sites in step with this order when
                 // editing. There is no separate bundle part name, because partName is reused.
-                var retVal = coreViewHelper.getRankedStatisticsByBundle(cellName, partName, mode, statisticFocus, numberOfCycles, numberOfStatistics, featureName, bundleSetup, out status);
+                status = new StatusInformation(); var retVal = coreViewHelper.getRankedStatisticsByBundle(cellName, partName, mode, statisticFocus, numberOfCycles, numberOfStatistics, featureName, bundleSetup, ref status);
 
                 logger.LogExit(methodStringValue);
 
@@ -971,7 +972,7 @@ namespace Legacy
             {
                 // numCycle is an out parameter filled by the helper. A value of 0 stands for all
                 // cycles.
-                var retVal = coreViewHelper.getMeasurementTrend(trendRequest, cellInformation, out numCycle, out status);
+                numCycle = int.MaxValue; status = new StatusInformation(); var retVal = coreViewHelper.getMeasurementTrend(trendRequest, cellInformation, ref numCycle, ref status);
 
                 logger.LogExit(methodStringValue);
 
@@ -1006,7 +1007,7 @@ namespace Legacy
             {
                 // This is the bundle variant of getMeasurementTrend, with partName and bundleSetup
                 // inserted before status.
-                var retVal = coreViewHelper.getMeasurementTrendByBundle(trendRequest, cellInformation, out numCycle, partName, bundleSetup, out status);
+                numCycle = int.MaxValue; status = new StatusInformation(); var retVal = coreViewHelper.getMeasurementTrendByBundle(trendRequest, cellInformation, ref numCycle, partName, bundleSetup, ref status);
 
                 logger.LogExit(methodStringValue);
 
@@ -1039,7 +1040,7 @@ namespace Legacy
             {
                 // numCycle and topNum are both out parameters returned by the helper; the caller
                 // does not supply them.
-                var retVal = coreViewHelper.getTopStatistics(cell, mode, statusType, out numCycle, out topNum, out status);
+                numCycle = int.MaxValue; topNum = int.MaxValue; status = new StatusInformation(); var retVal = coreViewHelper.getTopStatistics(cell, mode, statusType, ref numCycle, ref topNum, ref status);
 
                 logger.LogExit(methodStringValue);
 
@@ -1075,7 +1076,7 @@ namespace Legacy
             {
                 // This is the bundle variant of getTopStatistics, with partName and bundleSetup
                 // passed between topNum and status.
-                var retVal = coreViewHelper.getTopStatisticsByBundle(cell, mode, statusType, out numCycle, out topNum, partName, bundleSetup, out status);
+                numCycle = int.MaxValue; topNum = int.MaxValue; status = new StatusInformation(); var retVal = coreViewHelper.getTopStatisticsByBundle(cell, mode, statusType, ref numCycle, ref topNum, partName, bundleSetup, ref status);
 
                 logger.LogExit(methodStringValue);
 
@@ -1138,7 +1139,7 @@ namespace Legacy
             {
                 // Result file IDs are forwarded as a list of ints. Data-filter calls go to
                 // DataFilterHelper instead of CoreViewHelper.
-                var retVal = dataFilterHelper.getDimensionStatistics(resultFileList, out status);
+                status = new StatusInformation(); var retVal = dataFilterHelper.getDimensionStatistics(resultFileList, ref status);
 
                 logger.LogExit(methodStringValue);
 
@@ -1166,7 +1167,7 @@ namespace Legacy
             {
                 // This returns the plant hierarchy of plants, assembly lines and cells in one
                 // Plant object.
-                var retVal = dataFilterHelper.getPlantData(out status);
+                status = new StatusInformation(); var retVal = dataFilterHelper.getPlantData(ref status);
 
                 logger.LogExit(methodStringValue);
 
@@ -1195,7 +1196,7 @@ namespace Legacy
             try
             {
                 // The wildcard criteria are forwarded unchanged to DataFilterHelper.
-                var retVal = dataFilterHelper.getPartStatistics(partCriteria, out status);
+                status = new StatusInformation(); var retVal = dataFilterHelper.getPartStatistics(partCriteria, ref status);
 
                 logger.LogExit(methodStringValue);
 
@@ -1224,7 +1225,7 @@ namespace Legacy
             try
             {
                 // The plant list selects which plants the filter collection is built for.
-                var retVal = dataFilterHelper.getFilters(plantList, out status);
+                status = new StatusInformation(); var retVal = dataFilterHelper.getFilters(plantList, ref status);
 
                 logger.LogExit(methodStringValue);
 
@@ -1252,7 +1253,7 @@ namespace Legacy
             try
             {
                 // This takes the same kind of result-file ID list as getDimensionStatistics.
-                var retVal = dataFilterHelper.getCTOCTNMetadata(resultFileList, out status);
+                status = new StatusInformation(); var retVal = dataFilterHelper.getCTOCTNMetadata(resultFileList, ref status);
 
                 logger.LogExit(methodStringValue);
 
@@ -1282,7 +1283,7 @@ namespace Legacy
             {
                 // This reads by result file ID. dataType is filled by the helper together with the
                 // bytes.
-                var retVal = dataFilterHelper.getCTOData(resultFileId, out status, out dataType);
+                status = new StatusInformation(); dataType = default(DataType); var retVal = dataFilterHelper.getCTOData(resultFileId, ref status, ref dataType);
 
                 logger.LogExit(methodStringValue);
 
@@ -1311,7 +1312,7 @@ namespace Legacy
             {
                 // This reads by model or file name rather than by ID, and unlike getCtn it takes
                 // no version.
-                var retVal = dataFilterHelper.getCTNData(model, out status);
+                status = new StatusInformation(); var retVal = dataFilterHelper.getCTNData(model, ref status);
 
                 logger.LogExit(methodStringValue);
 

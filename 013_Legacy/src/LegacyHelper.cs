@@ -1,15 +1,17 @@
+extern alias SPFLib;
 using System;
 using System.Globalization;
 using System.Linq;
 using DataServerCommon;
-using DataServerLibrary.Base.Helpers;
-using DataServerServicesHelper;
 using MeasuredPartsDomain;
+using SPFLib::SPFMMSAdapter;
 using Legacy.CoreView;
 using DataServerResources.Properties;
 
 namespace Legacy
 {
+    using SPF = SPFLib::SPF;
+
     /// <summary>
     /// Every public method logs entry and exit on every path, including before a rethrow, so the
     /// enter and exit entries stay paired.
@@ -63,7 +65,7 @@ namespace Legacy
                 logger.LogEnter(methodSignature);
                 
                 // query statistics
-                using (MeasuredPartsContext context = new MeasuredPartsContext(databaseConnection, databaseConfiguration))
+                using (MeasuredPartsContext context = new MeasuredPartsContext(databaseConnection, databaseConfiguration, new MeasuredPartsContextMetadataSource()))
                 {
                     var searchDate = cycleInfo.Start.UtcDateTime;
                     // Have to strip the fractional seconds for oracle

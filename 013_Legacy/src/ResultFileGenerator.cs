@@ -144,30 +144,30 @@ namespace Legacy
                 // The key is "Measurement Component Time", built with a space between the two
                 // parts. It must match PART_ATTRIBUTE_NAME exactly, since getMeasuredPartAttribute
                 // uses ordinal Equals.
-                result.resultHeader.processingApplication[0].time = getMeasuredPartAttribute(String.Format("{0} {1}","Measurement Component","Time"),(PartAttributeType.ApplicationInformation));
+                result.resultHeader.processingApplication[0].time = getMeasuredPartAttribute(String.Format("{0} {1}","Measurement Component","Time"),(PartAttributeType.MeasurementInformation));
                 result.resultHeader.processingApplication.Add(new CoreViewData.ResultFile.Header.ProcessingApplication());
                 result.resultHeader.processingApplication[1].appName = "Rule Manager";
-                result.resultHeader.processingApplication[1].time = getMeasuredPartAttribute(String.Format("{0} {1}","Rule Manager","Time"),(PartAttributeType.ApplicationInformation));
+                result.resultHeader.processingApplication[1].time = getMeasuredPartAttribute(String.Format("{0} {1}","Rule Manager","Time"),(PartAttributeType.MeasurementInformation));
                 result.resultHeader.measurementInformation.projectInformation.partName = measuredPart.NAME;
-                result.resultHeader.measurementInformation.projectInformation.projectName = getMeasuredPartAttribute("ProjectName",PartAttributeType.ApplicationInformation);
-                result.resultHeader.measurementInformation.projectInformation.cadName = getMeasuredPartAttribute("CadName", PartAttributeType.ApplicationInformation);
-                result.resultHeader.measurementInformation.projectInformation.cadVersion = getMeasuredPartAttribute("CadVersion", PartAttributeType.ApplicationInformation);
+                result.resultHeader.measurementInformation.projectInformation.projectName = getMeasuredPartAttribute("ProjectName",PartAttributeType.MeasurementInformation);
+                result.resultHeader.measurementInformation.projectInformation.cadName = getMeasuredPartAttribute("CadName", PartAttributeType.MeasurementInformation);
+                result.resultHeader.measurementInformation.projectInformation.cadVersion = getMeasuredPartAttribute("CadVersion", PartAttributeType.MeasurementInformation);
                 result.resultHeader.measurementInformation.cycleInformation.serialNumber = measuredPart.SERIAL_NUMBER;
-                result.resultHeader.measurementInformation.cycleInformation.programType = getMeasuredPartAttribute("ProgramType", PartAttributeType.ApplicationInformation);
+                result.resultHeader.measurementInformation.cycleInformation.programType = getMeasuredPartAttribute("ProgramType", PartAttributeType.MeasurementInformation);
                 // The split number and the three point counts go through Convert.ToInt32(string).
                 // A missing attribute (null) becomes 0, but a present value that is not an integer
                 // throws FormatException. A value outside the Int32 range throws
                 // OverflowException. Either exception aborts the whole conversion.
-                result.resultHeader.measurementInformation.cycleInformation.splitNumber = Convert.ToInt32(getMeasuredPartAttribute("SplitNumber",PartAttributeType.ApplicationInformation));
-                result.resultHeader.measurementInformation.cycleInformation.visualSetupName = getMeasuredPartAttribute("VisualSetupName",PartAttributeType.ApplicationInformation);
-                result.resultHeader.measurementInformation.cycleInformation.bundleSetupName = getMeasuredPartAttribute("BundleSetupName",PartAttributeType.ApplicationInformation);
-                result.resultHeader.measurementInformation.globalInformation.measurementCycleStatus = getMeasuredPartAttribute("MeasurementCycleStatus",PartAttributeType.ApplicationInformation);
-                result.resultHeader.measurementInformation.globalInformation.numberPointMeasured = Convert.ToInt32(getMeasuredPartAttribute("NumberPointMeasured",PartAttributeType.ApplicationInformation));
-                result.resultHeader.measurementInformation.globalInformation.numberPointFaildToMeasured = Convert.ToInt32(getMeasuredPartAttribute("NumberPointFailedToMeasure",PartAttributeType.ApplicationInformation));
-                result.resultHeader.measurementInformation.globalInformation.numberPointRejected = Convert.ToInt32(getMeasuredPartAttribute("NumberPointRejected",PartAttributeType.ApplicationInformation));
-                result.resultHeader.measurementInformation.globalInformation.ctoFullPath = getMeasuredPartAttribute("CtoFullPath",PartAttributeType.ApplicationInformation);
+                result.resultHeader.measurementInformation.cycleInformation.splitNumber = Convert.ToInt32(getMeasuredPartAttribute("SplitNumber",PartAttributeType.MeasurementInformation));
+                result.resultHeader.measurementInformation.cycleInformation.visualSetupName = getMeasuredPartAttribute("VisualSetupName",PartAttributeType.MeasurementInformation);
+                result.resultHeader.measurementInformation.cycleInformation.bundleSetupName = getMeasuredPartAttribute("BundleSetupName",PartAttributeType.MeasurementInformation);
+                result.resultHeader.measurementInformation.globalInformation.measurementCycleStatus = getMeasuredPartAttribute("MeasurementCycleStatus",PartAttributeType.MeasurementInformation);
+                result.resultHeader.measurementInformation.globalInformation.numberPointMeasured = Convert.ToInt32(getMeasuredPartAttribute("NumberPointMeasured",PartAttributeType.MeasurementInformation));
+                result.resultHeader.measurementInformation.globalInformation.numberPointFaildToMeasured = Convert.ToInt32(getMeasuredPartAttribute("NumberPointFailedToMeasure",PartAttributeType.MeasurementInformation));
+                result.resultHeader.measurementInformation.globalInformation.numberPointRejected = Convert.ToInt32(getMeasuredPartAttribute("NumberPointRejected",PartAttributeType.MeasurementInformation));
+                result.resultHeader.measurementInformation.globalInformation.ctoFullPath = getMeasuredPartAttribute("CtoFullPath",PartAttributeType.MeasurementInformation);
                 result.resultHeader.measurementInformation.globalInformation.cellInformation = measuredPart.LOCATION;
-                result.resultHeader.measurementInformation.globalInformation.measurementType = getMeasuredPartAttribute("MeasurementType",PartAttributeType.ApplicationInformation);
+                result.resultHeader.measurementInformation.globalInformation.measurementType = getMeasuredPartAttribute("MeasurementType",PartAttributeType.MeasurementInformation);
                 logger.LogExit(MethodIdentifierStringLogStrings);
             }
             catch (Exception)
@@ -1488,10 +1488,10 @@ namespace Legacy
             {
                 logger.LogEnter(MethodIdentifierStringLogStrings);
                 // Each group is selected by its enum name and copied in source order. Attributes
-                // of ApplicationInformation type appear only in the header, not here.
-                IEnumerable<MeasuredPartsDomain.MEASURED_PART_ATTRIBUTES> userAttributes = this.getMeasuredPartAttributesByType(PartAttributeType.UserAttribute);
-                IEnumerable<MeasuredPartsDomain.MEASURED_PART_ATTRIBUTES> partAttributes = this.getMeasuredPartAttributesByType(PartAttributeType.PartAttribute);
-                IEnumerable<MeasuredPartsDomain.MEASURED_PART_ATTRIBUTES> outputAttributes = this.getMeasuredPartAttributesByType(PartAttributeType.OutputAttribute);
+                // of MeasurementInformation type appear only in the header, not here.
+                IEnumerable<MeasuredPartsDomain.MEASURED_PART_ATTRIBUTES> userAttributes = this.getMeasuredPartAttributesByType(PartAttributeType.UserAttributesGeneral);
+                IEnumerable<MeasuredPartsDomain.MEASURED_PART_ATTRIBUTES> partAttributes = this.getMeasuredPartAttributesByType(PartAttributeType.UserAttributesPart);
+                IEnumerable<MeasuredPartsDomain.MEASURED_PART_ATTRIBUTES> outputAttributes = this.getMeasuredPartAttributesByType(PartAttributeType.UserAttributesOutput);
                 foreach (MeasuredPartsDomain.MEASURED_PART_ATTRIBUTES attribute in userAttributes)
                 {
                     // The target lists are appended to, not cleared, so calling this twice on one

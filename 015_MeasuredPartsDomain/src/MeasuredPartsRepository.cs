@@ -10,7 +10,7 @@ using DataServerResources.Properties;
 
 namespace MeasuredPartsDomain
 {
-    public class MeasuredPartsRepository : MeasuredPartsRepositoryCore
+    public partial class MeasuredPartsRepository : MeasuredPartsRepositoryCore
     {
         public MeasuredPartsRepository(IMeasuredPartsContext contextVal)
             : base(contextVal)
@@ -37,8 +37,9 @@ namespace MeasuredPartsDomain
                 // applied in memory below, not in this query.
                 var items = context.MEASURED_PARTS
                     .Where(measuredParts => transactionParams != null
-                                            && (transactionParams.PartIds.Contains((long)measuredParts.THEORETICAL_PARTS_ID)
-                                                || transactionParams.PartIds == null))
+                                            && (transactionParams.PartIds == null
+                                                || (measuredParts.THEORETICAL_PARTS_ID.HasValue
+                                                    && transactionParams.PartIds.Contains(measuredParts.THEORETICAL_PARTS_ID.Value))))
                     .Where(measuredParts => measuredParts.LOCATION == transactionParams.Cell || transactionParams.Cell == null)
                     .Select(measuredParts => new
                     {

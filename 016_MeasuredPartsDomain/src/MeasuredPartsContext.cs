@@ -11,7 +11,7 @@ namespace MeasuredPartsDomain
     /// <para>If you need a custom constructor (e.g. to set different database settings), you can write it in the partial class.</para>
     /// <para>For more details about OpenAcess and its usage, check the documentation: http://documentation.progress.com/output/OpenAccess/index.html</para>	
     /// </summary>
-    public class MeasuredPartsContext : OpenAccessContext, IMeasuredPartsContextUnitOfWork
+    public class MeasuredPartsContext : OpenAccessContext, IMeasuredPartsContextUnitOfWork, IMeasuredPartsContext
     {
         /// <summary>
         /// Gets the name of the connection string used in the application config.

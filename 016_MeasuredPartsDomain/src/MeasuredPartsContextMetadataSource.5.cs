@@ -2,6 +2,7 @@ using Telerik.OpenAccess.Metadata.Fluent;
 using Telerik.OpenAccess.Metadata.Fluent.Advanced;
 using Telerik.OpenAccess.Data.Common;
 using Telerik.OpenAccess.Metadata;
+using Telerik.OpenAccess;
 
 
 namespace MeasuredPartsDomain

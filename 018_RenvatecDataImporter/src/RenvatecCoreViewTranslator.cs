@@ -125,7 +125,7 @@ namespace RenvatecDataImporter
                 List<RenvatecDataNode> processingApplications = finder.getAllDataNodes("ProcessingApplication", processingApplication);
 
                 // Build the measured part attributes
-                if (streamingMode == StreamingMode.Initial || streamingMode == StreamingMode.Data)
+                if (streamingMode == StreamingMode.Full || streamingMode == StreamingMode.Start)
                 {
                     measuredPart = new MEASURED_PARTS();
                     measuredPart.MEASURED_PART_ATTRIBUTES = new List<MEASURED_PART_ATTRIBUTES>();
@@ -141,7 +141,7 @@ namespace RenvatecDataImporter
                     RenvatecDataNode measure = finder.getDataNode("MeasurementInformation", parent);
 
                     // Build the measured part and its attributes
-                    if (streamingMode == StreamingMode.Initial || streamingMode == StreamingMode.Data)
+                    if (streamingMode == StreamingMode.Full || streamingMode == StreamingMode.Start)
                     {
                         // Build the measured part attribute
                         MEASURED_PART_ATTRIBUTES attribute = new MEASURED_PART_ATTRIBUTES
@@ -166,7 +166,7 @@ namespace RenvatecDataImporter
                                 RenvatecDataNode serialNode = finder.getDataNode("SerialNumber", measure);
                                 if (serialNode == null)
                                 {
-                                    throw new DataServerException(DataServerResources.Properties.Resources.DataServerNoDataFound, DataServerFaultStatus.DataAccessLayerFault);
+                                    throw new DataServerException(DataServerResources.Properties.Resources.DataServerNoDataFound, DataServerFaultStatus.ItemNotFound);
                                 }
                                 else if (lookup.transactionExists(measuredPart.DATE_TIME, serialNode.Value))
                                 {  
@@ -225,7 +225,7 @@ namespace RenvatecDataImporter
                 RenvatecDataNode measure = finder.getDataNode("MeasurementInformation", parent);
 
                 // Build the measured part and its attributes
-                if (streamingMode == StreamingMode.Initial || streamingMode == StreamingMode.Data)
+                if (streamingMode == StreamingMode.Full || streamingMode == StreamingMode.Start)
                 {
                     // Get the measured part name
                     RenvatecDataNode name = finder.getDataNode("PartName", measure);
@@ -273,7 +273,7 @@ namespace RenvatecDataImporter
                 }
 
                 // Lump the measurement information pieces into the user attributes;  filter that out in the future.
-                if (streamingMode == StreamingMode.Initial || streamingMode == StreamingMode.Attributes)
+                if (streamingMode == StreamingMode.Full || streamingMode == StreamingMode.End)
                 {
                     createMeasuredPartAttributeFromChildNodeValue(measure, "ProjectName", PartAttributeType.MeasurementInformation);
                     createMeasuredPartAttributeFromChildNodeValue(measure, "CadName", PartAttributeType.MeasurementInformation);
@@ -1385,17 +1385,17 @@ namespace RenvatecDataImporter
                 // PE# 1 - Notification of Cycle Start
                 if (eventBusEnabled)
                 {
-                    if (streamingMode == StreamingMode.Initial || streamingMode == StreamingMode.Data)
+                    if (streamingMode == StreamingMode.Full || streamingMode == StreamingMode.Start)
                     {
                         // Cycle start is announced only when a new part was built, that is in
-                        // Initial or Data mode. It uses the serial number and time set by the
+                        // Full or Start mode. It uses the serial number and time set by the
                         // header.
                         eventBus.eventBusSendCycleStartedMessage(measuredPart.SERIAL_NUMBER, measuredPart.DATE_TIME);
                     }
                 }
 
                 // Add the PartID and setup name
-                if (streamingMode == StreamingMode.Initial || streamingMode == StreamingMode.Data)
+                if (streamingMode == StreamingMode.Full || streamingMode == StreamingMode.Start)
                 {
                     createMeasuredPartAttributeFromNodeAttribute(file, "PartID", PartAttributeType.MeasurementInformation);
                     createMeasuredPartAttributeFromNodeAttribute(file, "Setup", PartAttributeType.MeasurementInformation);
@@ -1449,7 +1449,7 @@ namespace RenvatecDataImporter
                 timeToUpdateMasterTheoreticalRelationships = (end - start).ToString();
 
                 // --------------------- At the end since software may not write them all at once ---------------------
-                if (streamingMode == StreamingMode.Initial || streamingMode == StreamingMode.Attributes)
+                if (streamingMode == StreamingMode.Full || streamingMode == StreamingMode.End)
                 {
                     start = DateTime.Now;
                     processUserAttributes(file);
@@ -1478,7 +1478,7 @@ namespace RenvatecDataImporter
                 if (eventBusEnabled)
                 {
                     // Cycle complete fires only in the modes that set CYCLE_COMPLETE to 'Y'.
-                    if (streamingMode == StreamingMode.Initial || streamingMode == StreamingMode.Attributes)
+                    if (streamingMode == StreamingMode.Full || streamingMode == StreamingMode.End)
                     {
                         eventBus.eventBusSendCycleCompleteMessage(measuredPart.SERIAL_NUMBER, measuredPart.DATE_TIME, measuredPart.STATUS);
                     }
@@ -1489,7 +1489,7 @@ namespace RenvatecDataImporter
                 {
                     // The source file is stored only with the completing modes, so a part split
                     // across two streaming passes is saved once.
-                    if (streamingMode == StreamingMode.Initial || streamingMode == StreamingMode.Attributes)
+                    if (streamingMode == StreamingMode.Full || streamingMode == StreamingMode.End)
                     {
                         start = DateTime.Now;
                         saveBinary();

@@ -272,8 +272,8 @@ namespace RenvatecDataImporter
                 RenvatecDataNode ahead = xmlLoader.loadData(dataInfo.Data);
 
                 // The order of these checks decides the result when the data has the marks of
-                // several formats. CoreView wins over XStats11, and MEASURED_PART wins over
-                // THEORETICAL_PART.
+                // several formats. CoreView wins over XStats11, XStats11 over PCDMIS, and
+                // MEASURED_PART wins over THEORETICAL_PART.
                 if (isCoreView(ahead))
                 {
                     logger.LogExit(functionReference);
@@ -284,15 +284,20 @@ namespace RenvatecDataImporter
                     logger.LogExit(functionReference);
                     return DataFormat.XStats11;
                 }
+                else if (isPCDMIS(ahead, (string)dataInfo.Data))
+                {
+                    logger.LogExit(functionReference);
+                    return DataFormat.PCDMIS;
+                }
                 else if (nodeExists(ahead, "MEASURED_PART"))
                 {
                     logger.LogExit(functionReference);
-                    return DataFormat.MEASURED_PART;
+                    return DataFormat.DataServerMeasuredPart;
                 }
                 else if (nodeExists(ahead, "THEORETICAL_PART"))
                 {
                     logger.LogExit(functionReference);
-                    return DataFormat.THEORETICAL_PART;
+                    return DataFormat.DataServerTheoreticalPart;
                 }
                 logger.LogExit(functionReference);
                 return DataFormat.Unknown;

@@ -25,7 +25,7 @@ namespace RenvatecDataImporter
     /// before translate(): feature definitions, mapping data and measured data each come through
     /// the same loader.
     /// </summary>
-    public abstract class RenvatecDataTranslator : IDataTranslator
+    public abstract partial class RenvatecDataTranslator : IDataTranslator
     {
         protected IDataLoader loader;
         protected DataServerLogger logger;
@@ -1429,7 +1429,7 @@ namespace RenvatecDataImporter
                 isTheoreticalMaster = false;
                 // In these two modes, a separate header is built for each measurement: a new 'N'
                 // copy if storeTheoreticalWithMeasured is set, or the stored part otherwise.
-                if (((streamingMode == StreamingMode.PARTATTRIBUTE) || (streamingMode == StreamingMode.FULLSEPARATE)))
+                if (((streamingMode == StreamingMode.Start) || (streamingMode == StreamingMode.Full)))
                 {
                     processTheoreticalPartHeader(partName, revision);
                     logger.LogExit(fullyQualifiedMethodName);
@@ -1680,18 +1680,18 @@ namespace RenvatecDataImporter
                     {
                         TheoreticalPartsBusinessLogic bl = new TheoreticalPartsBusinessLogic(databaseName);
                         // In the per-measurement modes, the fresh copy is inserted and linked.
-                        // PARTATTRIBUTE and FULLSEPARATE are handled in the same way.
-                        if (streamingMode == StreamingMode.PARTATTRIBUTE)
+                        // Start and Full are handled in the same way.
+                        if (streamingMode == StreamingMode.Start)
                         {
                             bl.addTheoreticalPart(theoreticalPart, true);
                             measuredPart.THEORETICAL_PARTS_ID = theoreticalPart.ID;
                         }
-                        if (streamingMode == StreamingMode.FULLSEPARATE)
+                        if (streamingMode == StreamingMode.Full)
                         {
                             bl.addTheoreticalPart(theoreticalPart, true);
                             measuredPart.THEORETICAL_PARTS_ID = theoreticalPart.ID;
                         }
-                        if ((streamingMode == StreamingMode.FEATUREDIMENSION) || (streamingMode == StreamingMode.FULLTOGETHER))
+                        if ((streamingMode == StreamingMode.Add) || (streamingMode == StreamingMode.End))
                         {
                             // In these modes, the existing part is updated only when the measured
                             // part is linked to something other than the master. This keeps the
@@ -1742,7 +1742,7 @@ namespace RenvatecDataImporter
                 measuredPart.MEASURED_BINARIES = new List<MEASURED_BINARIES>();
                 MEASURED_BINARIES measuredPartBinary = new MEASURED_BINARIES
                 {
-                    BINARY_IMAGE = Encoding.UTF8.GetBytes(dataInfo.Data),
+                    BINARY_IMAGE = Encoding.UTF8.GetBytes(dataInfo.Data.ToString()),
                     BINARY_TYPE = this.dataFormat,
                     NAME = dataInfo.Name,
                     MEASURED_PARTS_ID = measuredPart.ID

@@ -92,9 +92,7 @@ namespace RenvatecEventManager
             FileStream fs = null;
             try
             {
-                // The filename is appended directly to BaseDirectory, which normally ends with a
-                // separator.
-                var pathToEventManagerOptionsFile = AppDomain.CurrentDomain.BaseDirectory + LogStrings.EventManagerOptionsFilename;
+                var pathToEventManagerOptionsFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, LogStrings.EventManagerOptionsFilename);
 
                 // A missing file is not an error. The defaults are logged and init still reports
                 // success.

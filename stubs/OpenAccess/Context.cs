@@ -68,6 +68,8 @@ namespace Telerik.OpenAccess
         private readonly Dictionary<object, object[]> snapshots = new Dictionary<object, object[]>(RefComparer.Instance);
         private readonly HashSet<object> added = new HashSet<object>(RefComparer.Instance);
         private readonly HashSet<object> deleted = new HashSet<object>(RefComparer.Instance);
+        // loaded objects whose row an attached copy took over: they are no longer cared for
+        private readonly HashSet<object> displaced = new HashSet<object>(RefComparer.Instance);
 
         public TextWriter Log { get; set; }
 
@@ -474,7 +476,7 @@ namespace Telerik.OpenAccess
                 }
                 if (values != null)
                 {
-                    if (known != null) snapshots.Remove(known);
+                    if (known != null && snapshots.Remove(known)) displaced.Add(known);
                     snapshots[o] = values;
                     Rows(m)[KeyText(key)] = o;
                     return;
@@ -505,7 +507,7 @@ namespace Telerik.OpenAccess
             var links = new List<Tuple<object, PropertyInfo, object>>(); // child, FK property, parent
             Action<object> visit = o =>
             {
-                if (o == null || deleted.Contains(o) || !seen.Add(o)) return;
+                if (o == null || deleted.Contains(o) || displaced.Contains(o) || !seen.Add(o)) return;
                 work.Add(o);
                 if (!snapshots.ContainsKey(o)) Track(RequireMap(o.GetType()), o);
             };

@@ -14,7 +14,7 @@ namespace EventBus.Tests
     public class EventBusTests : IDisposable
     {
         private readonly string busFolder = Path.Combine(Path.GetTempPath(), "EventBusTests", Guid.NewGuid().ToString("N"));
-        private static string OptionsPath { get { return AppDomain.CurrentDomain.BaseDirectory + LogStrings.EventManagerOptionsFilename; } }
+        private static string OptionsPath { get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, LogStrings.EventManagerOptionsFilename); } }
 
         private void WriteOptions(string address, int timeoutSeconds)
         {

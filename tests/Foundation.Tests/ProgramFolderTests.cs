@@ -12,15 +12,13 @@ namespace Foundation.Tests
 {
     /// <summary>
     /// DataServerLogger and ServiceOptions read their files from the program's folder (here the test
-    /// output folder), so these tests share it and run one after another in this class. Paths are
-    /// formed as the code forms them (base directory + name): xunit's test domain under Mono gives a
-    /// base directory without the trailing separator that the program's own domain has.
+    /// output folder), so these tests share it and run one after another in this class.
     /// </summary>
     public class ProgramFolderTests : IDisposable
     {
         private static readonly string Dir = AppDomain.CurrentDomain.BaseDirectory;
-        private static readonly string LoggerConfig = Dir + "DataServerLogger.config";
-        private static readonly string OptionsFile = Dir + DataServerResources.Properties.LogStrings.DataServerServiceOptionsFilename;
+        private static readonly string LoggerConfig = Path.Combine(Dir, "DataServerLogger.config");
+        private static readonly string OptionsFile = Path.Combine(Dir, DataServerResources.Properties.LogStrings.DataServerServiceOptionsFilename);
         private readonly MemoryTarget log = new MemoryTarget { Layout = "${level}|${message}" };
 
         public ProgramFolderTests()

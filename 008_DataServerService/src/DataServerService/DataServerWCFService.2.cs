@@ -121,7 +121,7 @@ namespace DataServerService
         /// Returns a stored binary looked up by part name, revision and binary name, and reports
         /// its type through binaryType.
         /// </summary>
-        public byte[] getTheoreticalBinary(string partName, string revision, string binaryName, ref string binaryType)
+        public byte[] getTheoreticalBinary(string partName, string revision, string binaryName, out string binaryType)
         {
             // Logging current method's name is time consuming operation, so the massage to log is build once.
             var targetMethodName = MethodInfo.GetCurrentMethod().ReflectedType != null ? MethodInfo.GetCurrentMethod().ReflectedType.FullName : string.Empty;
@@ -130,19 +130,20 @@ namespace DataServerService
 
             this.logger.LogEnter(message);
             this.logger.LogServiceAPIEnter(message);
+            binaryType = null;
 
             try
             {
                 this.logger.LogParameters(string.Format("{0}: {1}", Resources.DataServerPartName, partName));
                 this.logger.LogParameters(string.Format("{0}: {1}", Resources.DataServerRevision, revision));
                 this.logger.LogParameters(string.Format("{0}: {1}", Resources.DataServerBinaryName, binaryName));
-                // This logs the incoming binaryType before the lookup. The value sent back to the
-                // client is not logged.
+                // binaryType is an out parameter; it is logged before the lookup, so the value sent
+                // back to the client is not logged.
                 this.logger.LogParameters(string.Format("{0}: {1}", Resources.DataServerBinaryType, binaryType));
 
-                // binaryType is passed by reference, so the value the logic layer writes back is
-                // what the client receives. The parameter log above records only the value the
-                // caller sent in.
+                // binaryType is passed on by reference, so the value the logic layer writes back is
+                // what the client receives. The parameter log above records only the value before
+                // the lookup.
                 var data = this.theoreticalPartsLogic.getTheoreticalBinary(partName, revision, binaryName, ref binaryType);
 
                 this.logger.LogServiceAPIExit(message);

@@ -42,7 +42,7 @@ namespace DataServerService
             try
             {
                 logger.LogParameters(string.Format("{0}: {1}",
-                    Properties.Resources.DataServerTheoreticalPartId, theoreticalID));
+                    Resources.DataServerTheoreticalPartId, theoreticalID));
 
                 logger.LogInfo(LogStrings.DataServerTheoreticalDataRemoval);
                 // Failure cleanup for a partly stored import. The master check decides the rule: a
@@ -110,9 +110,9 @@ namespace DataServerService
             try
             {
                 logger.LogParameters(string.Format("{0}: {1}",
-                    Properties.Resources.DataServerDataInfo, dataInfo));
+                    Resources.DataServerDataInfo, dataInfo));
                 logger.LogParameters(string.Format("{0}: {1}",
-                    Properties.Resources.DataServerStreamingMode, streamingMode));
+                    Resources.DataServerStreamingMode, streamingMode));
 
                 // Determine the data format
                 RenvatecDataFormatAnalyzer dataAnalyzer = new RenvatecDataFormatAnalyzer();
@@ -123,7 +123,7 @@ namespace DataServerService
                 if (dataFormat == DataFormat.Unknown)
                 {
                     throw new DataServerException(
-                        Properties.Resources.DataServerUnknownDataFormatFound,
+                        Resources.DataServerUnknownDataFormatFound,
                         DataServerFaultStatus.DataServerInvalidParameter);
                 }
 
@@ -135,17 +135,17 @@ namespace DataServerService
                     // This is PCDMIS data
                     measuredTranslator = new RenvatecPcdmisTranslator(dataInfo, dataFormat.ToString());
                     ((RenvatecPcdmisTranslator)measuredTranslator).loadMeasuredData();
-                    // PCDMIS data is always translated and added with StreamingMode.None, whatever
+                    // PCDMIS data is always translated and added with StreamingMode.Full, whatever
                     // mode the caller passed. Inside a transaction, each call therefore stores a
                     // new part instead of updating one.
-                    newPart = (MEASURED_PARTS)((RenvatecPcdmisTranslator)measuredTranslator).translate(serviceOptions, StreamingMode.None);
+                    newPart = (MEASURED_PARTS)((RenvatecPcdmisTranslator)measuredTranslator).translate(serviceOptions, StreamingMode.Full);
                     measuredPartsLogic.addMeasuredPart(newPart);
 
                     logger.LogServiceAPIExit(methodName);
                     logger.LogExit(methodName);
                     return newPart.ID;
                 }
-                else if (dataFormat == DataFormat.XStats)
+                else if (dataFormat == DataFormat.XStats11)
                 {
                     logger.LogInfo(LogStrings.DataServerImportXStats11);
 
@@ -154,7 +154,7 @@ namespace DataServerService
                     ((RenvatecXStats11Translator)measuredTranslator).loadMeasuredData();
                     // XStats data is handled the same way: the streaming mode is ignored and every
                     // call adds a new part.
-                    newPart = (MEASURED_PARTS)((RenvatecXStats11Translator)measuredTranslator).translate(serviceOptions, StreamingMode.None);
+                    newPart = (MEASURED_PARTS)((RenvatecXStats11Translator)measuredTranslator).translate(serviceOptions, StreamingMode.Full);
                     measuredPartsLogic.addMeasuredPart(newPart);
 
                     logger.LogServiceAPIExit(methodName);
@@ -175,7 +175,7 @@ namespace DataServerService
                     // If starting a transaction or this is a standard import, add the new part
                     // otherwise update the part that currently exists for this transaction
                     // so it is up-to-date
-                    if (streamingMode == StreamingMode.None || streamingMode == StreamingMode.StartTransaction)
+                    if (streamingMode == StreamingMode.Full || streamingMode == StreamingMode.Start)
                     {
                         measuredPartsLogic.addMeasuredPart(newPart);
                         // After saving the part, update it's cycle statistics
@@ -189,7 +189,7 @@ namespace DataServerService
                     // If this is not a streaming transaction, SPF is enabled, and the
                     // translation resulted in a new master theoretical guid
                     // being added, update the SPF plan.
-                    if (streamingMode == StreamingMode.None && serviceOptions.SPFEnabled
+                    if (streamingMode == StreamingMode.Full && serviceOptions.SPFEnabled
                         && ((RenvatecCoreViewTranslator)measuredTranslator).guidAdded())
                     {
                         // A part without a theoretical ID has no plan to update, so it is skipped.
@@ -211,7 +211,7 @@ namespace DataServerService
                     logger.LogExit(methodName);
                     return newPart.ID;
                 }
-                else if (dataFormat == DataFormat.NativeMeasured)
+                else if (dataFormat == DataFormat.DataServerMeasuredPart)
                 {
                     logger.LogInfo(LogStrings.DataServerImportNativeMeasured);
 
@@ -227,7 +227,7 @@ namespace DataServerService
                     logger.LogExit(methodName);
                     return newPart.ID;
                 }
-                else if (dataFormat == DataFormat.NativeTheoretical)
+                else if (dataFormat == DataFormat.DataServerTheoreticalPart)
                 {
                     logger.LogInfo(LogStrings.DataServerImportNativeTheoretical);
 
@@ -249,11 +249,11 @@ namespace DataServerService
                     // Formats that the analyzer recognises but that no branch here handles end up
                     // in this branch. It throws an invalid-parameter error, and that error then
                     // goes through the same cleanup and fault path.
-                    logger.LogInfo(Properties.Resources.DataServerUnsupportedDataFormat);
+                    logger.LogInfo(Resources.DataServerUnsupportedDataFormat);
                     logger.LogServiceAPIExit(methodName);
                     logger.LogExit(methodName);
 
-                    throw new DataServerException(Properties.Resources.DataServerUnsupportedDataFormat,
+                    throw new DataServerException(Resources.DataServerUnsupportedDataFormat,
                         DataServerFaultStatus.DataServerInvalidParameter);
                 }
             }
@@ -266,7 +266,7 @@ namespace DataServerService
                 // exit logging, so nothing stored for the existing item is removed. The match is
                 // an exact string comparison against the resource text, so a changed message text
                 // falls through to the cleanup path.
-                if (dse.Message == Properties.Resources.DataServerItemExists)
+                if (dse.Message == Resources.DataServerItemExists)
                 {
                     // Just rethrow since this could have valid import file settings
                     throw;
@@ -322,7 +322,7 @@ namespace DataServerService
             // Take care of any unknown errors
             catch (Exception ex)
             {
-                logger.LogError(Properties.Resources.DataServerUnableToCompleteRequest, ex);
+                logger.LogError(Resources.DataServerUnableToCompleteRequest, ex);
                 if (dataInfo != null && !string.IsNullOrWhiteSpace(dataInfo.Path))
                 {
                     // Log the file path to help diagnose the issue
@@ -355,8 +355,8 @@ namespace DataServerService
                 // unknown-error status. The details are written only to the log.
                 DataServerFault dsf = new DataServerFault();
                 dsf.Message = string.Format("{0} {1}",
-                    Properties.Resources.DataServerUnableToCompleteRequest,
-                    Properties.Resources.DataServerSeeLogFile);
+                    Resources.DataServerUnableToCompleteRequest,
+                    Resources.DataServerSeeLogFile);
                 dsf.Status = DataServerFaultStatus.DataServerUnknownError;
                 throw new FaultException<DataServerFault>(dsf);
             }
@@ -383,11 +383,11 @@ namespace DataServerService
             try
             {
                 logger.LogParameters(string.Format("{0}: {1}",
-                    Properties.Resources.DataServerDataInfo, dataInfo));
+                    Resources.DataServerDataInfo, dataInfo));
 
                 // A standard import with no transaction. The returned ID is the stored part's ID,
                 // or the theoretical part's ID for native theoretical data.
-                long newID = addDataWithStreamingMode(dataInfo, StreamingMode.None);
+                long newID = addDataWithStreamingMode(dataInfo, StreamingMode.Full);
 
                 logger.LogServiceAPIExit(methodName);
                 logger.LogExit(methodName);
@@ -421,12 +421,12 @@ namespace DataServerService
             try
             {
                 logger.LogParameters(string.Format("{0}: {1}",
-                    Properties.Resources.DataServerDataInfo, dataInfo));
+                    Resources.DataServerDataInfo, dataInfo));
 
                 // Used between startTransaction and endTransaction. For CoreView data it updates
                 // the transaction's existing part. The returned ID is discarded because it is the
                 // same transaction part.
-                addDataWithStreamingMode(dataInfo, StreamingMode.DuringTransaction);
+                addDataWithStreamingMode(dataInfo, StreamingMode.Add);
 
                 logger.LogServiceAPIExit(methodName);
                 logger.LogExit(methodName);
@@ -457,11 +457,11 @@ namespace DataServerService
             try
             {
                 logger.LogParameters(string.Format("{0}: {1}",
-                    Properties.Resources.DataServerDataInfo, dataInfo));
+                    Resources.DataServerDataInfo, dataInfo));
 
                 // The returned ID identifies the transaction. For CoreView data it is the ID of
                 // the part that later calls update.
-                long newID = addDataWithStreamingMode(dataInfo, StreamingMode.StartTransaction);
+                long newID = addDataWithStreamingMode(dataInfo, StreamingMode.Start);
 
                 logger.LogServiceAPIExit(methodName);
                 logger.LogExit(methodName);
@@ -494,11 +494,11 @@ namespace DataServerService
             try
             {
                 logger.LogParameters(string.Format("{0}: {1}",
-                    Properties.Resources.DataServerDataInfo, dataInfo));
+                    Resources.DataServerDataInfo, dataInfo));
 
                 // Ends the transaction with a final update of the transaction's part and returns
                 // that part's ID.
-                long newID = addDataWithStreamingMode(dataInfo, StreamingMode.EndTransaction);
+                long newID = addDataWithStreamingMode(dataInfo, StreamingMode.End);
 
                 logger.LogServiceAPIExit(methodName);
                 logger.LogExit(methodName);
@@ -535,11 +535,11 @@ namespace DataServerService
             try
             {
                 logger.LogParameters(string.Format("{0}: {1}",
-                    Properties.Resources.DataServerFeatureName, featureName));
+                    Resources.DataServerFeatureName, featureName));
                 logger.LogParameters(string.Format("{0}: {1}",
-                    Properties.Resources.DataServerNumTransactions, numTransactions));
+                    Resources.DataServerNumTransactions, numTransactions));
                 logger.LogParameters(string.Format("{0}: {1}",
-                    Properties.Resources.DataServerCellInformation, cell));
+                    Resources.DataServerCellInformation, cell));
 
                 // numTransactions limits how far back the trend goes. For example, 25 gathers
                 // measurements for this feature from the last 25 parts measured by the given cell.
@@ -564,14 +564,14 @@ namespace DataServerService
             }
             catch (Exception ex)
             {
-                logger.LogError(Properties.Resources.DataServerUnableToCompleteRequest, ex);
+                logger.LogError(Resources.DataServerUnableToCompleteRequest, ex);
                 logger.LogServiceAPIExit(methodName);
                 logger.LogExit(methodName);
 
                 DataServerFault dsf = new DataServerFault();
                 dsf.Message = string.Format("{0} {1}",
-                    Properties.Resources.DataServerUnableToCompleteRequest,
-                    Properties.Resources.DataServerSeeLogFile);
+                    Resources.DataServerUnableToCompleteRequest,
+                    Resources.DataServerSeeLogFile);
                 dsf.Status = DataServerFaultStatus.DataServerUnknownError;
                 throw new FaultException<DataServerFault>(dsf);
             }
@@ -596,7 +596,7 @@ namespace DataServerService
             try
             {
                 logger.LogParameters(string.Format("{0}: {1}",
-                    Properties.Resources.DataServerTransactionCriteria, transactionCriteria));
+                    Resources.DataServerTransactionCriteria, transactionCriteria));
 
                 // Each result carries a transaction ID and its time stamp for transactions
                 // matching the criteria.
@@ -620,14 +620,14 @@ namespace DataServerService
             }
             catch (Exception ex)
             {
-                logger.LogError(Properties.Resources.DataServerUnableToCompleteRequest, ex);
+                logger.LogError(Resources.DataServerUnableToCompleteRequest, ex);
                 logger.LogServiceAPIExit(methodName);
                 logger.LogExit(methodName);
 
                 DataServerFault dsf = new DataServerFault();
                 dsf.Message = string.Format("{0} {1}",
-                    Properties.Resources.DataServerUnableToCompleteRequest,
-                    Properties.Resources.DataServerSeeLogFile);
+                    Resources.DataServerUnableToCompleteRequest,
+                    Resources.DataServerSeeLogFile);
                 dsf.Status = DataServerFaultStatus.DataServerUnknownError;
                 throw new FaultException<DataServerFault>(dsf);
             }
@@ -670,14 +670,14 @@ namespace DataServerService
             }
             catch (Exception ex)
             {
-                logger.LogError(Properties.Resources.DataServerUnableToCompleteRequest, ex);
+                logger.LogError(Resources.DataServerUnableToCompleteRequest, ex);
                 logger.LogServiceAPIExit(methodName);
                 logger.LogExit(methodName);
 
                 DataServerFault dsf = new DataServerFault();
                 dsf.Message = string.Format("{0} {1}",
-                    Properties.Resources.DataServerUnableToCompleteRequest,
-                    Properties.Resources.DataServerSeeLogFile);
+                    Resources.DataServerUnableToCompleteRequest,
+                    Resources.DataServerSeeLogFile);
                 dsf.Status = DataServerFaultStatus.DataServerUnknownError;
                 throw new FaultException<DataServerFault>(dsf);
             }
@@ -727,14 +727,14 @@ namespace DataServerService
             }
             catch (Exception ex)
             {
-                logger.LogError(Properties.Resources.DataServerUnableToCompleteRequest, ex);
+                logger.LogError(Resources.DataServerUnableToCompleteRequest, ex);
                 logger.LogServiceAPIExit(methodName);
                 logger.LogExit(methodName);
 
                 DataServerFault dsf = new DataServerFault();
                 dsf.Message = string.Format("{0} {1}",
-                    Properties.Resources.DataServerUnableToCompleteRequest,
-                    Properties.Resources.DataServerSeeLogFile);
+                    Resources.DataServerUnableToCompleteRequest,
+                    Resources.DataServerSeeLogFile);
                 dsf.Status = DataServerFaultStatus.DataServerUnknownError;
                 throw new FaultException<DataServerFault>(dsf);
             }
@@ -758,7 +758,7 @@ namespace DataServerService
             try
             {
                 logger.LogParameters(string.Format("{0}: {1}",
-                    Properties.Resources.DataServerCellInformation, cell));
+                    Resources.DataServerCellInformation, cell));
 
                 // The result is whatever the domain layer returns for the newest transaction of
                 // this cell.
@@ -782,14 +782,14 @@ namespace DataServerService
             }
             catch (Exception ex)
             {
-                logger.LogError(Properties.Resources.DataServerUnableToCompleteRequest, ex);
+                logger.LogError(Resources.DataServerUnableToCompleteRequest, ex);
                 logger.LogServiceAPIExit(methodName);
                 logger.LogExit(methodName);
 
                 DataServerFault dsf = new DataServerFault();
                 dsf.Message = string.Format("{0} {1}",
-                    Properties.Resources.DataServerUnableToCompleteRequest,
-                    Properties.Resources.DataServerSeeLogFile);
+                    Resources.DataServerUnableToCompleteRequest,
+                    Resources.DataServerSeeLogFile);
                 dsf.Status = DataServerFaultStatus.DataServerUnknownError;
                 throw new FaultException<DataServerFault>(dsf);
             }
@@ -814,7 +814,7 @@ namespace DataServerService
             try
             {
                 logger.LogParameters(string.Format("{0}: {1}",
-                    Properties.Resources.DataServerTransactionInfo, info));
+                    Resources.DataServerTransactionInfo, info));
 
                 // The neighbour is found by time stamp within the same cell name as the given
                 // transaction.
@@ -838,14 +838,14 @@ namespace DataServerService
             }
             catch (Exception ex)
             {
-                logger.LogError(Properties.Resources.DataServerUnableToCompleteRequest, ex);
+                logger.LogError(Resources.DataServerUnableToCompleteRequest, ex);
                 logger.LogServiceAPIExit(methodName);
                 logger.LogExit(methodName);
 
                 DataServerFault dsf = new DataServerFault();
                 dsf.Message = string.Format("{0} {1}",
-                    Properties.Resources.DataServerUnableToCompleteRequest,
-                    Properties.Resources.DataServerSeeLogFile);
+                    Resources.DataServerUnableToCompleteRequest,
+                    Resources.DataServerSeeLogFile);
                 dsf.Status = DataServerFaultStatus.DataServerUnknownError;
                 throw new FaultException<DataServerFault>(dsf);
             }
@@ -869,7 +869,7 @@ namespace DataServerService
             try
             {
                 logger.LogParameters(string.Format("{0}: {1}",
-                    Properties.Resources.DataServerTransactionInfo, info));
+                    Resources.DataServerTransactionInfo, info));
 
                 // This mirrors getPreviousTransaction: it finds the next transaction by time stamp
                 // within the same cell name.
@@ -893,14 +893,14 @@ namespace DataServerService
             }
             catch (Exception ex)
             {
-                logger.LogError(Properties.Resources.DataServerUnableToCompleteRequest, ex);
+                logger.LogError(Resources.DataServerUnableToCompleteRequest, ex);
                 logger.LogServiceAPIExit(methodName);
                 logger.LogExit(methodName);
 
                 DataServerFault dsf = new DataServerFault();
                 dsf.Message = string.Format("{0} {1}",
-                    Properties.Resources.DataServerUnableToCompleteRequest,
-                    Properties.Resources.DataServerSeeLogFile);
+                    Resources.DataServerUnableToCompleteRequest,
+                    Resources.DataServerSeeLogFile);
                 dsf.Status = DataServerFaultStatus.DataServerUnknownError;
                 throw new FaultException<DataServerFault>(dsf);
             }

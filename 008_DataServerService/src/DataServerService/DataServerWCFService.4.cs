@@ -16,7 +16,7 @@ using RenvatecEventManager;
 
 namespace DataServerService
 {
-    public partial class DataServerWCFService : DataServerDataContracts.IDataServerWCFService
+    public partial class DataServerWCFService : IDataServerWCFService
     {
         /// <summary>
         /// Stores a named, typed binary for a measured part. Entry and exit are logged on every
@@ -79,10 +79,10 @@ namespace DataServerService
         }
 
         /// <summary>
-        /// Returns the stored binary for a part and name; the binary type is passed by ref so the
+        /// Returns the stored binary for a part and name; the binary type is an out parameter so the
         /// logic layer can hand it back to the caller.
         /// </summary>
-        public Byte[] getMeasuredBinary(Int64 measuredPartID, String binaryName, ref String binaryType)
+        public Byte[] getMeasuredBinary(Int64 measuredPartID, String binaryName, out String binaryType)
         {
             Type reflectedType = MethodBase.GetCurrentMethod().ReflectedType;
             string fullName = (reflectedType != null) ? reflectedType.FullName : string.Empty;
@@ -92,13 +92,13 @@ namespace DataServerService
             //logging
             logger.LogEnter(apiName);
             logger.LogServiceAPIEnter(apiName);
+            binaryType = null;
 
             try
             {
                 logger.LogParameters(String.Format("{0}: {1}", Resources.DataServerMeasuredPartId, measuredPartID));
                 logger.LogParameters(String.Format("{0}: {1}", Resources.DataServerBinaryName, binaryName));
-                // This logs the type as it came in from the client, before the logic call has had
-                // a chance to set it.
+                // This logs the type before the logic call has had a chance to set it.
                 logger.LogParameters(String.Format("{0}: {1}", Resources.DataServerBinaryType, binaryType));
 
                 //Logic call
@@ -366,7 +366,7 @@ namespace DataServerService
         /// legacy call and is only returned on success; on failure the client gets a fault instead.
         /// </summary>
         public List<MeasurementCycle> freeTextSearch(String cell, String searchText,
-            DateTimeOffset startDateTime, DateTimeOffset endDateTime, ref StatusInformation status)
+            DateTimeOffset startDateTime, DateTimeOffset endDateTime, out StatusInformation status)
         {
             Type reflectedType = MethodBase.GetCurrentMethod().ReflectedType;
             string fullName = (reflectedType != null) ? reflectedType.FullName : string.Empty;
@@ -386,7 +386,7 @@ namespace DataServerService
 
                 //Logic call
                 LegacyAPI legacyAPI = new LegacyAPI(serviceOptions, eventBus);
-                List<MeasurementCycle> result = legacyAPI.freeTextSearch(cell, searchText, startDateTime, endDateTime, ref status);
+                List<MeasurementCycle> result = legacyAPI.freeTextSearch(cell, searchText, startDateTime, endDateTime, out status);
 
                 logger.LogServiceAPIExit(apiName);
                 logger.LogExit(apiName);
@@ -429,7 +429,7 @@ namespace DataServerService
         /// Same as freeTextSearch, narrowed further by part name and bundle setup.
         /// </summary>
         public List<MeasurementCycle> freeTextSearchByBundle(String cell, String searchText,
-            DateTimeOffset startDateTime, DateTimeOffset endDateTime,String partName, String bundleSetup, ref StatusInformation status)
+            DateTimeOffset startDateTime, DateTimeOffset endDateTime,String partName, String bundleSetup, out StatusInformation status)
         {
             Type reflectedType = MethodBase.GetCurrentMethod().ReflectedType;
             string fullName = (reflectedType != null) ? reflectedType.FullName : string.Empty;
@@ -451,7 +451,7 @@ namespace DataServerService
 
                 //Logic call
                 LegacyAPI legacyAPI = new LegacyAPI(serviceOptions, eventBus);
-                List<MeasurementCycle> result = legacyAPI.freeTextSearchByBundle(cell, searchText, startDateTime, endDateTime,partName,bundleSetup,  ref status);
+                List<MeasurementCycle> result = legacyAPI.freeTextSearchByBundle(cell, searchText, startDateTime, endDateTime,partName,bundleSetup,  out status);
 
                 logger.LogServiceAPIExit(apiName);
                 logger.LogExit(apiName);
@@ -489,9 +489,9 @@ namespace DataServerService
 
         /// <summary>
         /// Reads the comments of one cycle from the legacy system; status comes back through the
-        /// ref argument.
+        /// out argument.
         /// </summary>
-        public List<Comment> getComments(CycleInfo cycleInfo, ref StatusInformation status)
+        public List<Comment> getComments(CycleInfo cycleInfo, out StatusInformation status)
         {
             Type reflectedType = MethodBase.GetCurrentMethod().ReflectedType;
             string fullName = (reflectedType != null) ? reflectedType.FullName : string.Empty;
@@ -508,7 +508,7 @@ namespace DataServerService
 
                 //Logic call
                 LegacyAPI legacyAPI = new LegacyAPI(serviceOptions, eventBus);
-                List<Comment> result = legacyAPI.getComments(cycleInfo, ref status);
+                List<Comment> result = legacyAPI.getComments(cycleInfo, out status);
 
                 logger.LogServiceAPIExit(apiName);
                 logger.LogExit(apiName);
@@ -545,8 +545,8 @@ namespace DataServerService
         }
 
         /// <summary>
-        /// Adds a comment to a cycle and returns the legacy status directly instead of through a
-        /// ref argument.
+        /// Adds a comment to a cycle and returns the legacy status directly instead of through an
+        /// out argument.
         /// </summary>
         public StatusInformation addComment(CycleInfo cycleInfo, String comment)
         {
@@ -606,7 +606,7 @@ namespace DataServerService
         /// <summary>
         /// Gets the most recent cycle for a cell from the legacy system.
         /// </summary>
-        public CycleInfo getCycleLast(String cellInformation, ref StatusInformation status)
+        public CycleInfo getCycleLast(String cellInformation, out StatusInformation status)
         {
             Type reflectedType = MethodBase.GetCurrentMethod().ReflectedType;
             string fullName = (reflectedType != null) ? reflectedType.FullName : string.Empty;
@@ -623,7 +623,7 @@ namespace DataServerService
 
                 //Logic call
                 LegacyAPI legacyAPI = new LegacyAPI(serviceOptions, null);
-                CycleInfo result = legacyAPI.getCycleLast(cellInformation, ref status);
+                CycleInfo result = legacyAPI.getCycleLast(cellInformation, out status);
 
                 logger.LogServiceAPIExit(apiName);
                 logger.LogExit(apiName);
@@ -663,7 +663,7 @@ namespace DataServerService
         /// Gets the cycle before the given one from the legacy system; the LegacyAPI here is also
         /// built without an event bus.
         /// </summary>
-        public CycleInfo getCyclePriorTo(CycleInfo cycleInfo, ref StatusInformation status)
+        public CycleInfo getCyclePriorTo(CycleInfo cycleInfo, out StatusInformation status)
         {
             Type reflectedType = MethodBase.GetCurrentMethod().ReflectedType;
             string fullName = (reflectedType != null) ? reflectedType.FullName : string.Empty;
@@ -681,7 +681,7 @@ namespace DataServerService
 
                 //Logic call
                 LegacyAPI legacyAPI = new LegacyAPI(serviceOptions, null);
-                CycleInfo result = legacyAPI.getCyclePriorTo(cycleInfo, ref status);
+                CycleInfo result = legacyAPI.getCyclePriorTo(cycleInfo, out status);
 
                 logger.LogServiceAPIExit(apiName);
                 logger.LogExit(apiName);
@@ -721,7 +721,7 @@ namespace DataServerService
         /// Gets the cycle after the given one; unlike getCyclePriorTo, this call passes the event
         /// bus.
         /// </summary>
-        public CycleInfo getCyclePostTo(CycleInfo cycleInfo, ref StatusInformation status)
+        public CycleInfo getCyclePostTo(CycleInfo cycleInfo, out StatusInformation status)
         {
             Type reflectedType = MethodBase.GetCurrentMethod().ReflectedType;
             string fullName = (reflectedType != null) ? reflectedType.FullName : string.Empty;
@@ -739,7 +739,7 @@ namespace DataServerService
 
                 //Logic call
                 LegacyAPI legacyAPI = new LegacyAPI(serviceOptions, eventBus);
-                CycleInfo result = legacyAPI.getCyclePostTo(cycleInfo, ref status);
+                CycleInfo result = legacyAPI.getCyclePostTo(cycleInfo, out status);
 
                 logger.LogServiceAPIExit(apiName);
                 logger.LogExit(apiName);
@@ -778,7 +778,7 @@ namespace DataServerService
         /// <summary>
         /// Gets the features of a cycle as a single string. No parameters are logged for this call.
         /// </summary>
-        public String getFeatures(CycleInfo cycleInfo, ref StatusInformation status)
+        public String getFeatures(CycleInfo cycleInfo, out StatusInformation status)
         {
             Type reflectedType = MethodBase.GetCurrentMethod().ReflectedType;
             string fullName = (reflectedType != null) ? reflectedType.FullName : string.Empty;
@@ -793,7 +793,7 @@ namespace DataServerService
             {
                 //Logic call
                 LegacyAPI legacyAPI = new LegacyAPI(serviceOptions, eventBus);
-                String result = legacyAPI.getFeatures(cycleInfo, ref status);
+                String result = legacyAPI.getFeatures(cycleInfo, out status);
 
                 logger.LogServiceAPIExit(apiName);
                 logger.LogExit(apiName);

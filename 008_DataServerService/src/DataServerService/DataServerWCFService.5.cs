@@ -3,39 +3,14 @@ using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using System.Reflection;
 using System.ServiceModel;
-using DataServerBusinessLogic;
 using DataServerCommon;
 using DataServerDataContracts;
-using DataServerDomainObjects;
-using DataServerDomainObjects.Dao;
-using DataServerDomainObjects.Entities;
-using DataServerDomainObjects.EntityFramework.Dao;
-using DataServerDomainObjects.EntityFramework.Entities;
 using DataServerResources.Properties;
 using Legacy;
 using Legacy.CoreView;
 using Legacy.CoreView.ResultFile;
-using MeasuredPartsBusinessLogic;
-using MeasuredPartsDomainObjects;
-using MeasuredPartsDomainObjects.Dao;
-using MeasuredPartsDomainObjects.Entities;
-using MeasuredPartsDomainObjects.EntityFramework.Dao;
-using MeasuredPartsDomainObjects.EntityFramework.Entities;
 using RenvatecDataImporter;
 using RenvatecEventManager;
-using Pulse.DataServer.DownstreamEvent.Common.Event;
-using Pulse.Event.Bus.Interfaces;
-using Pulse.EventBus.Contracts.Interfaces;
-using Pulse.Utilities.Core.Service;
-using TheoreticalPartsBusinessLogic;
-using TheoreticalPartsDomainObjects;
-using TheoreticalPartsDomainObjects.Dao;
-using TheoreticalPartsDomainObjects.Entities;
-using TheoreticalPartsDomainObjects.EntityFramework.Dao;
-using TheoreticalPartsDomainObjects.EntityFramework.Entities;
-using MeasuredPartsDomainObjects.EntityFramework.Base;
-using TheoreticalPartsDomainObjects.EntityFramework.Base;
-using DataServerDomainObjects.EntityFramework.Base;
 
 namespace DataServerService
 {
@@ -49,7 +24,7 @@ namespace DataServerService
     /// message and status. Any other exception is logged in full, and the client only gets a
     /// generic message with TerminatedWithError.
     /// </summary>
-    public ResultFile getFeaturesObject(CycleInfo cycleInfo, ref StatusInformation status)
+    public ResultFile getFeaturesObject(CycleInfo cycleInfo, out StatusInformation status)
     {
       // The method label for the log is built by reflection. When ReflectedType is null, the type
       // part is left empty, so the label holds only the method name. Every log call in this method
@@ -66,8 +41,8 @@ namespace DataServerService
       try
       {
         // A new LegacyAPI is built on every call, so that object carries no state from one request
-        // to the next. The ref status is handed through for LegacyAPI to fill in.
-        var result = new LegacyAPI(serviceOptions, this.eventBus).getFeaturesObject(cycleInfo, ref status);
+        // to the next. The out status is handed through for LegacyAPI to fill in.
+        var result = new LegacyAPI(serviceOptions, this.eventBus).getFeaturesObject(cycleInfo, out status);
         logger.LogServiceAPIExit(mn);
         logger.LogExit(mn);
         return result;
@@ -80,7 +55,7 @@ namespace DataServerService
         DataServerFault errorInfo = new DataServerFault();
         errorInfo.Message = e.Message;
         errorInfo.Status = e.status;
-        // When a fault is thrown, WCF sends no normal reply, so the ref status filled in by
+        // When a fault is thrown, WCF sends no normal reply, so the out status filled in by
         // LegacyAPI does not reach the client. Only the message and status in the fault do.
         throw new FaultException<DataServerFault>(errorInfo);
       }
@@ -104,7 +79,7 @@ namespace DataServerService
     /// Returns one feature of the cycle, chosen by featureName, as a string. Error handling is the
     /// same as in getFeaturesObject.
     /// </summary>
-    public string getFeature(CycleInfo cycleInfo, ref StatusInformation status, string featureName)
+    public string getFeature(CycleInfo cycleInfo, out StatusInformation status, string featureName)
     {
       string mn = String.Format(CultureInfo.InvariantCulture, LogStrings.DataServerAPIBaseFormat,
         MethodBase.GetCurrentMethod().ReflectedType != null
@@ -115,7 +90,7 @@ namespace DataServerService
 
       try
       {
-        var result = new LegacyAPI(serviceOptions, this.eventBus).getFeature(cycleInfo, ref status, featureName);
+        var result = new LegacyAPI(serviceOptions, this.eventBus).getFeature(cycleInfo, out status, featureName);
         logger.LogServiceAPIExit(mn);
         logger.LogExit(mn);
         return result;
@@ -146,7 +121,7 @@ namespace DataServerService
     /// Returns one feature of the cycle, chosen by featureName, as a ResultFile. Error handling is
     /// the same as in getFeaturesObject.
     /// </summary>
-    public ResultFile getFeatureObject(CycleInfo cycleInfo, ref StatusInformation status, string featureName)
+    public ResultFile getFeatureObject(CycleInfo cycleInfo, out StatusInformation status, string featureName)
     {
       string mn = String.Format(CultureInfo.InvariantCulture, LogStrings.DataServerAPIBaseFormat,
         MethodBase.GetCurrentMethod().ReflectedType != null
@@ -157,7 +132,7 @@ namespace DataServerService
 
       try
       {
-        var result = new LegacyAPI(serviceOptions, this.eventBus).getFeatureObject(cycleInfo, ref status, featureName);
+        var result = new LegacyAPI(serviceOptions, this.eventBus).getFeatureObject(cycleInfo, out status, featureName);
         logger.LogServiceAPIExit(mn);
         logger.LogExit(mn);
         return result;
@@ -229,7 +204,7 @@ namespace DataServerService
     /// Returns cycle statistics for the given mode. Error handling is the same as in
     /// getFeaturesObject.
     /// </summary>
-    public CycleStatistics getStatistics(CycleInfo cycleInfo, StatisticsMode mode, ref StatusInformation status)
+    public CycleStatistics getStatistics(CycleInfo cycleInfo, StatisticsMode mode, out StatusInformation status)
     {
       string mn = String.Format(CultureInfo.InvariantCulture, LogStrings.DataServerAPIBaseFormat,
         MethodBase.GetCurrentMethod().ReflectedType != null
@@ -244,7 +219,7 @@ namespace DataServerService
         // turned into a fault. The cycleInfo text is whatever its ToString returns.
         logger.LogParameters(String.Format(CultureInfo.InvariantCulture, "{0}: {1}", Resources.DataServerCycleInfo, cycleInfo));
         logger.LogParameters(String.Format(CultureInfo.InvariantCulture, "{0}: {1}", Resources.DataServerStatisticsMode, mode));
-        var result = new LegacyAPI(serviceOptions, this.eventBus).getStatistics(cycleInfo, mode, ref status);
+        var result = new LegacyAPI(serviceOptions, this.eventBus).getStatistics(cycleInfo, mode, out status);
         logger.LogServiceAPIExit(mn);
         logger.LogExit(mn);
         return result;
@@ -272,7 +247,7 @@ namespace DataServerService
     }
 
     /// <summary>
-    /// Takes a whole measurement cycle in one call. FlushEnd passes the data through the same path
+    /// Takes a whole measurement cycle in one call. Full passes the data through the same path
     /// as the step-by-step calls and ends it in the same request. This method and the step methods
     /// report failure through the returned StatusInformation and never throw a fault.
     /// </summary>
@@ -292,7 +267,7 @@ namespace DataServerService
         // Name marks the data as XML source for the import path. The step methods set the same
         // name.
         dataInfo.Name = Resources.XMLSource;
-        this.addDataWithStreamingMode(dataInfo, StreamingMode.FlushEnd);
+        this.addDataWithStreamingMode(dataInfo, StreamingMode.Full);
         logger.LogServiceAPIExit(mn);
         logger.LogExit(mn);
         // A new StatusInformation with its default fields is the success reply.
@@ -504,7 +479,7 @@ MethodBase.GetCurrentMethod().ReflectedType != null
     /// Returns the stored part program for model and version. Failures come back as faults, as in
     /// getFeaturesObject.
     /// </summary>
-    public Byte[] getCtn(String model, String version, ref StatusInformation status)
+    public Byte[] getCtn(String model, String version, out StatusInformation status)
     {
       string mn = String.Format(CultureInfo.InvariantCulture,
           LogStrings.DataServerAPIBaseFormat,
@@ -518,7 +493,7 @@ MethodBase.GetCurrentMethod().ReflectedType != null
       {
         logger.LogParameters(String.Format(CultureInfo.InvariantCulture, "{0}: {1}", Resources.DataServerPartName, model));
         logger.LogParameters(String.Format(CultureInfo.InvariantCulture, "{0}: {1}", Resources.DataServerRevision, version));
-        var result = new LegacyAPI(serviceOptions, this.eventBus).getCtn(model, version, ref status);
+        var result = new LegacyAPI(serviceOptions, this.eventBus).getCtn(model, version, out status);
         logger.LogServiceAPIExit(mn);
         logger.LogExit(mn);
         return result;
@@ -549,7 +524,7 @@ MethodBase.GetCurrentMethod().ReflectedType != null
     /// Reports whether a part program is stored for model and version. A failure is sent as a
     /// fault, not as false, so the client can tell "missing" apart from "error".
     /// </summary>
-    public Boolean checkCtn(String model, String version, ref StatusInformation status)
+    public Boolean checkCtn(String model, String version, out StatusInformation status)
     {
       string mn = String.Format(CultureInfo.InvariantCulture,
              LogStrings.DataServerAPIBaseFormat,
@@ -563,7 +538,7 @@ MethodBase.GetCurrentMethod().ReflectedType != null
       {
         logger.LogParameters(String.Format(CultureInfo.InvariantCulture, "{0}: {1}", Resources.DataServerPartName, model));
         logger.LogParameters(String.Format(CultureInfo.InvariantCulture, "{0}: {1}", Resources.DataServerRevision, version));
-        var result = new LegacyAPI(serviceOptions, this.eventBus).checkCtn(model, version, ref status);
+        var result = new LegacyAPI(serviceOptions, this.eventBus).checkCtn(model, version, out status);
         logger.LogServiceAPIExit(mn);
         logger.LogExit(mn);
         return result;
@@ -594,7 +569,7 @@ MethodBase.GetCurrentMethod().ReflectedType != null
     /// Lists the stored part programs for one model. Only the model is logged because no version
     /// applies here.
     /// </summary>
-    public System.Collections.Generic.List<CtnInfo> listCtns(string model, ref StatusInformation status)
+    public System.Collections.Generic.List<CtnInfo> listCtns(string model, out StatusInformation status)
     {
       string mn = String.Format(CultureInfo.InvariantCulture,
           LogStrings.DataServerAPIBaseFormat,
@@ -608,7 +583,7 @@ MethodBase.GetCurrentMethod().ReflectedType != null
       {
         logger.LogParameters(String.Format(CultureInfo.InvariantCulture, "{0}: {1}", Resources.DataServerPartName, model));
 
-        var result = new LegacyAPI(serviceOptions, this.eventBus).listCtns(model, ref status);
+        var result = new LegacyAPI(serviceOptions, this.eventBus).listCtns(model, out status);
         logger.LogServiceAPIExit(mn);
         logger.LogExit(mn);
         return result;
@@ -683,10 +658,10 @@ MethodBase.GetCurrentMethod().ReflectedType != null
     }
 
     /// <summary>
-    /// Returns the external data stored for a cycle under the given description. dataType is a ref
+    /// Returns the external data stored for a cycle under the given description. dataType is an out
     /// parameter, so LegacyAPI can send back the stored type.
     /// </summary>
-    public Byte[] getExternalData(CycleInfo cycleInfo, String description, ref StatusInformation status, ref DataType dataType)
+    public Byte[] getExternalData(CycleInfo cycleInfo, String description, out StatusInformation status, out DataType dataType)
     {
       string mn = String.Format(CultureInfo.InvariantCulture, LogStrings.DataServerAPIBaseFormat,
           MethodBase.GetCurrentMethod().ReflectedType != null
@@ -694,6 +669,7 @@ MethodBase.GetCurrentMethod().ReflectedType != null
               : String.Empty, MethodBase.GetCurrentMethod().Name);
       logger.LogEnter(mn);
       logger.LogServiceAPIEnter(mn);
+      dataType = default(DataType);
 
       try
       {
@@ -702,7 +678,7 @@ MethodBase.GetCurrentMethod().ReflectedType != null
         // dataType is logged before the call, so the log shows the value the caller sent, not the
         // value returned.
         logger.LogParameters(String.Format(CultureInfo.InvariantCulture, "{0}: {1}", Resources.DataServerDataType, dataType));
-        var result = new LegacyAPI(serviceOptions, this.eventBus).getExternalData(cycleInfo, description, ref status, ref dataType);
+        var result = new LegacyAPI(serviceOptions, this.eventBus).getExternalData(cycleInfo, description, out status, out dataType);
         logger.LogServiceAPIExit(mn);
         logger.LogExit(mn);
         return result;

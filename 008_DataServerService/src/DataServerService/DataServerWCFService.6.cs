@@ -18,13 +18,13 @@ namespace DataServerService
         /// Each service method follows one shape. It builds a log name, logs enter, logs the
         /// parameters, calls a fresh LegacyAPI, then logs exit. On the success path and in every
         /// catch, both exit logs run before the method leaves, so enter and exit lines always pair
-        /// up in the log. numCycles and status are ref, so values the legacy layer writes back
+        /// up in the log. numCycles and status are out parameters, so values the legacy layer writes back
         /// reach the client.
         /// </summary>
         public CycleStatistics getHistoricalStatistics(string cellInformation,
                                                       HistoricalStatisticsMode mode,
-                                                      ref int numCycles,
-                                                      ref StatusInformation status)
+                                                      out int numCycles,
+                                                      out StatusInformation status)
         {
             // ReflectedType can be null for a method with no declaring type, so the log name falls
             // back to an empty type name instead of failing inside the logger before the try
@@ -36,6 +36,7 @@ namespace DataServerService
             // not turned into a DataServerFault.
             logger.LogEnter(logName);
             logger.LogServiceAPIEnter(logName);
+            numCycles = 0;
             
             try
             {
@@ -46,7 +47,7 @@ namespace DataServerService
 
                 LegacyAPI legacyAPI = new LegacyAPI(this.serviceOptions, this.eventBus);
 
-                CycleStatistics result = legacyAPI.getHistoricalStatistics(cellInformation, mode, ref numCycles, ref status);
+                CycleStatistics result = legacyAPI.getHistoricalStatistics(cellInformation, mode, out numCycles, out status);
 
                 logger.LogServiceAPIExit(logName);
                 logger.LogExit(logName);
@@ -81,16 +82,17 @@ namespace DataServerService
         /// </summary>
         public CycleStatistics getHistoricalStatisticsByBundle(string cellInformation,
                                                                 HistoricalStatisticsMode mode,
-                                                                ref int numCycles,
+                                                                out int numCycles,
                                                                 string partName,
                                                                 string bundleSetup,
-                                                                ref StatusInformation status)
+                                                                out StatusInformation status)
         {
             Type type = MethodBase.GetCurrentMethod().ReflectedType;
             string logName = string.Format(LogStrings.DataServerAPIBaseFormat, (type != null) ? type.FullName : string.Empty, MethodBase.GetCurrentMethod().Name);
 
             logger.LogEnter(logName);
             logger.LogServiceAPIEnter(logName);
+            numCycles = 0;
 
             try
             {
@@ -101,7 +103,7 @@ namespace DataServerService
                 logger.LogParameters(string.Format("{0}: {1}", Resources.DataServerBundleSetup, bundleSetup));
                 //Call APIs here...
                 LegacyAPI legacyAPI = new LegacyAPI(this.serviceOptions, this.eventBus);
-                CycleStatistics result = legacyAPI.getHistoricalStatisticsByBundle(cellInformation, mode, ref numCycles, partName, bundleSetup, ref status);
+                CycleStatistics result = legacyAPI.getHistoricalStatisticsByBundle(cellInformation, mode, out numCycles, partName, bundleSetup, out status);
 
                 logger.LogServiceAPIExit(logName);
                 logger.LogExit(logName);
@@ -130,7 +132,7 @@ namespace DataServerService
         }//end getHistoricalStatisticsByBundle
 
         /// <summary>
-        /// Here status is ref but the counts are plain values, so only status comes back changed.
+        /// Here status is out but the counts are plain values, so only status comes back changed.
         /// featureName is last in this signature and before status in the ByBundle form, so callers
         /// must not assume the same argument order for both.
         /// </summary>
@@ -140,7 +142,7 @@ namespace DataServerService
                                                         StatisticFocus statisticFocus,
                                                         int numberOfCycles,
                                                         int numberOfStatistics,
-                                                        ref StatusInformation status,
+                                                        out StatusInformation status,
                                                         string featureName)
         {
             Type type = MethodBase.GetCurrentMethod().ReflectedType;
@@ -161,7 +163,7 @@ namespace DataServerService
 
                 //Call APIs here...
                 LegacyAPI legacyAPI = new LegacyAPI(this.serviceOptions, this.eventBus);
-                List<RankedStatistic> result = legacyAPI.getRankedStatistics(cellName, partName, mode, statisticFocus, numberOfCycles, numberOfStatistics, ref status, featureName);
+                List<RankedStatistic> result = legacyAPI.getRankedStatistics(cellName, partName, mode, statisticFocus, numberOfCycles, numberOfStatistics, out status, featureName);
 
                 logger.LogServiceAPIExit(logName);
                 logger.LogExit(logName);
@@ -197,7 +199,7 @@ namespace DataServerService
                                                                 int numberOfStatistics,
                                                                 string featureName,
                                                                 string bundleSetup,
-                                                                ref StatusInformation status)
+                                                                out StatusInformation status)
         {
             Type type = MethodBase.GetCurrentMethod().ReflectedType;
             string logName = string.Format(LogStrings.DataServerAPIBaseFormat, (type != null) ? type.FullName : string.Empty, MethodBase.GetCurrentMethod().Name);
@@ -218,7 +220,7 @@ namespace DataServerService
 
                 //Call APIs here...
                 LegacyAPI legacyAPI = new LegacyAPI(this.serviceOptions, this.eventBus);
-                List<RankedStatistic> result = legacyAPI.getRankedStatisticsByBundle(cellName, partName, mode, statisticFocus, numberOfCycles, numberOfStatistics, featureName, bundleSetup, ref status);
+                List<RankedStatistic> result = legacyAPI.getRankedStatisticsByBundle(cellName, partName, mode, statisticFocus, numberOfCycles, numberOfStatistics, featureName, bundleSetup, out status);
 
                 logger.LogServiceAPIExit(logName);
                 logger.LogExit(logName);
@@ -252,14 +254,15 @@ namespace DataServerService
         /// </summary>
         public List<TrendData> getMeasurementTrend(TrendRequest trendRequest,
                                                   string cellInformation,
-                                                  ref int numCycle,
-                                                  ref StatusInformation status)
+                                                  out int numCycle,
+                                                  out StatusInformation status)
         {
             Type type = MethodBase.GetCurrentMethod().ReflectedType;
             string logName = string.Format(LogStrings.DataServerAPIBaseFormat, (type != null) ? type.FullName : string.Empty, MethodBase.GetCurrentMethod().Name);
 
             logger.LogEnter(logName);
             logger.LogServiceAPIEnter(logName);
+            numCycle = 0; status = new StatusInformation();
 
             try
             {
@@ -270,7 +273,7 @@ namespace DataServerService
                 logger.LogParameters(string.Format("{0}: {1}", Resources.DataServerNumberCycles, numCycle));
                 //Call APIs here...
                 LegacyAPI legacyAPI = new LegacyAPI(this.serviceOptions, this.eventBus);
-                List<TrendData> result = legacyAPI.getMeasurementTrend(trendRequest, cellInformation, ref numCycle, ref status);
+                List<TrendData> result = legacyAPI.getMeasurementTrend(trendRequest, cellInformation, out numCycle, out status);
 
                 logger.LogServiceAPIExit(logName);
                 logger.LogExit(logName);
@@ -289,7 +292,7 @@ namespace DataServerService
             catch (Exception e)
             {
                 logger.LogError(LogStrings.GetMeasurementTrendError, e);
-                // Filling status only reaches the client because status is passed by ref. Clients
+                // Filling status only reaches the client because status is an out parameter. Clients
                 // of the trend and top statistics calls read errorStatus 1 and a null result
                 // instead of catching a fault.
                 status.errorStatus = 1;
@@ -318,16 +321,17 @@ namespace DataServerService
 
         public List<TrendData> getMeasurementTrendByBundle(TrendRequest trendRequest,
                                                           string cellInformation,
-                                                          ref int numCycle,
+                                                          out int numCycle,
                                                           string partName,
                                                           string bundleSetup,
-                                                          ref StatusInformation status)
+                                                          out StatusInformation status)
         {
             Type type = MethodBase.GetCurrentMethod().ReflectedType;
             string logName = string.Format(LogStrings.DataServerAPIBaseFormat, (type != null) ? type.FullName : string.Empty, MethodBase.GetCurrentMethod().Name);
 
             logger.LogEnter(logName);
             logger.LogServiceAPIEnter(logName);
+            numCycle = 0; status = new StatusInformation();
 
             try
             {
@@ -338,7 +342,7 @@ namespace DataServerService
                 logger.LogParameters(string.Format("{0}: {1}", Resources.DataServerBundleSetup, bundleSetup));
                 //Call APIs here...
                 LegacyAPI legacyAPI = new LegacyAPI(this.serviceOptions, this.eventBus);
-                List<TrendData> result = legacyAPI.getMeasurementTrendByBundle(trendRequest, cellInformation, ref numCycle, partName, bundleSetup, ref status);
+                List<TrendData> result = legacyAPI.getMeasurementTrendByBundle(trendRequest, cellInformation, out numCycle, partName, bundleSetup, out status);
 
                 logger.LogServiceAPIExit(logName);
                 logger.LogExit(logName);
@@ -364,21 +368,22 @@ namespace DataServerService
         }//end getMeasurementTrendByBundle
 
         /// <summary>
-        /// numCycle and topNum are both ref, so the legacy layer may change how many cycles and top
-        /// entries were actually used, and the client sees the new values.
+        /// numCycle and topNum are both out, so the legacy layer reports how many cycles and top
+        /// entries were actually used, and the client sees those values.
         /// </summary>
         public List<TopStatistic> getTopStatistics(string cell,
                                                   StatisticsMode mode,
                                                   CycleStatus statusType,
-                                                  ref int numCycle,
-                                                  ref int topNum,
-                                                  ref StatusInformation status)
+                                                  out int numCycle,
+                                                  out int topNum,
+                                                  out StatusInformation status)
         {
             Type type = MethodBase.GetCurrentMethod().ReflectedType;
             string logName = string.Format(LogStrings.DataServerAPIBaseFormat, (type != null) ? type.FullName : string.Empty, MethodBase.GetCurrentMethod().Name);
 
             logger.LogEnter(logName);
             logger.LogServiceAPIEnter(logName);
+            numCycle = 0; topNum = 0; status = new StatusInformation();
 
             try
             {
@@ -390,7 +395,7 @@ namespace DataServerService
 
                 //Call APIs here...
                 LegacyAPI legacyAPI = new LegacyAPI(this.serviceOptions, this.eventBus);
-                List<TopStatistic> result = legacyAPI.getTopStatistics(cell, mode, statusType, ref numCycle, ref topNum, ref status);
+                List<TopStatistic> result = legacyAPI.getTopStatistics(cell, mode, statusType, out numCycle, out topNum, out status);
 
                 logger.LogServiceAPIExit(logName);
                 logger.LogExit(logName);
@@ -430,17 +435,18 @@ namespace DataServerService
         public List<TopStatistic> getTopStatisticsByBundle(string cell,
                                                           StatisticsMode mode,
                                                           CycleStatus statusType,
-                                                          ref int numCycle,
-                                                          ref int topNum,
+                                                          out int numCycle,
+                                                          out int topNum,
                                                           string partName,
                                                           string bundleSetup,
-                                                          ref StatusInformation status)
+                                                          out StatusInformation status)
         {
             Type type = MethodBase.GetCurrentMethod().ReflectedType;
             string logName = string.Format(LogStrings.DataServerAPIBaseFormat, (type != null) ? type.FullName : string.Empty, MethodBase.GetCurrentMethod().Name);
 
             logger.LogEnter(logName);
             logger.LogServiceAPIEnter(logName);
+            numCycle = 0; topNum = 0; status = new StatusInformation();
 
             try
             {
@@ -454,7 +460,7 @@ namespace DataServerService
 
                 //Call APIs here...
                 LegacyAPI legacyAPI = new LegacyAPI(this.serviceOptions, this.eventBus);
-                List<TopStatistic> result = legacyAPI.getTopStatisticsByBundle(cell, mode, statusType, ref numCycle, ref topNum, partName, bundleSetup, ref status);
+                List<TopStatistic> result = legacyAPI.getTopStatisticsByBundle(cell, mode, statusType, out numCycle, out topNum, partName, bundleSetup, out status);
 
                 logger.LogServiceAPIExit(logName);
                 logger.LogExit(logName);

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ServiceModel;
 using DataServerDataContracts;
 using DataServerDataContracts.Pulse;
-using DataServerDataContracts.Vod;
 using DataServerDomain;
 using Legacy.CoreView;
 using Legacy.CoreView.ResultFile;

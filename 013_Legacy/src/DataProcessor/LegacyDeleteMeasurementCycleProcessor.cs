@@ -1,7 +1,6 @@
 using System;
 using System.Reflection;
 using Legacy.CoreView;
-using DataServerBusinessLogic;
 using DataServerCommon;
 using DataServerResources.Properties;
 using MeasuredPartsDomain;

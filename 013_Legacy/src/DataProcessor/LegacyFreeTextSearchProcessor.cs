@@ -7,7 +7,6 @@ using System.Reflection;
 using DataServerDataContracts;
 using DataServerCommon;
 using DataServerResources.Properties;
-using DataServerBusinessLogic;
 using MeasuredPartsDomain;
 using Telerik.OpenAccess.Data.Common;
 
@@ -82,6 +81,11 @@ namespace Legacy.DataProcessor
                 string result;
                 List<FreeTextSearchRecordSet> records;
 
+                // As LegacyAPI documents it: an empty cell searches every cell, and dates not given
+                // search the last seven days.
+                if (startDate == default(DateTimeOffset)) startDate = DateTimeOffset.UtcNow.AddDays(-7);
+                if (endDate == default(DateTimeOffset)) endDate = DateTimeOffset.UtcNow;
+
                 using (MeasuredPartsContext context = new MeasuredPartsContext(databaseConnection, databaseConfiguration, new MeasuredPartsContextMetadataSource()))
                 {
                     // Left joins keep parts that have no setup, program type or comments, so those
@@ -91,12 +95,12 @@ namespace Legacy.DataProcessor
                                "left outer join MEASURED_PART_ATTRIBUTES bundle on bundle.MEASURED_PARTS_ID = mp.ID and bundle.PART_ATTRIBUTE_NAME = 'BundleSetupName' " +
                                "left outer join MEASURED_PART_ATTRIBUTES pt on pt.MEASURED_PARTS_ID = mp.ID and pt.PART_ATTRIBUTE_NAME = 'ProgramType' " +
                                "left outer join comments on comments.MEASURED_PARTS_ID = mp.ID " +
-                               "where mp.location = 'Cell1' and ";
+                               "where " + (string.IsNullOrEmpty(cell) ? "" : "mp.location = " + (databaseConnection == "Oracle" ? ":" : "@") + "cell and ");
 
                     // Oracle binds named parameters with a colon prefix and SQL Server with an at
                     // sign; the same prefix must be used in the SQL text and in ParameterName.
                     string paramPrefix = databaseConnection == "Oracle" ? ":" : "@";
-                    List<DbParameter> parameters = new List<DbParameter>();
+                    List<DbParameter> parameters = new List<DbParameter> { new OAParameter { ParameterName = paramPrefix + "cell", Value = cell } };
 
                     if (databaseConnection == "Oracle")
                     {

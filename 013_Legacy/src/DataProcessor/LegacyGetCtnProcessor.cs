@@ -5,7 +5,6 @@ using DataServerCommon;
 using DataServerDataContracts;
 using System.Xml.Serialization;
 using DataServerResources.Properties;
-using DataServerBusinessLogic;
 using TheoreticalPartsDomain;
 
 namespace Legacy.DataProcessor

@@ -1,8 +1,12 @@
 using System;
+using System.Collections.Generic;
+using System.Data.Common;
 using System.Linq;
 using DataServerCommon;
 using DataServerResources.Properties;
 using Legacy.CoreView;
+using MeasuredPartsDomain;
+using Telerik.OpenAccess.Data.Common;
 using System.Reflection;
 using LogStrings = DataServerResources.Properties.LogStrings;
 
@@ -121,7 +125,94 @@ namespace Legacy.DataProcessor
             }
         }
         #endregion
-       
 
+        #region IDataProcessor Members
+
+        public override object processRequest()
+        {
+            string messageHeader = string.Format(LogStrings.DataServerAPIBaseFormat, MethodBase.GetCurrentMethod().ReflectedType != null ? MethodBase.GetCurrentMethod().ReflectedType.FullName : string.Empty, MethodBase.GetCurrentMethod().Name);
+            try
+            {
+                logger.LogEnter(messageHeader);
+                string paramPrefix = databaseConnection == "Oracle" ? ":" : "@";
+                var parameters = new List<DbParameter>
+                {
+                    new OAParameter { ParameterName = paramPrefix + "cell", Value = cell ?? string.Empty },
+                    new OAParameter { ParameterName = paramPrefix + "featureName", Value = trendRequest.featureName ?? string.Empty },
+                    new OAParameter { ParameterName = paramPrefix + "dimensionName", Value = trendRequest.dimensionName ?? string.Empty }
+                };
+
+                // One row per cycle of the cell holding the requested dimension of the requested
+                // feature, newest first, with the limits of its theoretical dimension.
+                string query = "select " + (databaseConnection == "Oracle" ? "" : "top " + numCycle + " ") +
+                               "mp.NAME partName, project.VALUE projectName, bundle.VALUE bundleSetupName, mp.SERIAL_NUMBER serialNumber, split.VALUE splitNumber, mp.DATE_TIME processTime, " +
+                               "(select count(*) from COMMENTS c where c.MEASURED_PARTS_ID = mp.ID) nbrOfComments, md.DEVIATION deviation, " +
+                               "trending.UPPER_DELTA upperTrending, trending.LOWER_DELTA lowerTrending, td.UPPER_TOLERANCE upperTolerance, td.LOWER_TOLERANCE lowerTolerance, " +
+                               "rejected.UPPER_DELTA upperRejected, rejected.LOWER_DELTA lowerRejected from MEASURED_PARTS mp " +
+                               "join MEASURED_FEATURES mf on mf.MEASURED_PARTS_ID = mp.ID and mf.NAME = " + paramPrefix + "featureName " +
+                               "join MEASURED_FEATURE_DIMENSIONS mfd on mfd.MEASURED_FEATURES_ID = mf.ID " +
+                               "join MEASURED_DIMENSIONS md on md.ID = mfd.MEASURED_DIMENSIONS_ID and md.NAME = " + paramPrefix + "dimensionName " +
+                               "left outer join THEORETICAL_DIMENSIONS td on td.ID = md.THEORETICAL_DIMENSIONS_ID " +
+                               "left outer join THEORETICAL_LIMITS trending on trending.THEORETICAL_DIMENSIONS_ID = td.ID and trending.LIMIT_TYPE = 'Trending' " +
+                               "left outer join THEORETICAL_LIMITS rejected on rejected.THEORETICAL_DIMENSIONS_ID = td.ID and rejected.LIMIT_TYPE = 'Rejected' " +
+                               "left outer join MEASURED_PART_ATTRIBUTES project on project.MEASURED_PARTS_ID = mp.ID and project.PART_ATTRIBUTE_NAME = 'ProjectName' " +
+                               "left outer join MEASURED_PART_ATTRIBUTES bundle on bundle.MEASURED_PARTS_ID = mp.ID and bundle.PART_ATTRIBUTE_NAME = 'BundleSetupName' " +
+                               "left outer join MEASURED_PART_ATTRIBUTES split on split.MEASURED_PARTS_ID = mp.ID and split.PART_ATTRIBUTE_NAME = 'SplitNumber' " +
+                               "where mp.LOCATION = " + paramPrefix + "cell ";
+                if (partName != null)
+                {
+                    query += "and mp.NAME = " + paramPrefix + "partName ";
+                    parameters.Add(new OAParameter { ParameterName = paramPrefix + "partName", Value = partName });
+                }
+                if (bundleSetup != null)
+                {
+                    query += "and bundle.VALUE = " + paramPrefix + "bundleSetup ";
+                    parameters.Add(new OAParameter { ParameterName = paramPrefix + "bundleSetup", Value = bundleSetup });
+                }
+                query += "order by mp.DATE_TIME desc";
+                if (databaseConnection == "Oracle")
+                {
+                    query = "select * from (" + query + ") where rownum <= " + numCycle;
+                }
+
+                logger.LogInfo(query);
+                List<MeasurementTrendRecordSet> records;
+                using (MeasuredPartsContext context = new MeasuredPartsContext(databaseConnection, databaseConfiguration, new MeasuredPartsContextMetadataSource()))
+                {
+                    records = context.ExecuteQuery<MeasurementTrendRecordSet>(query, parameters.ToArray()).ToList();
+                    logger.LogSQL(context.Log.ToString());
+                }
+
+                // The points go out oldest first; deviations are plotted against a nominal of 0.
+                records.Reverse();
+                var trend = new TrendData
+                {
+                    featureInfo = new FeatureInfo { featureName = trendRequest.featureName, dimensionName = trendRequest.dimensionName },
+                    listMeasurementData = records.Select(r => new MeasurementData
+                    {
+                        cycleInfo = new CycleInfo { SerialNumber = r.serialNumber, PartID = r.partName, SetupName = r.bundleSetupName, CycleNumber = Convert.ToInt32(r.splitNumber), Start = r.processTime, End = r.processTime, NumberComments = r.nbrOfComments },
+                        setupbundle = new SetupBundle { projectName = r.projectName, partName = r.partName, bundleSetupName = r.bundleSetupName },
+                        nominal = 0, actual = r.deviation,
+                        upperTrending = r.upperTrending, lowerTrending = r.lowerTrending,
+                        upperTolerance = r.upperTolerance, lowerTolerance = r.lowerTolerance,
+                        upperRejected = r.upperRejected, lowerRejected = r.lowerRejected
+                    }).ToList(),
+                    maxValue = records.Max(r => r.deviation),
+                    minValue = records.Min(r => r.deviation)
+                };
+
+                var helper = new MeasurementTrendHelper { status = new StatusInformation(), numCycle = records.Count };
+                helper.trendData.Add(trend);
+                logger.LogExit(messageHeader);
+                return helper;
+            }
+            catch (Exception)
+            {
+                logger.LogExit(messageHeader);
+                throw;
+            }
+        }
+
+        #endregion
     }
 }

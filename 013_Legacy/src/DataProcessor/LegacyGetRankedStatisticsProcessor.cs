@@ -10,8 +10,6 @@ using DataServerDataContracts;
 using Legacy.CoreView;
 using System.Data.Common;
 using DataServerResources.Properties;
-using DataAccess;
-using DataServerDomainObjects;
 using Telerik.OpenAccess.Data.Common;
 
 namespace Legacy.DataProcessor
@@ -277,7 +275,7 @@ namespace Legacy.DataProcessor
                 {
                     //If the statistics mode is feature based run a statistic for each feature on each dimension
                     //otherwise only run on the part
-                    if (statisticsMode == StatisticsMode.FEATURE_CALC)
+                    if (statisticsMode == StatisticsMode.Feature)
                     {
                         if (name == statistic.featureName)
                         {
@@ -368,7 +366,7 @@ namespace Legacy.DataProcessor
                                               "and mpaBundleSetupName.PART_ATTRIBUTE_NAME = 'BundleSetupName' " +
                                             "where ";
 
-                    if (statisticsMode == StatisticsMode.FEATURE_CALC)
+                    if (statisticsMode == StatisticsMode.Feature)
                     {
                         // In feature mode the feature filter comes first so the text still reads
                         // "where ... and" regardless of mode.
@@ -399,7 +397,7 @@ namespace Legacy.DataProcessor
                     // still applied as a filter.
                     if (bundle != null)
                     {
-                        sqlQuery += "mpaBundleSetupName.VALUE = " + parameterPrefix + "bundleSetup and ";
+                        sqlQuery += "id in (select MEASURED_PARTS_ID from MEASURED_PART_ATTRIBUTES where PART_ATTRIBUTE_NAME = 'BundleSetupName' and VALUE = " + parameterPrefix + "bundleSetup) and ";
                         parameters.Add(new OAParameter { ParameterName = parameterPrefix + "bundleSetup", Value = bundle });
                     }
 

@@ -132,7 +132,7 @@ namespace Legacy.DataProcessor
             
                 // Both modes group by name and status and sort ties by name ascending, so the top
                 // list is stable when counts are equal.
-                if (mode == StatisticsMode.MODE_BY_FEATURE)
+                if (mode == StatisticsMode.Feature)
                 {
                     if(databaseConnection == "Oracle")
                     {
@@ -222,7 +222,7 @@ namespace Legacy.DataProcessor
                 // the ranked one.
                 foreach (RecordSet record in recordSets)
                 {
-                    if (mode == StatisticsMode.MODE_BY_FEATURE)
+                    if (mode == StatisticsMode.Feature)
                     {
                         queryString = "select Count(*) as recCount, status from measured_features mf where mf.name = '" + escapeSql(record.featureName) + "' and mf.measured_parts_id in " + baseQueryString;
                         queryString += "group by status order by status";
@@ -244,7 +244,7 @@ namespace Legacy.DataProcessor
                     stat.cycleStats = new CycleStatistics();
 
                     //save the feature or dimension name
-                    if(mode == StatisticsMode.MODE_BY_FEATURE)
+                    if(mode == StatisticsMode.Feature)
                     {
                         stat.name = record.featureName;
                     }

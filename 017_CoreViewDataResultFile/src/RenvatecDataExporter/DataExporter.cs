@@ -10,6 +10,7 @@ using DataServerDataContracts.Planner;
 using MeasuredPartsDomain;
 using TheoreticalPartsDomain;
 using CoreViewData.ResultFile;
+using CHARACTERISTICS = TheoreticalPartsDomain.CHARACTERISTICS;
 
 
 namespace RenvatecDataExporter

@@ -20,7 +20,7 @@ namespace Legacy.CoreView.ResultFile
 
 namespace Legacy.CoreView.ResultFile.Feature
 {
-    using Status = ResultFile.Status;
+    using Status = Legacy.CoreView.ResultFile.Status;
 
     public interface IStatus
     {
