@@ -139,12 +139,13 @@ namespace Legacy.DataProcessor
                 {
                     new OAParameter { ParameterName = paramPrefix + "cell", Value = cell ?? string.Empty },
                     new OAParameter { ParameterName = paramPrefix + "featureName", Value = trendRequest.featureName ?? string.Empty },
-                    new OAParameter { ParameterName = paramPrefix + "dimensionName", Value = trendRequest.dimensionName ?? string.Empty }
+                    new OAParameter { ParameterName = paramPrefix + "dimensionName", Value = trendRequest.dimensionName ?? string.Empty },
+                    new OAParameter { ParameterName = paramPrefix + "numCycle", Value = numCycle }
                 };
 
                 // One row per cycle of the cell holding the requested dimension of the requested
                 // feature, newest first, with the limits of its theoretical dimension.
-                string query = "select " + (databaseConnection == "Oracle" ? "" : "top " + numCycle + " ") +
+                string query = "select " + (databaseConnection == "Oracle" ? "" : "top (" + paramPrefix + "numCycle) ") +
                                "mp.NAME partName, project.VALUE projectName, bundle.VALUE bundleSetupName, mp.SERIAL_NUMBER serialNumber, split.VALUE splitNumber, mp.DATE_TIME processTime, " +
                                "(select count(*) from COMMENTS c where c.MEASURED_PARTS_ID = mp.ID) nbrOfComments, md.DEVIATION deviation, " +
                                "trending.UPPER_DELTA upperTrending, trending.LOWER_DELTA lowerTrending, td.UPPER_TOLERANCE upperTolerance, td.LOWER_TOLERANCE lowerTolerance, " +
@@ -172,7 +173,7 @@ namespace Legacy.DataProcessor
                 query += "order by mp.DATE_TIME desc";
                 if (databaseConnection == "Oracle")
                 {
-                    query = "select * from (" + query + ") where rownum <= " + numCycle;
+                    query = "select * from (" + query + ") where rownum <= " + paramPrefix + "numCycle";
                 }
 
                 logger.LogInfo(query);
