@@ -1,7 +1,7 @@
 // The host application's part, which is not in this repository: starts the stand-in PLM server site,
 // creates the COM adapter SPF.SPFMMSAdapter and calls its entry points, then the data server's
-// SPFAPI path (log in, create a part, create and update its inspection plan), machine status and the
-// products dialog.
+// SPFAPI path (log in, create a part, create and update its inspection plan), machine status, a
+// measurement report, Pulse sensors and the products dialog.
 // Run: xvfb-run -a mono examples/SPFHost/bin/Debug/net48/SPFHost.exe
 using System;
 using System.IO;
@@ -50,6 +50,13 @@ internal static class Program
             assets.StartLogin(Guid.NewGuid().ToString("N"), "SPFHost");
             Console.WriteLine("Machine status: " + adapter.SPFSession.GetObjectByUID("M_CMM1").Interfaces["IMMSMachine"].Properties["RENVATECMachineStatus"]);
             adapter.RENVATECPulse().SendSensorData(new System.Xml.XmlDocument());
+            string reportFile = Path.Combine(work, "report.pdf");
+            File.WriteAllText(reportFile, "Measurement report of the bracket");
+            assets.StartExecuteLocal(Guid.NewGuid().ToString("N"), "SPFHost", "Bracket routine");
+            var report = assets.EndExecuteReport(Guid.NewGuid().ToString("N"), reportFile, "SN-1", "0", "0", "12");
+            Console.WriteLine("Measurement report: " + report.RoutineName + " on " + report.MachineName + ", serial " + report.SerialNo);
+            Pulse.HubSensorHelper.UpdateMachineHubData(adapter.SPFSession, "M_CMM1", new System.Collections.Generic.List<Pulse.HubSensor> { new Pulse.HubSensor("H1", "S1", "Temperature", "Spindle") });
+            Console.WriteLine("Pulse sensors of CMM 1: " + Pulse.HubSensorHelper.GetMachineHubData(adapter.SPFSession, "M_CMM1").Count);
 
             // The products dialog, as the host shows it; closed again once it has listed the products.
             var timer = new Timer { Interval = 500 };

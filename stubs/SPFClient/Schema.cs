@@ -381,7 +381,7 @@ namespace SPF.Client.Schema.Collection
         public static IObject get_Item(this IObjectDictionary pobjDictionary, int index) => pobjDictionary[index];
     }
 
-    public class ObjectDictionary : IObjectDictionary
+    public class ObjectDictionary : IObjectDictionary, ICollection
     {
         private SPFSession mobjSession;
         internal readonly List<IObject> Items = new List<IObject>();
@@ -405,6 +405,9 @@ namespace SPF.Client.Schema.Collection
         public bool Contains(IObject pobjObject) => pobjObject != null && Contains(pobjObject.UID);
         public bool Contains(string pstrUID) => Items.Any(o => o.UID == pstrUID);
         public void Remove(IObject pobjObject) { Items.RemoveAll(o => o.UID == pobjObject.UID); }
+        void ICollection.CopyTo(Array array, int index) => ((ICollection)Items).CopyTo(array, index);
+        object ICollection.SyncRoot => Items;
+        bool ICollection.IsSynchronized => false;
         public IObjectEnumerator GetEnumerator() => new ObjectEnumerator(Items.ToList());
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
 

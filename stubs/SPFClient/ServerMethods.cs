@@ -32,7 +32,21 @@ namespace SPF.Client.StandIn
                 ["RENVATECGetProductsFiltered"] = GetProducts,
                 ["RENVATECGetAssemblyLines"] = GetAssemblyLines,
                 ["RENVATECGetPartDetailsInfo"] = GetPartDetailsInfo,
+                ["RENVATECDeleteProduct"] = DeleteProduct,
+                ["RENVATECProcessPlanFileForRoutine"] = ProcessPlanFileForRoutine,
                 ["GetWorkflowStepsForLoginUser"] = GetWorkflowStepsForLoginUser,
+                ["RENVATECWorkflowAPI"] = WorkflowAPI,
+                ["GetWorkflowForView"] = WorkflowForView,
+                ["GetLatestWorkflowForView"] = WorkflowForView,
+                ["RENVATECAttachWorkflow"] = AttachWorkflow,
+                ["GetUsersAndRolesForStepReassignment"] = UsersAndRolesForStepReassignment,
+                ["ReassignStep"] = ReassignStep,
+                ["RENVATECGetWFItemToplineProduct"] = WFItemToplineProduct,
+                ["RENVATECWebGetReportDataNew"] = ReportDataNew,
+                ["RENVATECGetReportDataBySerialNumber"] = ReportDataBySerialNumber,
+                ["RENVATECWebGetReportDataCount"] = ReportDataCount,
+                ["RENVATECManageHubData"] = ManageHubData,
+                ["RENVATECExpandGraphDef"] = ExpandGraphDef,
                 ["RENVATECGetClientMethods"] = (s, q, r) => AddContainer(r, "Container", Query(d => d.Has("ISPFMethod"))),
             };
         }
@@ -110,7 +124,8 @@ namespace SPF.Client.StandIn
 
         /// <summary>
         /// Records a machine status event (or an alive message) on the machine: status type, the UID
-        /// of the event and the time, and the user and routine when they are sent.
+        /// of the event and the time, and the user and routine when they are sent. An execution that
+        /// ends with a report gets its report (see Reports.cs).
         /// </summary>
         private void AssetManagement(SPFSession pobjSession, XmlElement pobjQuery, XmlElement pobjReply)
         {
@@ -122,7 +137,7 @@ namespace SPF.Client.StandIn
             {
                 var status = mcolObjects[machine.UID].Interface("IMMSMachine", true);
                 string type = Arg(pobjQuery, "StatusType");
-                string now = DateTime.UtcNow.ToString("yyyy/MM/dd-HH:mm:ss:fff", System.Globalization.CultureInfo.InvariantCulture);
+                string now = Now();
                 if (type == "SendAliveMessage") status["RENVATECMachineLastAlive"] = now;
                 else
                 {
@@ -133,7 +148,9 @@ namespace SPF.Client.StandIn
                         if (pobjQuery.SelectSingleNode(name) != null) status["RENVATECMachineStatus" + name] = Arg(pobjQuery, name);
                 }
             }
-            Add(pobjReply, "Success", "");
+            var success = Add(pobjReply, "Success", "");
+            if (Arg(pobjQuery, "StatusType") == "EndExecuteReport")
+                AddContainer(success, "CreatedItems", new[] { CreateReport(pobjSession, pobjQuery, Get(machine.UID)) });
         }
 
         // ---- products: a product is a part master (SPFDesignDocMaster) with its revisions, versions, files,
@@ -150,7 +167,7 @@ namespace SPF.Client.StandIn
             => Query(d => d.ClassDefinitionUID == "SPFDesignDocMaster" && d.Get("IMMSExternalProduct", "RENVATECProductProductID") == pstrProductID).FirstOrDefault()
                ?? throw new KeyNotFoundException("The product " + pstrProductID + " does not exist.");
 
-        private XmlElement ProductElement(XmlElement pobjParent, ObjectData pobjMaster)
+        private XmlElement ProductElement(SPFSession pobjSession, XmlElement pobjParent, ObjectData pobjMaster)
         {
             var current = Related(pobjMaster.UID, "SPFDocumentRevisions", true).Where(r => !Superseded(r)).LastOrDefault();
             var e = Add(pobjParent, "Product", "");
@@ -158,7 +175,22 @@ namespace SPF.Client.StandIn
             e.SetAttribute("Name", pobjMaster.Name);
             e.SetAttribute("Revision", current?.Get("IMMSExternalProductRevision", "ProductRevisionRevision") ?? "");
             e.SetAttribute("UID", pobjMaster.UID);
+            e.SetAttribute("WriteAccess", CanWrite(pobjSession, pobjMaster) ? "True" : "False");
             return e;
+        }
+
+        /// <summary>
+        /// A user may change a product in the plant the session creates in when the product is not
+        /// restricted to other plants, and, when its access is restricted, the user created it or owns it.
+        /// </summary>
+        private bool CanWrite(SPFSession pobjSession, ObjectData pobjMaster)
+        {
+            var plant = pobjSession.ConfigurationCreate?.Levels.Plant?.ConfigItem;
+            if (plant == null) return false;
+            if (pobjMaster.Get("IMMSAccessControl", "RENVATECScopeRestricted") == "True" && !Related(pobjMaster.UID, "RENVATECAccessControlScope", true).Any(p => p.UID == plant.UID)) return false;
+            var user = pobjSession.User.IObject;
+            return pobjMaster.Get("IMMSAccessControl", "RENVATECPublicAccessRestricted") != "True" || pobjMaster.Get("IObject", "CreationUser") == user.Name
+                || Related(pobjMaster.UID, "RENVATECAccessControlOwner", true).Any(u => u.UID == user.UID);
         }
 
         /// <summary>
@@ -181,7 +213,7 @@ namespace SPF.Client.StandIn
                 if (days > 0 && (Schema.Interface.SPFDateValue.Parse(master.Get("IObject", "CreationDate"))?.ServerDate ?? DateTime.MinValue) < DateTime.UtcNow.AddDays(-days)) continue;
                 if (plants.Count > 0 && master.Get("IMMSAccessControl", "RENVATECScopeRestricted") == "True"
                     && !Related(master.UID, "RENVATECAccessControlScope", true).Any(p => plants.Contains(p.UID))) continue;
-                ProductElement(products, master);
+                ProductElement(pobjSession, products, master);
             }
         }
 
@@ -191,7 +223,7 @@ namespace SPF.Client.StandIn
             Action<XmlElement, ObjectData, HashSet<string>> add = null;
             add = (parent, master, path) =>
             {
-                var e = ProductElement(parent, master);
+                var e = ProductElement(pobjSession, parent, master);
                 if (!path.Add(master.UID)) return;
                 foreach (var child in Related(master.UID, "RENVATECAssemblyAssemblyChild", true)) add(e, child, path);
                 path.Remove(master.UID);
@@ -207,14 +239,7 @@ namespace SPF.Client.StandIn
         {
             var master = MasterOf(Arg(pobjQuery, "ProductID"));
             var items = new List<ObjectData>();
-            Action<ObjectData, ObjectData, string> link = (parent, child, def) =>
-            {
-                items.Add(child);
-                var rel = new ObjectData("Rel");
-                var r = rel.Interface("IRel", true);
-                r["DefUID"] = def; r["UID1"] = parent.UID; r["UID2"] = child.UID;
-                items.Add(rel);
-            };
+            Action<ObjectData, ObjectData, string> link = (parent, child, def) => { items.Add(child); items.Add(NewRel(def, parent.UID, child.UID)); };
             Action<ObjectData> files = owner => { foreach (var f in Related(owner.UID, "SPFFileComposition", false)) link(owner, f, "SPFFileComposition"); };
             foreach (var revision in Related(master.UID, "SPFDocumentRevisions", true))
             {
@@ -226,14 +251,71 @@ namespace SPF.Client.StandIn
             AddContainer(pobjReply, "Container", items);
         }
 
-        /// <summary>The user's workflow steps with the status asked for, below their workflows.</summary>
+        /// <summary>
+        /// Deletes a product (ProductID) or some of its revisions (RevisionUID): each revision with its
+        /// versions and their files, and, when asked, the inspection plans and routines of the revision
+        /// with their files. A deleted product loses its master too.
+        /// </summary>
+        private void DeleteProduct(SPFSession pobjSession, XmlElement pobjQuery, XmlElement pobjReply)
+        {
+            var revisionUIDs = pobjQuery.SelectNodes("RevisionUID").Cast<XmlNode>().Select(n => n.InnerText).ToList();
+            ObjectData master = revisionUIDs.Count == 0 ? MasterOf(Arg(pobjQuery, "ProductID")) : null;
+            var revisions = master != null ? Related(master.UID, "SPFDocumentRevisions", true) : revisionUIDs.Select(u => Required(u, "revision")).ToList();
+            var doomed = new List<ObjectData>();
+            Action<ObjectData> withFiles = o => { doomed.Add(o); doomed.AddRange(Related(o.UID, "SPFFileComposition", false)); };
+            foreach (var revision in revisions)
+            {
+                doomed.Add(revision);
+                Related(revision.UID, "SPFRevisionVersions", true).ForEach(withFiles);
+                if (Arg(pobjQuery, "IncludePlans") == "True") Related(revision.UID, "RENVATECProductRevisionInspectionPlan", true).ForEach(withFiles);
+                if (Arg(pobjQuery, "IncludeRoutines") == "True") Related(revision.UID, "RENVATECProductRevisionPartProgram", true).ForEach(withFiles);
+            }
+            if (master != null) doomed.Add(master);
+            foreach (var o in doomed) Remove(o.UID);
+            Add(pobjReply, "Success", "");
+        }
+
+        /// <summary>
+        /// Takes the plan file uploaded to the server as the routine's inspection plan file: the files of
+        /// the plans the routine was made from (RENVATECPlanRoutines) get its content; a routine made from
+        /// a plan without files, or from no plan, gets a new plan of its name, on the routine's product
+        /// revisions, holding the file.
+        /// </summary>
+        private void ProcessPlanFileForRoutine(SPFSession pobjSession, XmlElement pobjQuery, XmlElement pobjReply)
+        {
+            var routine = Required(Arg(pobjQuery, "RoutineUID"), "routine");
+            var uploaded = UploadedFile(Arg(pobjQuery, "FileName"));
+            if (!File.Exists(uploaded)) throw new FileNotFoundException("The file " + Arg(pobjQuery, "FileName") + " was not uploaded.");
+            var plans = Related(routine.UID, "RENVATECPlanRoutines", false);
+            var files = plans.SelectMany(p => Related(p.UID, "SPFFileComposition", false)).ToList();
+            if (files.Count > 0)
+            {
+                foreach (var f in files) File.Copy(uploaded, VaultFile(f.UID), true);
+                Add(pobjReply, "Success", "");
+                return;
+            }
+            var created = new List<ObjectData>();
+            var plan = new ObjectData("RENVATECInspectionPlan");
+            plan.Interface("IObject", true)["Name"] = routine.Name;
+            plan.Interface("IMMSInspectionPlan", true)["RENVATECInspectionPlanRevision"] = routine.Get("IMMSProgram", "RENVATECProgramRevision");
+            plan.Interface("ISPFFileComposition", true);
+            var file = new ObjectData("RENVATECFile");
+            file.Interface("IObject", true)["Name"] = Path.GetFileName(uploaded);
+            file.Interface("ISPFFile", true)["SPFLocalFileName"] = Path.GetFileName(uploaded);
+            created.AddRange(new[] { plan, file, NewRel("RENVATECPlanRoutines", plan.UID, routine.UID), NewRel("SPFFileComposition", file.UID, plan.UID) });
+            created.AddRange(Related(routine.UID, "RENVATECProductRevisionPartProgram", false).Select(r => NewRel("RENVATECProductRevisionInspectionPlan", r.UID, plan.UID)));
+            created.ForEach(o => Create(pobjSession, o));
+            Add(pobjReply, "Success", "");
+        }
+
+        /// <summary>The workflow steps with the status asked for whose recipient names the user, below their workflows.</summary>
         private void GetWorkflowStepsForLoginUser(SPFSession pobjSession, XmlElement pobjQuery, XmlElement pobjReply)
         {
             string user = pobjSession.User.IObject.UID, status = Arg(pobjQuery, "StepStatus");
             var items = new List<ObjectData>();
-            foreach (var step in Query(d => d.Has("ISPFWorkflowStep") && (status.Length == 0 || d.Get("ISPFWorkflowStep", "SPFStepStatus") == status)))
+            foreach (var step in Query(d => d.Has("ISPFWorkflowStep") && (status.Length == 0 || d.Get("ISPFObjectWorkflowStep", "SPFStepStatus") == status)))
             {
-                if (!Related(step.UID, "SPFWorkflowStepStepRecipient", true).Any(u => u.UID == user)) continue;
+                if (!Related(step.UID, "SPFWorkflowStepStepRecipient", true).Any(r => Related(r.UID, "SPFRecipientUser", true).Any(u => u.UID == user))) continue;
                 items.Add(step);
                 foreach (var rel in RelsOf(step.UID, false).Where(r => r.Get("IRel", "DefUID") == "SPFWorkflowWorkflowStep"))
                 {

@@ -43,7 +43,13 @@ namespace SPF.Client.StandIn
             Directory.CreateDirectory(Path.Combine(FilesFolder, "vault"));
             Directory.CreateDirectory(Path.Combine(FilesFolder, "upload"));
             foreach (XmlElement c in pobjSeed.SelectNodes("Credential")) mcolCredentials[c.GetAttribute("User")] = c.GetAttribute("Password");
-            foreach (XmlElement e in pobjSeed.SelectNodes("Container/*")) { var d = ObjectData.FromXml(e); mcolObjects[d.UID] = d; }
+            foreach (XmlElement e in pobjSeed.SelectNodes("Container/*"))
+            {
+                var d = ObjectData.FromXml(e);
+                // Every object of the server carries its creation date; seeded objects are created when the site loads.
+                if (d.Get("IObject", "CreationDate").Length == 0) d.Interface("IObject", true)["CreationDate"] = Now();
+                mcolObjects[d.UID] = d;
+            }
             mcolMethods = Methods();
         }
 
@@ -178,10 +184,7 @@ namespace SPF.Client.StandIn
                 {
                     if (item.ClassDefinitionUID == SPFObject.DeleteInstructionClass)
                     {
-                        var target = item.Get("IInstruction", "TargetUID");
-                        mcolObjects.Remove(target);
-                        foreach (var r in mcolObjects.Values.Where(d => d.ClassDefinitionUID == "Rel" && (d.Get("IRel", "UID1") == target || d.Get("IRel", "UID2") == target)).Select(d => d.UID).ToList())
-                            mcolObjects.Remove(r);
+                        Remove(item.Get("IInstruction", "TargetUID"));
                         continue;
                     }
                     ObjectData existing;
@@ -192,22 +195,70 @@ namespace SPF.Client.StandIn
                     }
                     else
                     {
-                        var io = item.Interface("IObject", true);
-                        if (string.IsNullOrEmpty(item.Get("IObject", "DomainUID"))) io["DomainUID"] = DefaultDomain;
-                        io["CreationUser"] = pobjSession.User.IObject.Name;
-                        io["CreationDate"] = DateTime.UtcNow.ToString("yyyy/MM/dd-HH:mm:ss:fff", CultureInfo.InvariantCulture);
-                        mcolObjects[item.UID] = item;
-                        // A new file object takes the content the file service received under its local file name.
-                        var uploaded = item.Has("ISPFFile") ? UploadedFile(item.Get("ISPFFile", "SPFLocalFileName")) : null;
-                        if (uploaded != null && item.Get("ISPFFile", "SPFLocalFileName").Length > 0 && File.Exists(uploaded) && !File.Exists(VaultFile(item.UID)))
-                            File.Move(uploaded, VaultFile(item.UID));
+                        Create(pobjSession, item);
                         pobjCreated.AppendChild(pobjReplyDoc.ImportNode(item.ToXml(pobjReplyDoc), true));
                     }
                 }
+                foreach (var rel in items.Where(i => i.ClassDefinitionUID == "Rel")) KeepLastVersion(rel.Get("IRel", "DefUID"), rel.Get("IRel", "UID1"));
+            }
+        }
+
+        /// <summary>
+        /// A version container (of inspection plans or routines) keeps the highest version of its
+        /// members as its last version.
+        /// </summary>
+        private void KeepLastVersion(string pstrRelDef, string pstrContainerUID)
+        {
+            string[] names = pstrRelDef == "RENVATECInspectionPlanVersionsPlan" ? new[] { "IMMSInspectionPlanVersions", "MMSIPVersionsLastVersion", "IMMSInspectionPlan", "RENVATECPlannerRevision" }
+                : pstrRelDef == "RENVATECProgramVersionsProgram" ? new[] { "IMMSProgramVersions", "RENVATECProgramVersionsLastVersion", "IMMSProgram", "RENVATECProgramVersion" } : null;
+            ObjectData container;
+            if (names == null || !mcolObjects.TryGetValue(pstrContainerUID, out container)) return;
+            var versions = mcolObjects.Values.Where(r => r.ClassDefinitionUID == "Rel" && r.Get("IRel", "DefUID") == pstrRelDef && r.Get("IRel", "UID1") == pstrContainerUID)
+                .Select(r => mcolObjects.TryGetValue(r.Get("IRel", "UID2"), out var m) ? m.Get(names[2], names[3]) : "").ToList();
+            container.Interface(names[0], true)[names[1]] = versions.OrderBy(v => int.TryParse(v, out var n) ? n : 0).Last();
+        }
+
+        /// <summary>Stores a new object, with its domain and creation user and date.</summary>
+        internal void Create(SPFSession pobjSession, ObjectData pobjItem)
+        {
+            var io = pobjItem.Interface("IObject", true);
+            if (string.IsNullOrEmpty(pobjItem.Get("IObject", "DomainUID"))) io["DomainUID"] = DefaultDomain;
+            io["CreationUser"] = pobjSession.User.IObject.Name;
+            io["CreationDate"] = Now();
+            lock (mobjLock)
+            {
+                mcolObjects[pobjItem.UID] = pobjItem;
+                // A new file object takes the content the file service received under its local file name.
+                var uploaded = pobjItem.Has("ISPFFile") ? UploadedFile(pobjItem.Get("ISPFFile", "SPFLocalFileName")) : null;
+                if (uploaded != null && pobjItem.Get("ISPFFile", "SPFLocalFileName").Length > 0 && File.Exists(uploaded) && !File.Exists(VaultFile(pobjItem.UID)))
+                    File.Move(uploaded, VaultFile(pobjItem.UID));
+            }
+        }
+
+        /// <summary>A new relation of the relation definition from end 1 to end 2.</summary>
+        internal static ObjectData NewRel(string pstrRelDef, string pstrUID1, string pstrUID2)
+        {
+            var rel = new ObjectData("Rel");
+            var r = rel.Interface("IRel", true);
+            r["DefUID"] = pstrRelDef; r["UID1"] = pstrUID1; r["UID2"] = pstrUID2;
+            return rel;
+        }
+
+        /// <summary>Deletes an object with the relations at its ends, and its content when it is a file.</summary>
+        internal void Remove(string pstrUID)
+        {
+            lock (mobjLock)
+            {
+                mcolObjects.Remove(pstrUID);
+                foreach (var r in mcolObjects.Values.Where(d => d.ClassDefinitionUID == "Rel" && (d.Get("IRel", "UID1") == pstrUID || d.Get("IRel", "UID2") == pstrUID)).Select(d => d.UID).ToList())
+                    mcolObjects.Remove(r);
+                if (File.Exists(VaultFile(pstrUID))) File.Delete(VaultFile(pstrUID));
             }
         }
 
         // ---- files
+
+        private static string Now() => DateTime.UtcNow.ToString("yyyy/MM/dd-HH:mm:ss:fff", CultureInfo.InvariantCulture);
 
         private string VaultFile(string pstrFileUID) => Path.Combine(FilesFolder, "vault", pstrFileUID);
         private string UploadedFile(string pstrName) => Path.Combine(FilesFolder, "upload", Path.GetFileName(pstrName));

@@ -41,7 +41,7 @@ public class FileTransactionTests
         // The file service keeps what was sent (compressed); the download decompresses it.
         var file = SPF.Client.Schema.Utilities.CreateObject(adapter.SPFSession, "RENVATECFile", name, "");
         ((SPF.Client.Schema.Interface.ISPFFile)file.Interfaces["ISPFFile"]).SetFileInfo(new FileInfo(stored));
-        ((SPF.Client.Schema.Interface.ISPFFile)file.Interfaces["ISPFFile"]).UploadToLocalFileService(adapter.SPFSession.GetObjectByUID("V_General"));
+        ((SPF.Client.Schema.Interface.ISPFFile)file.Interfaces["ISPFFile"]).UploadToLocalFileService(adapter.SPFSession.GetObjectByUID("VLT_RENVATECVault"));
         string target = Path.Combine(mobjSite.Work, Guid.NewGuid().ToString("N"), name);
         new DownloadTransaction().DownloadFile(((SPF.Client.Schema.Interface.ISPFFile)file.Interfaces["ISPFFile"]).URL, target);
         Assert.Equal("MOVE X10 Y20", File.ReadAllText(target));

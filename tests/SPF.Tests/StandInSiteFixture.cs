@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using SPF.Client.StandIn;
 using Xunit;
 
@@ -31,6 +32,37 @@ public sealed class StandInSiteFixture : IDisposable
         var adapter = new SPF.SPFMMSAdapter("VBCLIENT");
         adapter.Login(Site.Host, Site.Name, pstrUser, pstrPassword);
         return adapter;
+    }
+
+    /// <summary>The host's login: the planner, parts downloaded below the work folder, creating in the first factory.</summary>
+    public SPF.SPFMMSAdapter HostLogin()
+    {
+        var adapter = new SPF.SPFMMSAdapter("VBCLIENT");
+        adapter.Settings.SetRENVATECSettingsKey("PartFolder", Path.Combine(Work, "parts"));
+        adapter.Login(Site.Host, Site.Name, "planner", "planner1");
+        adapter.LoginUser.SwitchToFactory(adapter.LoginUser.AccessibleFactories[0]);
+        return adapter;
+    }
+
+    /// <summary>A part with its CAD file and an inspection plan "Plan name", created as the data server does (SPFAPI); returns the revision UID.</summary>
+    public string NewPart(string pstrPrefix, out string pstrName)
+    {
+        var api = new SPF.SPFAPI();
+        var dataServer = api.spfLogin(Site.Host, Site.Name, "planner", "planner1");
+        string revisionId = Guid.NewGuid().ToString("N");
+        pstrName = pstrPrefix + "-" + revisionId.Substring(0, 6);
+        var revision = api.createPart(dataServer.LoginUser, revisionId, pstrName, NewFile(pstrName + ".cad", "cad " + pstrName), null);
+        api.createInspectionPlan(dataServer.LoginUser, revision, "Plan " + pstrName, NewFile("plan.ip", "<Plan/>"));
+        dataServer.Logout();
+        return revisionId;
+    }
+
+    /// <summary>The content of the files composing the object, as the server keeps them.</summary>
+    public string[] Contents(SPF.Client.Schema.Interface.IObject pobjOwner)
+    {
+        string folder = Path.Combine(Work, Guid.NewGuid().ToString("N"));
+        return pobjOwner.GetEnd2Relationships().GetRels("SPFFileComposition").GetEnd1s().Cast<SPF.Client.Schema.Interface.IObject>()
+            .Select(f => File.ReadAllText(((SPF.Client.Schema.Interface.ISPFFile)f.Interfaces["ISPFFile"]).Download(Path.Combine(folder, f.UID)))).ToArray();
     }
 
     public void Dispose() { Site.Dispose(); }
