@@ -588,8 +588,8 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
         XR,
         XrPr_PR,
         // Names the chart handlers use for the same kinds.
-        MOVING_RANGE = XMR_2,
-        SUBGROUP = XMR_3,
+        MOVING_RANGE = XMR_3,
+        SUBGROUP = XMR_2,
         INDIVIDUAL = XR,
     }
 
