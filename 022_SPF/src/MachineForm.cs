@@ -6,14 +6,16 @@ using SPF.Client.Schema.Interface;
 public partial class MachineForm {
   private RENVATECSession mobjSession = null;
   private RENVATECMachine mobjOrigSelectedMachine = null;
+  // The node picked when OK was pressed: under Mono the tree has no selected node once ShowDialog has returned.
+  private TreeNode mobjPickedNode = null;
 
   /// <summary>
-  /// Null when nothing is selected or when the selection is a top-level factory node.
+  /// Null when nothing was picked or when the pick is a top-level factory node.
   /// </summary>
   public IObject Factory {
     get {
-      if (tvwFactoryMachine.SelectedNode != null && tvwFactoryMachine.SelectedNode.Parent != null) {
-        return (IObject)tvwFactoryMachine.SelectedNode.Parent.Tag;
+      if (mobjPickedNode != null && mobjPickedNode.Parent != null) {
+        return (IObject)mobjPickedNode.Parent.Tag;
       } else {
         return null;
       }
@@ -21,12 +23,12 @@ public partial class MachineForm {
   }
 
   /// <summary>
-  /// Returns the tag of any selected node, which may be a factory rather than a machine.
+  /// Returns the tag of the picked node, which may be a factory rather than a machine.
   /// </summary>
   public IObject Machine {
     get {
-      if (tvwFactoryMachine.SelectedNode != null) {
-        return (IObject)tvwFactoryMachine.SelectedNode.Tag;
+      if (mobjPickedNode != null) {
+        return (IObject)mobjPickedNode.Tag;
       } else {
         return null;
       }
@@ -90,8 +92,8 @@ public partial class MachineForm {
   }
 
   private void cmdOK_Click(object sender, EventArgs e) {
+    mobjPickedNode = tvwFactoryMachine.SelectedNode;
     this.DialogResult = DialogResult.OK;
-    // Hiding keeps the form alive so the caller can still read Machine and Factory.
     this.Hide();
   }
 
@@ -104,6 +106,7 @@ public partial class MachineForm {
       IObject selectedObject = (IObject)tvwFactoryMachine.SelectedNode.Tag;
       if (selectedObject.ClassDefinitionUID == "RENVATECMachine") {
         cmdOK.Enabled = true;
+        mobjPickedNode = tvwFactoryMachine.SelectedNode;
         this.DialogResult = DialogResult.OK;
         this.Hide();
       } else {

@@ -1107,6 +1107,7 @@ internal static class ProductsFormModule
             case SPF.ProductFormAction.RoutineCreateFromInspectionPlan:
             case SPF.ProductFormAction.RoutineCreateFromRoutine:
             case SPF.ProductFormAction.RoutineCreateNew:
+            case SPF.ProductFormAction.RoutineCreateFromFile:
             case SPF.ProductFormAction.CADCreate:
             case SPF.ProductFormAction.CADInsert:
             case SPF.ProductFormAction.CADRevise:
@@ -1353,8 +1354,6 @@ internal static class ProductsFormModule
                         }
                         break;
                 }
-                break;
-            case SPF.ProductFormAction.RoutineCreateFromFile:
                 break;
             case SPF.ProductFormAction.RoutineExecute:
                 break;

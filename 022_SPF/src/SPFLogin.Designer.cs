@@ -41,7 +41,6 @@ partial class SPFLogin
         // 
         // btnLogIn
         // 
-        this.btnLogIn.DialogResult = System.Windows.Forms.DialogResult.OK;
         this.btnLogIn.Location = new System.Drawing.Point(178, 145);
         this.btnLogIn.Name = "btnLogIn";
         this.btnLogIn.Size = new System.Drawing.Size(83, 28);

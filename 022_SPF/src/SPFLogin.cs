@@ -66,8 +66,9 @@ public partial class SPFLogin : Form
     }
 
     /// <summary>
-    /// The designer gives btnLogIn DialogResult OK. Setting DialogResult to None on failure keeps
-    /// the dialog open so the user can retry.
+    /// btnLogIn has no DialogResult of its own: under Mono it would end the dialog even when a
+    /// failure resets DialogResult to None. Only a successful login closes the dialog, so the user
+    /// can retry after a failure.
     /// </summary>
     private void btnLogIn_Click(object sender, EventArgs e)
     {

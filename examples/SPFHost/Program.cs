@@ -49,7 +49,6 @@ internal static class Program
             var assets = adapter.RENVATECAssetManagement("F_Plant1", "M_CMM1");
             assets.StartLogin(Guid.NewGuid().ToString("N"), "SPFHost");
             Console.WriteLine("Machine status: " + adapter.SPFSession.GetObjectByUID("M_CMM1").Interfaces["IMMSMachine"].Properties["RENVATECMachineStatus"]);
-            adapter.RENVATECPulse().SendSensorData(new System.Xml.XmlDocument());
             string reportFile = Path.Combine(work, "report.pdf");
             File.WriteAllText(reportFile, "Measurement report of the bracket");
             assets.StartExecuteLocal(Guid.NewGuid().ToString("N"), "SPFHost", "Bracket routine");

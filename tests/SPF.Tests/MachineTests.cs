@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Windows.Forms;
 using Pulse;
 using Xunit;
 
@@ -12,16 +13,17 @@ public class MachineTests
     public MachineTests(StandInSiteFixture pobjSite) { mobjSite = pobjSite; }
 
     [Fact]
-    public void AssetManagement_OfTheHostsStoredMachine_RecordsItsStatus()
+    public void AssetManagement_OfTheMachinePicked_RecordsItsStatus()
     {
         var adapter = mobjSite.HostLogin();
-        adapter.Settings.SetRENVATECSettingsKey("FactoryUID", "F_Plant1");
-        adapter.Settings.SetRENVATECSettingsKey("MachineUID", "M_CMM1");
-        string question = null;
-        var driver = new FormDriver().On("MessageBoxForm", f => { question = FormDriver.Text(f); FormDriver.ClickText(f, "No"); });
+        var driver = new FormDriver().On("MachineForm", f =>
+        {
+            var tree = FormDriver.Control<TreeView>(f, "tvwFactoryMachine");
+            tree.SelectedNode = tree.Nodes.Cast<TreeNode>().Single(n => n.Text == "Plant 1").Nodes.Cast<TreeNode>().Single(n => n.Text == "CMM 1");
+            FormDriver.Click(f, "cmdOK");
+        });
         var assets = driver.Run(() => adapter.RENVATECAssetManagement());
         Assert.Empty(driver.Errors);
-        Assert.Contains("CMM 1", question);
 
         string login = Guid.NewGuid().ToString("N");
         assets.StartLogin(login, "Machine tests");
