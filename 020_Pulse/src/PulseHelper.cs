@@ -461,7 +461,7 @@ namespace Pulse
                         if (this.databaseConnection == "Oracle")
                         {
                             // The timestamp is built from separate fields for TO_TIMESTAMP. Fields
-                            // are not zero-padded, which that format mask accepts. Millisecond
+                            // but the milliseconds (ff3 reads a fraction) are not zero-padded. Millisecond
                             // precision makes the duplicate check exact to the millisecond.
                             query = "select count(*) from WERTEVAR where WVTEIL = " + tryMerkmal.teil + " and WVMERKMAL = " + tryMerkmal.merkmal +
                                 " and WVDATZEIT = TO_TIMESTAMP('" +
@@ -471,7 +471,7 @@ namespace Pulse
                                     pulseMeasurement.measurementTime.Hour.ToString(CultureInfo.InvariantCulture) + ":" +
                                     pulseMeasurement.measurementTime.Minute.ToString(CultureInfo.InvariantCulture) + ":" +
                                     pulseMeasurement.measurementTime.Second.ToString(CultureInfo.InvariantCulture) + ":" +
-                                    pulseMeasurement.measurementTime.Millisecond.ToString(CultureInfo.InvariantCulture) +
+                                    pulseMeasurement.measurementTime.Millisecond.ToString("000", CultureInfo.InvariantCulture) +
                                     "', 'yyyy/mm/dd hh24:mi:ss:ff3')";
                         }
                         else
@@ -503,7 +503,7 @@ namespace Pulse
                                     pulseMeasurement.measurementTime.Hour.ToString(CultureInfo.InvariantCulture) + ":" +
                                     pulseMeasurement.measurementTime.Minute.ToString(CultureInfo.InvariantCulture) + ":" +
                                     pulseMeasurement.measurementTime.Second.ToString(CultureInfo.InvariantCulture) + ":" +
-                                    pulseMeasurement.measurementTime.Millisecond.ToString(CultureInfo.InvariantCulture) +
+                                    pulseMeasurement.measurementTime.Millisecond.ToString("000", CultureInfo.InvariantCulture) +
                                     "', 'yyyy/mm/dd hh24:mi:ss:ff3')," + maxNum + ", '" +
                                     sensorState + "', 0, 0)"; 
                             }
@@ -590,7 +590,7 @@ namespace Pulse
                                     measurement.measurementTime.Hour.ToString(CultureInfo.InvariantCulture) + ":" +
                                     measurement.measurementTime.Minute.ToString(CultureInfo.InvariantCulture) + ":" +
                                     measurement.measurementTime.Second.ToString(CultureInfo.InvariantCulture) + ":" +
-                                    measurement.measurementTime.Millisecond.ToString(CultureInfo.InvariantCulture) +
+                                    measurement.measurementTime.Millisecond.ToString("000", CultureInfo.InvariantCulture) +
                                     "', 'yyyy/mm/dd hh24:mi:ss:ff3')";
                             }
                             else
@@ -615,7 +615,7 @@ namespace Pulse
                                         measurement.measurementTime.Hour.ToString(CultureInfo.InvariantCulture) + ":" +
                                         measurement.measurementTime.Minute.ToString(CultureInfo.InvariantCulture) + ":" +
                                         measurement.measurementTime.Second.ToString(CultureInfo.InvariantCulture) + ":" +
-                                        measurement.measurementTime.Millisecond.ToString(CultureInfo.InvariantCulture) +
+                                        measurement.measurementTime.Millisecond.ToString("000", CultureInfo.InvariantCulture) +
                                         "', 'yyyy/mm/dd hh24:mi:ss:ff3')," + maxNum + ", '" +
                                         sensorState + "', 0, 0)"; 
                                 }
@@ -698,7 +698,7 @@ namespace Pulse
                                     startDate.Hour.ToString(CultureInfo.InvariantCulture) + ":" +
                                     startDate.Minute.ToString(CultureInfo.InvariantCulture) + ":" +
                                     startDate.Second.ToString(CultureInfo.InvariantCulture) + ":" +
-                                    startDate.Millisecond.ToString(CultureInfo.InvariantCulture) +
+                                    startDate.Millisecond.ToString("000", CultureInfo.InvariantCulture) +
                                     "', 'yyyy/mm/dd hh24:mi:ss:ff3') and WVDATZEIT <= TO_TIMESTAMP('" +
                                     endDate.Year.ToString(CultureInfo.InvariantCulture) + "/" +
                                     endDate.Month.ToString(CultureInfo.InvariantCulture) + "/" +
@@ -706,7 +706,7 @@ namespace Pulse
                                     endDate.Hour.ToString(CultureInfo.InvariantCulture) + ":" +
                                     endDate.Minute.ToString(CultureInfo.InvariantCulture) + ":" +
                                     endDate.Second.ToString(CultureInfo.InvariantCulture) + ":" +
-                                    endDate.Millisecond.ToString(CultureInfo.InvariantCulture) +
+                                    endDate.Millisecond.ToString("000", CultureInfo.InvariantCulture) +
                                     "', 'yyyy/mm/dd hh24:mi:ss:ff3') order by WVDATZEIT asc"; 
                         }
                         else
@@ -1344,7 +1344,7 @@ namespace Pulse
                                     endDate.Value.Second.ToString(CultureInfo.InvariantCulture) +
                                         "', 'yyyy/mm/dd hh24:mi:ss')"; 
                             }
-                            query += " order by DATE_TIME desc)";
+                            query += ") order by TimeStamp desc";
                         }
                         else
                         {

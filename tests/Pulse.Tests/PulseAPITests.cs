@@ -9,6 +9,7 @@ using Xunit;
 namespace Pulse.Tests
 {
     // Runs on the shared MariaDB; every test makes its own hubs, sensors and machines with new GUIDs.
+    [Collection("Pulse database")]
     public class PulseAPITests
     {
         private readonly PulseAPI api = new PulseAPI(new ServiceOptions { databaseConnection = "Oracle" });
