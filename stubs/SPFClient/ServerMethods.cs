@@ -31,10 +31,21 @@ namespace SPF.Client.StandIn
                 ["RENVATECGetProducts"] = GetProducts,
                 ["RENVATECGetProductsFiltered"] = GetProducts,
                 ["RENVATECGetAssemblyLines"] = GetAssemblyLines,
+                ["RENVATECGetAssemblyLine"] = GetAssemblyLine,
+                ["RENVATECGetmyVRViewData"] = GetmyVRViewData,
                 ["RENVATECGetPartDetailsInfo"] = GetPartDetailsInfo,
                 ["RENVATECDeleteProduct"] = DeleteProduct,
                 ["RENVATECProcessPlanFileForRoutine"] = ProcessPlanFileForRoutine,
                 ["GetWorkflowStepsForLoginUser"] = GetWorkflowStepsForLoginUser,
+                ["ClaimStep"] = ClaimStep,
+                ["SignOffStep"] = SignOffStep,
+                ["MultipleSignoff"] = SignOffStep,
+                ["Rejectstep"] = RejectStep,
+                ["MultipleReject"] = RejectStep,
+                ["RejectWorkflow"] = (s, q, r) => EndWorkflows(s, q, r, "RJ"),
+                ["TerminateWorkflow"] = (s, q, r) => EndWorkflows(s, q, r, "TM"),
+                ["DeleteWorkflow"] = DeleteWorkflow,
+                ["SaveStepChangesOnly"] = SaveStepChangesOnly,
                 ["RENVATECWorkflowAPI"] = WorkflowAPI,
                 ["GetWorkflowForView"] = WorkflowForView,
                 ["GetLatestWorkflowForView"] = WorkflowForView,
@@ -229,6 +240,46 @@ namespace SPF.Client.StandIn
                 path.Remove(master.UID);
             };
             add(pobjReply, MasterOf(Arg(pobjQuery, "ProductID")), new HashSet<string>());
+        }
+
+        /// <summary>
+        /// The product's structure as a container: the current version of each part (of the master
+        /// when it has none), below it the versions of its sub-parts (RENVATECAssemblyAssemblyChild)
+        /// and, when IncludeFiles is True, its files (relations written from parent to child).
+        /// </summary>
+        private void GetAssemblyLine(SPFSession pobjSession, XmlElement pobjQuery, XmlElement pobjReply)
+        {
+            bool includeFiles = Arg(pobjQuery, "IncludeFiles") == "True";
+            var items = new List<ObjectData>();
+            Func<ObjectData, HashSet<string>, ObjectData> add = null;
+            add = (master, path) =>
+            {
+                var revision = Related(master.UID, "SPFDocumentRevisions", true).Where(r => !Superseded(r)).LastOrDefault();
+                var node = (revision == null ? null : Related(revision.UID, "SPFRevisionVersions", true).LastOrDefault()) ?? master;
+                items.Add(node);
+                if (includeFiles)
+                    foreach (var f in Related(node.UID, "SPFFileComposition", false)) { items.Add(f); items.Add(NewRel("SPFFileComposition", node.UID, f.UID)); }
+                if (!path.Add(master.UID)) return node;
+                foreach (var child in Related(master.UID, "RENVATECAssemblyAssemblyChild", true))
+                    items.Add(NewRel("RENVATECAssemblyAssemblyChild", node.UID, add(child, path).UID));
+                path.Remove(master.UID);
+                return node;
+            };
+            add(MasterOf(Arg(pobjQuery, "ProductID")), new HashSet<string>());
+            AddContainer(pobjReply, "Container", items);
+        }
+
+        /// <summary>
+        /// The view files (MMSmyVRView) of a product revision, and the address the file service serves
+        /// them under (myVR views are uploaded with that file type, see ServeFile). Only view files are
+        /// answered, as the one caller asks (ViewFileOnly).
+        /// </summary>
+        private void GetmyVRViewData(SPFSession pobjSession, XmlElement pobjQuery, XmlElement pobjReply)
+        {
+            string id = Arg(pobjQuery, "ProductID"), revision = Arg(pobjQuery, "ProductRevision");
+            Add(pobjReply, "ServerURL", "http://" + FileServiceHost + "/" + Name + "/views/myVR/");
+            AddContainer(pobjReply, "Container", Query(d => d.Has("IMMSmyVRView") && d.Get("IMMSmyVRView", "MMSmyVRViewProductID") == id
+                && d.Get("IMMSmyVRView", "MMSmyVRViewProductRevision") == revision).OrderBy(d => d.Get("IObject", "CreationDate")));
         }
 
         /// <summary>

@@ -296,7 +296,7 @@ namespace SPF.Client.StandIn
         /// <summary>Path of a file uploaded to the server itself (UploadToSPFServer or the file service).</summary>
         public string UploadedFilePath(string pstrName) => UploadedFile(pstrName);
 
-        // ---- file service: HEAD (pre-authentication), POST multipart to .../Upload.aspx, GET .../files/{uid}
+        // ---- file service: HEAD (pre-authentication), POST multipart to .../Upload.aspx, GET .../files/{uid} and .../views/{type}/{name}
 
         private void StartFileService()
         {
@@ -355,9 +355,12 @@ namespace SPF.Client.StandIn
                 return;
             }
             var m = Regex.Match(path, "/files/([^/]+)$");
-            if (ctx.Request.HttpMethod == "GET" && m.Success && File.Exists(VaultFile(m.Groups[1].Value)))
+            var view = Regex.Match(path, "/views/([^/]+)/([^/]+)$");
+            string served = m.Success ? VaultFile(m.Groups[1].Value)
+                : view.Success ? Path.Combine(FilesFolder, "views", Path.GetFileName(view.Groups[1].Value), Path.GetFileName(view.Groups[2].Value)) : null;
+            if (ctx.Request.HttpMethod == "GET" && served != null && File.Exists(served))
             {
-                var bytes = File.ReadAllBytes(VaultFile(m.Groups[1].Value));
+                var bytes = File.ReadAllBytes(served);
                 ctx.Response.ContentType = "application/octet-stream";
                 ctx.Response.ContentLength64 = bytes.Length;
                 ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);

@@ -4,6 +4,14 @@
 // (SPFWorkflowStepStepDef) and to its recipients (SPFWorkflowStepStepRecipient; a recipient names users by
 // SPFRecipientUser and roles by SPFRecipientRole). Attaching a template to an item copies it into a
 // workflow of the item (SPFItemWorkflow) whose first step runs (status RS).
+// The step actions the to-do list sends (the action's name, the steps, the comments and the message to
+// the next step) are done by a user the running step goes to. Claiming makes the user the step's only
+// recipient (the recipients it had are kept on an original recipient, SPFOriginalWFStepStepRecipient)
+// and marks the step claimed. Signing off completes the step (CP) and runs the steps that follow it
+// (SPFWorkflowStepSuccessStep) with the message; when no step runs any more the workflow is completed.
+// Rejecting a step (RJ) ends its workflow, and so does rejecting (running steps RJ) or terminating
+// (running steps TM) the workflow; an ended workflow is closed (WF-C) and no longer counts as active
+// on its item. The comments, the user and the time are kept on the steps ended.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -66,11 +74,147 @@ namespace SPF.Client.StandIn
             }
             created.Add(NewRel("SPFItemWorkflow", item.UID, workflow.UID));
             created.ForEach(o => Create(pobjSession, o));
+            CountActiveWorkflow(item.UID, 1);
+            Add(pobjReply, "Success", "");
+        }
+
+        private void CountActiveWorkflow(string pstrItemUID, int pintChange)
+        {
             lock (mobjLock)
             {
-                var wi = mcolObjects[item.UID].Interface("ISPFWorkflowItem", true);
+                var wi = mcolObjects[pstrItemUID].Interface("ISPFWorkflowItem", true);
                 int count; int.TryParse(wi.TryGetValue("SPFActiveWorkflowCount", out var c) ? c : "0", out count);
-                wi["SPFActiveWorkflowCount"] = (count + 1).ToString();
+                wi["SPFActiveWorkflowCount"] = Math.Max(0, count + pintChange).ToString();
+            }
+        }
+
+        /// <summary>Sets properties (name, value, name, value ...) of an interface of a stored object.</summary>
+        private void SetStored(string pstrUID, string pstrInterface, params string[] pcolNamesAndValues)
+        {
+            lock (mobjLock)
+            {
+                var props = mcolObjects[pstrUID].Interface(pstrInterface, true);
+                for (int i = 0; i < pcolNamesAndValues.Length; i += 2) props[pcolNamesAndValues[i]] = pcolNamesAndValues[i + 1];
+            }
+        }
+
+        private static string StepStatus(ObjectData pobjStep) => pobjStep.Get("ISPFObjectWorkflowStep", "SPFStepStatus");
+
+        /// <summary>The running steps a step action names; each must go to the user (a user its recipients name).</summary>
+        private List<ObjectData> ActionSteps(SPFSession pobjSession, XmlElement pobjQuery)
+        {
+            var steps = Named(pobjQuery);
+            if (steps.Count == 0) throw new ArgumentException("The step action names no step.");
+            foreach (var step in steps)
+            {
+                if (StepStatus(step) != "RS") throw new InvalidOperationException("The step " + step.Get("IObject", "Description") + " is not running.");
+                if (!Related(step.UID, "SPFWorkflowStepStepRecipient", true).Any(r => Related(r.UID, "SPFRecipientUser", true).Any(u => u.UID == pobjSession.User.IObject.UID)))
+                    throw new UnauthorizedAccessException("The step " + step.Get("IObject", "Description") + " is not assigned to " + pobjSession.User.IObject.Name + ".");
+            }
+            return steps;
+        }
+
+        private void EndStep(SPFSession pobjSession, ObjectData pobjStep, string pstrStatus, string pstrComments)
+            => SetStored(pobjStep.UID, "ISPFObjectWorkflowStep", "SPFStepStatus", pstrStatus, "SPFStepComments", pstrComments,
+                "SPFStepCompletedBy", pobjSession.User.IObject.Name, "SPFStepCompletedDate", Now());
+
+        private ObjectData WorkflowOf(ObjectData pobjStep)
+            => Related(pobjStep.UID, "SPFWorkflowWorkflowStep", false).FirstOrDefault() ?? throw new InvalidOperationException(pobjStep.Name + " is not a step of a workflow.");
+
+        /// <summary>Closes the workflow: its running steps get the status given, and its item one active workflow less.</summary>
+        private void EndWorkflow(SPFSession pobjSession, ObjectData pobjWorkflow, string pstrStepStatus, string pstrComments)
+        {
+            if (Get(pobjWorkflow.UID).Get("ISPFObjectWorkflow", "SPFWorkflowStatus") == "WF-C") return;
+            foreach (var step in Related(pobjWorkflow.UID, "SPFWorkflowWorkflowStep", true).Where(s => StepStatus(s) == "RS"))
+                EndStep(pobjSession, step, pstrStepStatus, pstrComments);
+            SetStored(pobjWorkflow.UID, "ISPFObjectWorkflow", "SPFWorkflowStatus", "WF-C");
+            foreach (var item in Related(pobjWorkflow.UID, "SPFItemWorkflow", false)) CountActiveWorkflow(item.UID, -1);
+        }
+
+        /// <summary>The step's recipients go to an original recipient; the step goes to the claiming user alone.</summary>
+        private void ClaimStep(SPFSession pobjSession, XmlElement pobjQuery, XmlElement pobjReply)
+        {
+            foreach (var step in ActionSteps(pobjSession, pobjQuery))
+            {
+                var original = new ObjectData("SPFStepRecipient");
+                Create(pobjSession, original);
+                Create(pobjSession, NewRel("SPFOriginalWFStepStepRecipient", step.UID, original.UID));
+                var recipients = Related(step.UID, "SPFWorkflowStepStepRecipient", true);
+                foreach (var rel in recipients.SelectMany(r => RelsOf(r.UID, true)).Where(r => r.Get("IRel", "DefUID") == "SPFRecipientUser" || r.Get("IRel", "DefUID") == "SPFRecipientRole"))
+                {
+                    Create(pobjSession, NewRel(rel.Get("IRel", "DefUID"), original.UID, rel.Get("IRel", "UID2")));
+                    Remove(rel.UID);
+                }
+                Create(pobjSession, NewRel("SPFRecipientUser", recipients[0].UID, pobjSession.User.IObject.UID));
+                SetStored(step.UID, "ISPFObjectWorkflowStep", "SPFStepClaimedInd", "True");
+            }
+            Add(pobjReply, "Success", "");
+        }
+
+        private void SignOffStep(SPFSession pobjSession, XmlElement pobjQuery, XmlElement pobjReply)
+        {
+            foreach (var step in ActionSteps(pobjSession, pobjQuery))
+            {
+                EndStep(pobjSession, step, "CP", Arg(pobjQuery, "Comments"));
+                foreach (var next in Related(step.UID, "SPFWorkflowStepSuccessStep", true))
+                    SetStored(next.UID, "ISPFObjectWorkflowStep", "SPFStepStatus", "RS", "SPFStepMsgFromPreviousStep", Arg(pobjQuery, "MessageToNextStep"));
+                var workflow = WorkflowOf(step);
+                if (!Related(workflow.UID, "SPFWorkflowWorkflowStep", true).Any(s => StepStatus(s) == "RS")) EndWorkflow(pobjSession, workflow, "", "");
+            }
+            Add(pobjReply, "Success", "");
+        }
+
+        private void RejectStep(SPFSession pobjSession, XmlElement pobjQuery, XmlElement pobjReply)
+        {
+            foreach (var step in ActionSteps(pobjSession, pobjQuery))
+            {
+                EndStep(pobjSession, step, "RJ", Arg(pobjQuery, "Comments"));
+                EndWorkflow(pobjSession, WorkflowOf(step), "TM", "");
+            }
+            Add(pobjReply, "Success", "");
+        }
+
+        /// <summary>
+        /// The active workflows a workflow action names: by the OBID of their item, or by objects sent
+        /// (a workflow, a step of it, or its item).
+        /// </summary>
+        private List<ObjectData> NamedWorkflows(XmlElement pobjQuery)
+        {
+            string obid = Arg(pobjQuery, "OBID");
+            var named = obid.Length > 0 ? Query(d => d.ClassDefinitionUID != "Rel" && d.Get("IObject", "OBID") == obid) : Named(pobjQuery);
+            if (named.Count == 0) throw new KeyNotFoundException("The workflow action names no object" + (obid.Length > 0 ? " with OBID " + obid : "") + ".");
+            return named.SelectMany(o => o.Has("ISPFObjectWorkflow") ? new List<ObjectData> { o } : o.Has("ISPFObjectWorkflowStep") ? new List<ObjectData> { WorkflowOf(o) } : Related(o.UID, "SPFItemWorkflow", true))
+                .Where(w => w.Get("ISPFObjectWorkflow", "SPFWorkflowStatus") != "WF-C").GroupBy(w => w.UID).Select(g => g.First()).ToList();
+        }
+
+        private void EndWorkflows(SPFSession pobjSession, XmlElement pobjQuery, XmlElement pobjReply, string pstrStepStatus)
+        {
+            foreach (var workflow in NamedWorkflows(pobjQuery)) EndWorkflow(pobjSession, workflow, pstrStepStatus, Arg(pobjQuery, "Comments"));
+            Add(pobjReply, "Success", "");
+        }
+
+        /// <summary>Deletes the workflows with their steps and the steps' recipients.</summary>
+        private void DeleteWorkflow(SPFSession pobjSession, XmlElement pobjQuery, XmlElement pobjReply)
+        {
+            foreach (var workflow in NamedWorkflows(pobjQuery))
+            {
+                foreach (var item in Related(workflow.UID, "SPFItemWorkflow", false)) CountActiveWorkflow(item.UID, -1);
+                var steps = Related(workflow.UID, "SPFWorkflowWorkflowStep", true);
+                foreach (var step in steps)
+                    foreach (var recipient in Related(step.UID, "SPFWorkflowStepStepRecipient", true).Concat(Related(step.UID, "SPFOriginalWFStepStepRecipient", true))) Remove(recipient.UID);
+                foreach (var o in steps.Concat(new[] { workflow })) Remove(o.UID);
+            }
+            Add(pobjReply, "Success", "");
+        }
+
+        /// <summary>Stores the properties of the steps sent, taking no action on them.</summary>
+        private void SaveStepChangesOnly(SPFSession pobjSession, XmlElement pobjQuery, XmlElement pobjReply)
+        {
+            foreach (XmlElement e in pobjQuery.SelectNodes(".//*[IObject]"))
+            {
+                var sent = ObjectData.FromXml(e);
+                if (!Required(sent.UID, "step").Has("ISPFObjectWorkflowStep")) throw new InvalidOperationException(sent.Name + " is not a step of a workflow.");
+                lock (mobjLock) mcolObjects[sent.UID].Merge(sent);
             }
             Add(pobjReply, "Success", "");
         }
