@@ -69,7 +69,7 @@ namespace SPF.Client.StandIn
             var doc = new XmlDocument();
             doc.Load(pstrSeedFile);
             var site = new ServerSite(doc.DocumentElement, pstrFilesFolder);
-            site.StartFileService();
+            site.StartFileService(0);
             lock (mcolSites)
             {
                 mcolSites.RemoveAll(s => s.Host.Equals(site.Host, StringComparison.OrdinalIgnoreCase) && s.Name.Equals(site.Name, StringComparison.OrdinalIgnoreCase));
@@ -78,10 +78,31 @@ namespace SPF.Client.StandIn
             return site;
         }
 
+        /// <summary>
+        /// The site started under the host and name. When there is none and the host is this machine's
+        /// ("127.0.0.1:port"), the site that the seed file beside the program (StandInSite.xml) names is
+        /// started there, its files kept in &lt;temp&gt;/SPFStandIn/&lt;port&gt;/&lt;site&gt;: so a program that only
+        /// names the server in its settings (the data server) reaches the stand-in.
+        /// </summary>
         public static ServerSite Find(string pstrHost, string pstrSite)
         {
             lock (mcolSites)
-                return mcolSites.FirstOrDefault(s => s.Host.Equals(pstrHost ?? "", StringComparison.OrdinalIgnoreCase) && s.Name.Equals(pstrSite ?? "", StringComparison.OrdinalIgnoreCase));
+                return mcolSites.FirstOrDefault(s => s.Host.Equals(pstrHost ?? "", StringComparison.OrdinalIgnoreCase) && s.Name.Equals(pstrSite ?? "", StringComparison.OrdinalIgnoreCase))
+                    ?? StartSeeded(pstrHost ?? "", pstrSite ?? "");
+        }
+
+        private static ServerSite StartSeeded(string pstrHost, string pstrSite)
+        {
+            var port = Regex.Match(pstrHost, @"^127\.0\.0\.1:(\d+)$");
+            var seedFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "StandInSite.xml");
+            if (!port.Success || !File.Exists(seedFile)) return null;
+            var doc = new XmlDocument();
+            doc.Load(seedFile);
+            if (!doc.DocumentElement.GetAttribute("Name").Equals(pstrSite, StringComparison.OrdinalIgnoreCase)) return null;
+            var site = new ServerSite(doc.DocumentElement, Path.Combine(Path.GetTempPath(), "SPFStandIn", port.Groups[1].Value, pstrSite));
+            site.StartFileService(int.Parse(port.Groups[1].Value));
+            mcolSites.Add(site);
+            return site;
         }
 
         public void Dispose()
@@ -298,9 +319,10 @@ namespace SPF.Client.StandIn
 
         // ---- file service: HEAD (pre-authentication), POST multipart to .../Upload.aspx, GET .../files/{uid}
 
-        private void StartFileService()
+        /// <summary>Starts the file service on the port given, or on a free one for 0.</summary>
+        private void StartFileService(int pintPort)
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
+            var probe = new TcpListener(IPAddress.Loopback, pintPort);
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();

@@ -91,7 +91,7 @@ namespace Foundation.Tests
 
             Assert.Equal("Oracle", options.databaseConnection);
             Assert.False(options.eventBusEnabled || options.SPFEnabled || options.QDASEnabled);
-            Assert.Equal("127.0.0.1", options.SPFServerHost);
+            Assert.Equal("127.0.0.1:8760", options.SPFServerHost);
             Assert.Contains("Info|DataServerServiceOptions.xml successfully read from " + OptionsFile, log.Logs);
             Assert.Contains("Info|    DatabaseConnection: Oracle", log.Logs);
             Assert.DoesNotContain(log.Logs, l => l.StartsWith("Error"));
