@@ -282,7 +282,11 @@ namespace RenvatecDataImporter
                     createMeasuredPartAttributeFromChildNodeValue(measure, "SplitNumber", PartAttributeType.MeasurementInformation);
                     createMeasuredPartAttributeFromChildNodeValue(measure, "VisualSetupName", PartAttributeType.MeasurementInformation);
                     createMeasuredPartAttributeFromChildNodeValue(measure, "BundleSetupName", PartAttributeType.MeasurementInformation);
-                    createMeasuredPartAttributeFromChildNodeValue(measure, "MeasurementCycleStatus", PartAttributeType.MeasurementInformation);
+                    MEASURED_PART_ATTRIBUTES cycleStatus = createMeasuredPartAttributeFromChildNodeValue(measure, "MeasurementCycleStatus", PartAttributeType.MeasurementInformation);
+                    if (cycleStatus != null)
+                    {
+                        measuredPart.STATUS = cycleStatus.VALUE;
+                    }
                     createMeasuredPartAttributeFromChildNodeValue(measure, "NumberPointMeasured", PartAttributeType.MeasurementInformation);
                     createMeasuredPartAttributeFromChildNodeValue(measure, "NumberPointFailedToMeasure", PartAttributeType.MeasurementInformation);
                     createMeasuredPartAttributeFromChildNodeValue(measure, "NumberPointRejected", PartAttributeType.MeasurementInformation);

@@ -52,7 +52,12 @@ namespace RenvatecDataImporter
                     throw new Exception(DataServerResources.Properties.Resources.DataServerNoDataFound);
                 }
                 startMeasuredPart(serviceOptions, header.getAttributeValue("PartName"), header.getAttributeValue("SerialNumber"), header.getAttributeValue("Date"), header.getAttributeValue("Cell"));
-                createMeasuredPartAttributeFromNodeAttribute(header, "Operator");
+                // Stored under the name the measured parts repository reads for TransactionInfo.Operator.
+                MeasuredPartsDomain.MEASURED_PART_ATTRIBUTES operatorAttribute = createMeasuredPartAttributeFromNodeAttribute(header, "Operator");
+                if (operatorAttribute != null)
+                {
+                    operatorAttribute.PART_ATTRIBUTE_NAME = "OPERATOR";
+                }
                 Version = measuredData.getAttributeValue("Version");
                 processSource("PCDMIS", Version);
                 object part = translateDefinedData(measuredData, header.getAttributeValue("Revision"), streamingMode);

@@ -56,7 +56,7 @@ namespace RenvatecDataImporter.Tests
 
             Assert.Equal("CMM-1", part.LOCATION);
             Assert.Equal("PCDMIS", part.SOURCES.MEASUREMENT_SOURCE);
-            Assert.Equal("Miller", part.MEASURED_PART_ATTRIBUTES.Single(a => a.PART_ATTRIBUTE_NAME == "Operator").VALUE);
+            Assert.Equal("Miller", part.MEASURED_PART_ATTRIBUTES.Single(a => a.PART_ATTRIBUTE_NAME == "OPERATOR").VALUE);
             MEASURED_FEATURES point = part.MEASURED_FEATURES.Single(f => f.NAME == "PNT1");
             Assert.Equal("Point", point.FEATURE_TYPE);
             Assert.Equal(50.3m, point.CHARACTERISTICS.Single(c => c.NAME == "Point").POINT3_VALUES.X, 6);

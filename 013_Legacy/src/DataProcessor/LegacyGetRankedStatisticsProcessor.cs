@@ -208,8 +208,9 @@ namespace Legacy.DataProcessor
         {
             try
             {
-                // A negative count means no limit, and every entry is kept.
-                if (numStatistics < 0)
+                // A count of 0 (all statistics, as LegacyAPI documents it) or a negative count
+                // means no limit, and every entry is kept.
+                if (numStatistics <= 0)
                 {
                     return;
                 }
@@ -405,8 +406,8 @@ namespace Legacy.DataProcessor
                     {
                         // Rows come back ordered by dimension name, then by part id descending.
                         // Grouping relies on this order, because all rows of one dimension name
-                        // must be adjacent.
-                        sqlQuery += "location = " + parameterPrefix + "cellName order by date_time desc) where rownum <= " + numCycles + ") order by dimensions.name desc, feature.measured_parts_id desc";
+                        // must be adjacent. A numCycles of 0 (all cycles) leaves the rownum limit out.
+                        sqlQuery += "location = " + parameterPrefix + "cellName order by date_time desc)" + (numCycles > 0 ? " where rownum <= " + numCycles : "") + ") order by dimensions.name desc, feature.measured_parts_id desc";
                     }
                     else
                     {
