@@ -180,6 +180,9 @@ namespace MeasuredPartsDomain
                 // THEORETICAL_PARTS_ID, or with a feature or dimension name that has no
                 // theoretical match, fails here even if the part does not exist.
                 setFeatureAndDimensionTheoreticalID(measuredPart);
+                // MASTER_THEO_PARTS_ID is not in the data contract, so a part sent back over WCF
+                // comes without it; it is set again as on add.
+                setMasterTheoreticalPartID(measuredPart);
 
                 using (MeasuredPartsContext ctx = new MeasuredPartsContext(databaseConnection, databaseConfiguration, new MeasuredPartsContextMetadataSource()))
                 {

@@ -39,7 +39,7 @@ namespace TheoreticalPartsDomain
 		public virtual Nullable<DateTime> DATE_MODIFIED { get { return this.date_modified; } set { this.date_modified = value; } }
 		public virtual string MODIFIED_BY { get { return this.modified_by; } set { this.modified_by = value; } }
 		public virtual THEORETICAL_PARTS THEORETICAL_PARTS { get { return this.theoretical_parts; } set { this.theoretical_parts = value; } }
-		public virtual IList<THEORETICAL_FEATURE_DIMENSIONS> THEORETICAL_FEATURE_DIMENSIONS { get { return this.theoretical_feature_dimensions; } set { this.theoretical_feature_dimensions = value == null ? null : value.ToList(); } }
+		[DataMember] public virtual IList<THEORETICAL_FEATURE_DIMENSIONS> THEORETICAL_FEATURE_DIMENSIONS { get { return this.theoretical_feature_dimensions; } set { this.theoretical_feature_dimensions = value == null ? null : value.ToList(); } }
 		[DataMember] public virtual IList<CHARACTERISTICS> CHARACTERISTICS { get { return this.characteristics; } set { this.characteristics = value == null ? null : value.ToList(); } }
 	}
 }

@@ -5,8 +5,8 @@ namespace TheoreticalPartsDomain
 {
 	/// <summary>
 	/// Link row between a theoretical feature and a theoretical dimension of the same part.
-	/// Serialized by reference, as THEORETICAL_DIMENSIONS is, so one link reached from the part and
-	/// from its dimension stays one object.
+	/// Serialized by reference, as THEORETICAL_DIMENSIONS is, so one link reached from the part, its
+	/// feature and its dimension stays one object.
 	/// </summary>
 	[DataContract(Name = "THEORETICAL_FEATURE_DIMENSION", IsReference = true)]
 	public class THEORETICAL_FEATURE_DIMENSIONS

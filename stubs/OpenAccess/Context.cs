@@ -560,9 +560,10 @@ namespace Telerik.OpenAccess
                 snapshots.TryGetValue(child, out before);
                 foreach (var l in linksOf(child))
                 {
-                    // a foreign key that the caller set by hand wins over the association
+                    // a foreign key that the caller set by hand wins over the association; one left at
+                    // its default (0/NULL, as in a copy that came without it) does not
                     int fk = cm.Columns.FindIndex(c => c.Property.Name == l.Item2.Name);
-                    if (before != null && fk >= 0 && !Equals(before[fk], l.Item2.GetValue(child))) continue;
+                    if (before != null && fk >= 0 && !IsDefault(l.Item2.GetValue(child)) && !Equals(before[fk], l.Item2.GetValue(child))) continue;
                     var pm = MapOf(l.Item3.GetType());
                     object key = KeyOf(pm, l.Item3);
                     if (!IsDefault(key)) l.Item2.SetValue(child, ToClr(key, l.Item2.PropertyType));

@@ -23,7 +23,7 @@ namespace HostService.Tests
     /// directory and the WCF endpoint of HostService.Tests.dll.config, and calls it through a WCF client.
     /// The options file is shared, so the tests of this class run one after another; rows are made unique.
     /// </summary>
-    public class HostServiceTests
+    public partial class HostServiceTests
     {
         private const string Address = "http://127.0.0.1:8751/DataServerService";
         private readonly string tag = Guid.NewGuid().ToString("N").Substring(0, 10);
