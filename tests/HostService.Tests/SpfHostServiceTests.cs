@@ -1,17 +1,10 @@
 using System;
 using System.IO;
-using System.Linq;
-using System.ServiceModel;
 using System.Text.RegularExpressions;
-using System.Xml;
 using DataServerDataContracts;
-using DataServerService;
 using SPF.Client.Schema.Interface;
 using TheoreticalPartsDomain;
 using Xunit;
-
-// The host tests share the options file beside the program and the WCF port, so none run side by side.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace HostService.Tests
 {
@@ -20,27 +13,9 @@ namespace HostService.Tests
     /// stand-in PLM site that the options name (seeded from StandInSite.xml beside the program), on a
     /// port of the tests' own.
     /// </summary>
-    public class SpfHostServiceTests
+    public partial class HostServiceTests
     {
         private const string SpfHost = "127.0.0.1:8761";
-        private readonly string tag = Guid.NewGuid().ToString("N").Substring(0, 10);
-
-        private sealed class Host : DataServerHostService
-        {
-            public Host() { OnStart(new string[0]); }
-            protected override void Dispose(bool disposing) { OnStop(); base.Dispose(disposing); }
-        }
-
-        /// <summary>The CoreView sample made unique to this test; withSecondFeature adds the feature H2.</summary>
-        private DataInfo CoreViewCycle(string serial, bool withSecondFeature)
-        {
-            string text = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Samples", "coreview.xml"));
-            foreach (string token in new[] { "CV-BRACKET", "CELL-1" }) text = text.Replace(token, token + "-" + tag);
-            text = text.Replace("CV-0001", serial + "-" + tag);
-            string feature = Regex.Match(text, "<Feature .*</Feature>", RegexOptions.Singleline).Value;
-            if (withSecondFeature) text = text.Replace(feature, feature + feature.Replace("H1", "H2").Replace("<ID>1</ID>", "<ID>2</ID>"));
-            return new DataInfo { Name = "coreview.xml", Path = "NONE", Extension = ".xml", Data = text };
-        }
 
         [Fact]
         public void ACtnAndACycleAddingAFeatureReachTheInspectionPlanInTheSite()
@@ -51,13 +26,17 @@ namespace HostService.Tests
             File.WriteAllText(optionsFile, Regex.Replace(options.Replace("<SPFEnabled>false<", "<SPFEnabled>true<"), "<SPFServerHost>[^<]*<", "<SPFServerHost>" + SpfHost + "<"));
             try
             {
-                using (new Host())
+                using (Start())
                 {
-                    var client = new ChannelFactory<IDataServerWCFService>(new BasicHttpBinding { MaxReceivedMessageSize = int.MaxValue, ReaderQuotas = XmlDictionaryReaderQuotas.Max },
-                        new EndpointAddress("http://127.0.0.1:8751/DataServerService")).CreateChannel();
-                    client.addData(CoreViewCycle("CV-0001", false));
+                    var client = Client();
+                    DataInfo first = CoreViewCycle(), second = CoreViewCycle();
+                    // The second cycle, of another serial, adds the feature H2.
+                    string text = (string)second.Data;
+                    string feature = Regex.Match(text, "<Feature .*</Feature>", RegexOptions.Singleline).Value;
+                    second.Data = text.Replace("CV-0001-", "CV-0002-").Replace(feature, feature + feature.Replace("H1", "H2").Replace("<ID>1</ID>", "<ID>2</ID>"));
+                    client.addData(first);
                     Assert.Equal(0, client.sendCtn(new byte[] { 1, 2, 3 }, part, "A").errorStatus);
-                    client.addData(CoreViewCycle("CV-0002", true));
+                    client.addData(second);
                 }
             }
             finally
