@@ -9,8 +9,7 @@ using Xunit;
 namespace Pulse.Tests
 {
     // Runs on the shared MariaDB; every test makes its own hubs, sensors and machines with new GUIDs.
-    [Collection("Pulse database")]
-    public class PulseAPITests
+    public partial class PulseAPITests
     {
         private readonly PulseAPI api = new PulseAPI(new ServiceOptions { databaseConnection = "Oracle" });
         private static readonly DateTime T0 = new DateTime(2024, 3, 7, 14, 5, 9, 120);
