@@ -460,8 +460,9 @@ namespace Pulse
                         int maxNum = context.ExecuteQuery<int>(query).ToArray()[0];
                         if (this.databaseConnection == "Oracle")
                         {
-                            // The timestamp is built from separate fields for TO_TIMESTAMP. Fields
-                            // but the milliseconds (ff3 reads a fraction) are not zero-padded. Millisecond
+                            // The timestamp is built from separate fields for TO_TIMESTAMP. The date and
+                            // time fields are not zero-padded, and the milliseconds are padded to three
+                            // digits because ff3 reads them as a fraction. Millisecond
                             // precision makes the duplicate check exact to the millisecond.
                             query = "select count(*) from WERTEVAR where WVTEIL = " + tryMerkmal.teil + " and WVMERKMAL = " + tryMerkmal.merkmal +
                                 " and WVDATZEIT = TO_TIMESTAMP('" +

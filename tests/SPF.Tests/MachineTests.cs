@@ -56,4 +56,17 @@ public class MachineTests
         Assert.Contains("F_NoSuchFactory", Assert.Throws<Exception>(() => HubSensorHelper.GetHubSensorsForFactory(session, "F_NoSuchFactory")).Message);
         adapter.Logout();
     }
+
+    [Fact]
+    public void ASensorsAssignedMachines_AreTheMachinesWithItsFactory()
+    {
+        var adapter = mobjSite.HostLogin();
+        var session = adapter.SPFSession;
+        string hub = "H" + Guid.NewGuid().ToString("N").Substring(0, 6);
+        HubSensorHelper.UpdateMachineHubData(session, "M_CMM1", new List<HubSensor> { new HubSensor(hub, "S9", "Temperature", "Table") });
+
+        var machines = HubSensorHelper.GetHubSensorAssignedMachines(session, new HubSensor(hub, "S9", "Temperature", "Table"));
+        Assert.Equal(new[] { "M_CMM1:Plant 1" }, machines.Select(m => m.UID + ":" + m.FactoryName));
+        adapter.Logout();
+    }
 }

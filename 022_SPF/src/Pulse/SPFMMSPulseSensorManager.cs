@@ -75,6 +75,7 @@ namespace Pulse
                 IObjectEnumerator enumerator = objectDictionary.GetEnumerator();
                 while (enumerator.MoveNext())
                 {
+                    machines.Add(new RENVATECMachine(spfSession.GetObjectByUID(enumerator.Value.Config), enumerator.Value));
                 }
             }
             return machines;
