@@ -34,6 +34,7 @@ namespace SPF.Client.StandIn
                 ["RENVATECGetAssemblyLine"] = GetAssemblyLine,
                 ["RENVATECGetmyVRViewData"] = GetmyVRViewData,
                 ["RENVATECGetPartDetailsInfo"] = GetPartDetailsInfo,
+                ["RENVATECPrepareAssemblyFilesForView"] = PrepareAssemblyFilesForView,
                 ["RENVATECDeleteProduct"] = DeleteProduct,
                 ["RENVATECProcessPlanFileForRoutine"] = ProcessPlanFileForRoutine,
                 ["GetWorkflowStepsForLoginUser"] = GetWorkflowStepsForLoginUser,
@@ -280,6 +281,46 @@ namespace SPF.Client.StandIn
             Add(pobjReply, "ServerURL", "http://" + FileServiceHost + "/" + Name + "/views/myVR/");
             AddContainer(pobjReply, "Container", Query(d => d.Has("IMMSmyVRView") && d.Get("IMMSmyVRView", "MMSmyVRViewProductID") == id
                 && d.Get("IMMSmyVRView", "MMSmyVRViewProductRevision") == revision).OrderBy(d => d.Get("IObject", "CreationDate")));
+        }
+
+        /// <summary>
+        /// Copies the CAD files of a product revision's current version and of its sub-parts' current
+        /// versions (RENVATECAssemblyAssemblyChild, all levels) into one view folder of the file service,
+        /// and answers that folder's address and the file names, the revision's own CAD file marked IsAssemblyCAD.
+        /// </summary>
+        private void PrepareAssemblyFilesForView(SPFSession pobjSession, XmlElement pobjQuery, XmlElement pobjReply)
+        {
+            string id = Arg(pobjQuery, "ProductID"), revision = Arg(pobjQuery, "ProductRevision"), view = Path.GetFileName(id + "_" + revision);
+            var master = MasterOf(id);
+            var own = Related(master.UID, "SPFDocumentRevisions", true).FirstOrDefault(r => r.Get("IMMSExternalProductRevision", "ProductRevisionRevision") == revision)
+                ?? throw new KeyNotFoundException("The product " + id + " has no revision " + revision + ".");
+            string folder = Path.Combine(FilesFolder, "views", view);
+            Directory.CreateDirectory(folder);
+            Add(pobjReply, "ViewURL", "http://" + FileServiceHost + "/" + Name + "/views/" + view + "/");
+            Action<ObjectData, bool> files = (rev, assemblyCAD) =>
+            {
+                var version = rev == null ? null : Related(rev.UID, "SPFRevisionVersions", true).LastOrDefault();
+                foreach (var f in version == null ? new List<ObjectData>() : Related(version.UID, "SPFFileComposition", false))
+                {
+                    string local = f.Get("ISPFFile", "SPFLocalFileName"), name = Path.GetFileName(local.Length > 0 ? local : f.Name);
+                    CopyVaultFile(f.UID, Path.Combine(folder, name));
+                    Add(pobjReply, "File", "").SetAttribute("Name", name);
+                    if (assemblyCAD) { ((XmlElement)pobjReply.LastChild).SetAttribute("IsAssemblyCAD", "True"); assemblyCAD = false; }
+                }
+            };
+            files(own, true);
+            Action<ObjectData, HashSet<string>> parts = null;
+            parts = (parent, path) =>
+            {
+                if (!path.Add(parent.UID)) return;
+                foreach (var child in Related(parent.UID, "RENVATECAssemblyAssemblyChild", true))
+                {
+                    files(Related(child.UID, "SPFDocumentRevisions", true).Where(r => !Superseded(r)).LastOrDefault(), false);
+                    parts(child, path);
+                }
+                path.Remove(parent.UID);
+            };
+            parts(master, new HashSet<string>());
         }
 
         /// <summary>

@@ -379,7 +379,7 @@ namespace SPF.Client.StandIn
             var m = Regex.Match(path, "/files/([^/]+)$");
             var view = Regex.Match(path, "/views/([^/]+)/([^/]+)$");
             string served = m.Success ? VaultFile(m.Groups[1].Value)
-                : view.Success ? Path.Combine(FilesFolder, "views", Path.GetFileName(view.Groups[1].Value), Path.GetFileName(view.Groups[2].Value)) : null;
+                : view.Success ? Path.Combine(FilesFolder, "views", Path.GetFileName(view.Groups[1].Value), Path.GetFileName(Uri.UnescapeDataString(view.Groups[2].Value))) : null;
             if (ctx.Request.HttpMethod == "GET" && served != null && File.Exists(served))
             {
                 var bytes = File.ReadAllBytes(served);

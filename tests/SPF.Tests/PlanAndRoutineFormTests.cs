@@ -43,6 +43,32 @@ public class PlanAndRoutineFormTests
     }
 
     [Fact]
+    public void PlanDialog_OnAnAssembly_HandsOverItsCAD_WithTheSubPartsFilesBesideIt()
+    {
+        string name;
+        mobjSite.NewPart("Frame", out name);
+        var adapter = mobjSite.HostLogin();
+        var insert = new FormDriver()
+            .On("ProductsFormWF", f => { FormDriver.SelectProduct(f, name); FormDriver.Click(f, "cmdPartInsert"); })
+            .On("ProductsFormCADInsert", f => { FormDriver.Control<TextBox>(f, "txtPartName").Text = name + "-Axle"; FormDriver.Control<TextBox>(f, "txtCADFile").Text = "/cad/axle.step"; FormDriver.ClickText(f, "OK"); });
+        string session = insert.Run(adapter.DisplayProducts);
+        Assert.Equal("CADInsert", adapter.ProductsFormAction(session));
+        string model = mobjSite.NewFile("axle.xml", "<AssemblyTree><Name>" + name + "-Axle</Name><Path>axle.cad</Path><SubComponents><Name>" + name + "-Axle-Hub</Name><Path>hub part.cad</Path></SubComponents></AssemblyTree>");
+        File.WriteAllText(Path.Combine(Path.GetDirectoryName(model), "axle.cad"), "converted axle");
+        File.WriteAllText(Path.Combine(Path.GetDirectoryName(model), "hub part.cad"), "converted hub");
+        adapter.CADInterfaceSaveFile(session, model);
+
+        var driver = new FormDriver().On("ProductsFormForPlan", f => { FormDriver.SelectProduct(f, name); FormDriver.Click(f, "cmdIPCreate"); });
+        session = driver.Run(adapter.DisplayProductsForPlan);
+        Assert.Empty(insert.Errors.Concat(driver.Errors));
+        Assert.Equal("InspectionPlanCreateNew", adapter.ProductsFormAction(session));
+        string cad = Attribute(adapter, session, "//CAD/@File");
+        Assert.Equal("cad " + name, File.ReadAllText(cad));
+        Assert.Equal("converted hub", File.ReadAllText(Path.Combine(Path.GetDirectoryName(cad), "hub part.cad")));
+        adapter.Logout();
+    }
+
+    [Fact]
     public void RoutineDialog_CreatesAndAssignsARoutine_ThenPicksItForExecution()
     {
         string name;
