@@ -175,13 +175,17 @@ namespace SPF.Client.StandIn
         private static bool Superseded(ObjectData pobjRevision)
             => pobjRevision.Get("ISPFDocumentRevision", "SPFRevState") == "e1SUPERSEDED" || pobjRevision.Get("ISPFDocumentRevision", "SPFRevState") == "Superseded";
 
+        /// <summary>The product's latest revision that is not superseded.</summary>
+        private ObjectData CurrentRevision(ObjectData pobjMaster)
+            => Related(pobjMaster.UID, "SPFDocumentRevisions", true).Where(r => !Superseded(r)).LastOrDefault();
+
         private ObjectData MasterOf(string pstrProductID)
             => Query(d => d.ClassDefinitionUID == "SPFDesignDocMaster" && d.Get("IMMSExternalProduct", "RENVATECProductProductID") == pstrProductID).FirstOrDefault()
                ?? throw new KeyNotFoundException("The product " + pstrProductID + " does not exist.");
 
         private XmlElement ProductElement(SPFSession pobjSession, XmlElement pobjParent, ObjectData pobjMaster)
         {
-            var current = Related(pobjMaster.UID, "SPFDocumentRevisions", true).Where(r => !Superseded(r)).LastOrDefault();
+            var current = CurrentRevision(pobjMaster);
             var e = Add(pobjParent, "Product", "");
             e.SetAttribute("ID", pobjMaster.Get("IMMSExternalProduct", "RENVATECProductProductID"));
             e.SetAttribute("Name", pobjMaster.Name);
@@ -255,7 +259,7 @@ namespace SPF.Client.StandIn
             Func<ObjectData, HashSet<string>, ObjectData> add = null;
             add = (master, path) =>
             {
-                var revision = Related(master.UID, "SPFDocumentRevisions", true).Where(r => !Superseded(r)).LastOrDefault();
+                var revision = CurrentRevision(master);
                 var node = (revision == null ? null : Related(revision.UID, "SPFRevisionVersions", true).LastOrDefault()) ?? master;
                 items.Add(node);
                 if (includeFiles)
@@ -304,8 +308,9 @@ namespace SPF.Client.StandIn
                 {
                     string local = f.Get("ISPFFile", "SPFLocalFileName"), name = Path.GetFileName(local.Length > 0 ? local : f.Name);
                     CopyVaultFile(f.UID, Path.Combine(folder, name));
-                    Add(pobjReply, "File", "").SetAttribute("Name", name);
-                    if (assemblyCAD) { ((XmlElement)pobjReply.LastChild).SetAttribute("IsAssemblyCAD", "True"); assemblyCAD = false; }
+                    var file = Add(pobjReply, "File", "");
+                    file.SetAttribute("Name", name);
+                    if (assemblyCAD) { file.SetAttribute("IsAssemblyCAD", "True"); assemblyCAD = false; }
                 }
             };
             files(own, true);
@@ -315,7 +320,7 @@ namespace SPF.Client.StandIn
                 if (!path.Add(parent.UID)) return;
                 foreach (var child in Related(parent.UID, "RENVATECAssemblyAssemblyChild", true))
                 {
-                    files(Related(child.UID, "SPFDocumentRevisions", true).Where(r => !Superseded(r)).LastOrDefault(), false);
+                    files(CurrentRevision(child), false);
                     parts(child, path);
                 }
                 path.Remove(parent.UID);
