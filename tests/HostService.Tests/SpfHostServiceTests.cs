@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Concurrent;
 using System.IO;
 using System.Text.RegularExpressions;
+using System.Threading;
+using System.Threading.Tasks;
 using DataServerDataContracts;
 using SPF.Client.Schema.Interface;
 using TheoreticalPartsDomain;
@@ -43,6 +46,11 @@ namespace HostService.Tests
             {
                 File.WriteAllText(optionsFile, options);
             }
+            // The adapter's dialogs left no WinForms context on the service's pooled threads: a later
+            // call run on such a thread would post its reply to a message loop that never runs.
+            var contexts = new ConcurrentBag<string>();
+            Parallel.For(0, 200, i => { contexts.Add(SynchronizationContext.Current?.GetType().Name); Thread.Sleep(5); });
+            Assert.DoesNotContain("WindowsFormsSynchronizationContext", contexts);
 
             // The plan the service created and updated, read from the site it logged in to.
             var theoretical = new TheoreticalPartsBusinessLogic("Oracle");

@@ -6,8 +6,9 @@ using System.Windows.Forms;
 
 /// <summary>
 /// Drives the adapter's dialogs while the host waits in ShowDialog: a timer runs the steps in turn,
-/// each on the first visible window whose type name it names. A step's action is posted to the
-/// window, so a dialog it opens runs in its own loop while the timer goes on with the next step.
+/// each on the topmost visible window once that window is of the type it names and idle. A step's
+/// action is posted to the window, so a dialog it opens runs in its own loop while the timer goes on
+/// with the next step.
 /// A message box that no step waits for is recorded and closed.
 /// </summary>
 internal sealed class FormDriver
@@ -44,7 +45,10 @@ internal sealed class FormDriver
             Errors.Add("Message: " + Text(box));
             box.Close();
         }
-        var form = waitFor == null ? null : open.LastOrDefault(f => f.GetType().Name == waitFor);
+        // as a user, only on the topmost window and once it is idle: not behind an open dialog and not
+        // while the host's handler still runs under the wait cursor (it may pump messages meanwhile)
+        var top = open.LastOrDefault(f => f.GetType().Name != "MessageBoxForm" || waitFor == "MessageBoxForm");
+        var form = top != null && top.GetType().Name == waitFor && top.Cursor != Cursors.WaitCursor ? top : null;
         if (form == null)
         {
             if (DateTime.UtcNow > mdtDeadline) { Errors.Add("Timed out waiting for " + waitFor); foreach (var f in open) f.Close(); mcolSteps.Clear(); }

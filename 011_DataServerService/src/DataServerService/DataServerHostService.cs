@@ -117,6 +117,10 @@ namespace DataServerService
                     // start the dataserverwcfservice
                     serviceHost = new ServiceHost(new DataServerWCFService(serviceOptions, null));
                 }
+                // The service runs no message loop: a dialog that the SPF adapter opens on a WCF
+                // thread must not leave the WinForms synchronization context on that pooled thread,
+                // where later calls would post their work to a loop that never runs and hang.
+                System.Windows.Forms.WindowsFormsSynchronizationContext.AutoInstall = false;
                 // Opening is the last step, so any earlier failure leaves no open host.
                 serviceHost.Open();
 
