@@ -454,8 +454,9 @@ namespace Telerik.OpenAccess
         public T CreateDetachedCopy<T>(T entity, FetchOptimization.FetchStrategy fetchStrategy) { return entity; }
 
         /// <summary>Takes an object that this context did not load into its care: one with a key of a stored
-        /// row is compared with that row on SaveChanges, any other one is inserted.</summary>
-        private void Track(EntityMap m, object o)
+        /// row is compared with that row on SaveChanges, any other one is inserted; but one only reached from
+        /// another object whose generated key names a row that is gone (deleted meanwhile) is left out.</summary>
+        private void Track(EntityMap m, object o, bool reached = false)
         {
             object key = KeyOf(m, o);
             if (!IsDefault(key))
@@ -481,6 +482,7 @@ namespace Telerik.OpenAccess
                     Rows(m)[KeyText(key)] = o;
                     return;
                 }
+                if (reached && m.Key.Autoinc) return;
             }
             added.Add(o);
         }
@@ -508,8 +510,8 @@ namespace Telerik.OpenAccess
             Action<object> visit = o =>
             {
                 if (o == null || deleted.Contains(o) || displaced.Contains(o) || !seen.Add(o)) return;
-                work.Add(o);
-                if (!snapshots.ContainsKey(o)) Track(RequireMap(o.GetType()), o);
+                if (!snapshots.ContainsKey(o)) Track(RequireMap(o.GetType()), o, !added.Contains(o));
+                if (snapshots.ContainsKey(o) || added.Contains(o)) work.Add(o);
             };
             foreach (var o in added.ToList()) visit(o);
             foreach (var o in snapshots.Keys.ToList()) visit(o);

@@ -116,11 +116,15 @@ namespace MeasuredPartsDomain.Tests
         public void UpdateAndDeleteMeasuredPart_WriteTheGivenPartAndRemoveIt()
         {
             MEASURED_PARTS part = f.NewPart("U-" + f.Tag, DateTime.Now.AddHours(-5), "UPD-" + f.Tag);
+            MEASURED_PARTS other = f.NewPart("V-" + f.Tag, DateTime.Now.AddHours(-5), "UPD-" + f.Tag);
             MEASURED_PARTS stored = logic.getMeasuredPart(part.ID);
             stored.STATUS = "FAIL";
+            // another part of the same source, deleted meanwhile, is not brought back by the update
+            logic.deleteMeasuredPart(other.ID);
 
             logic.updateMeasuredPart(stored);
             Assert.Equal("FAIL", logic.getMeasuredPart(part.ID).STATUS);
+            Assert.Null(logic.getMeasuredPart(other.ID));
 
             logic.deleteMeasuredPart(part.ID);
             Assert.Null(logic.getMeasuredPart(part.ID));
