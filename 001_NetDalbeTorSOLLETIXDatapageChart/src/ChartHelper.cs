@@ -95,6 +95,8 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
                 double severeHigh = spec.GetDoubleValue("75th Quartile", 0.0) + (2.0 * step);
                 int severes = 0;
                 int milds = 0;
+                spec.SetValue("LowNonOutlier", double.MaxValue);
+                spec.SetValue("HighNonOutlier", double.MinValue);
                 for (int i = 0; i < count; i++)
                 {
                     double value = data.SortDataObj.SortList[i].Data_Value.Value;
@@ -111,10 +113,8 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
                     else
                     {
                         data.SortDataObj.SortList[i].Outlier = Transaction_Data.OutlierType.NON_OUTLIER;
-                        // LowNonOutlier and HighNonOutlier are only ever moved outward from
-                        // whatever spec already holds, or from 0 if they are unset. So the result
-                        // depends on the earlier content of spec and on where 0 lies relative to
-                        // the data.
+                        // LowNonOutlier and HighNonOutlier start from the extremes set before the
+                        // loop, so they end as the lowest and highest non-outlier values.
                         if (spec.GetDoubleValue("LowNonOutlier", 0.0) > value)
                         {
                             spec.SetValue("LowNonOutlier", value);
