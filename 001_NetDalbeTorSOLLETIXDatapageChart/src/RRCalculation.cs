@@ -128,7 +128,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
             // than the first would run past its end.
             foreach (List<RFTIndividualInformation> infoSource in infoSourceList)
             {
-                if (result == null)
+                if (result == null || result.Count == 0)
                 {
                     result = infoSource;
                     continue;
@@ -405,9 +405,12 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
                     // Bucket index is the week number relative to the start week plus the offset
                     // carried over from earlier years.
                     newItemCount = gw.Key - sWeek + itemCount;
-                    result[newItemCount].TransList.AddRange(gw);
+                    if (newItemCount >= 0 && newItemCount < result.Count)
+                    {
+                        result[newItemCount].TransList.AddRange(gw);
+                    }
                 }
-                itemCount = newItemCount;
+                itemCount = CultureInfo.CurrentCulture.Calendar.GetWeekOfYear(new DateTime(sDt.Year, 12, 31), CultureInfo.CurrentCulture.DateTimeFormat.CalendarWeekRule, CultureInfo.CurrentCulture.DateTimeFormat.FirstDayOfWeek) - sWeek + itemCount;
             }
 
             return result;
