@@ -110,7 +110,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
             foreach (Variable var in variables)
             {
                 Transaction_Data tran_data = this._chartData.LastTransaction.GetTransactionData(var);
-                if (tran_data != null)
+                if (tran_data != null && tran_data.Data_Value.HasValue)
                 {
                     // determine out by using the LSL/USL
                     double hTolerance = ((var.UpperTolerance ?? 0.0) - (var.LowerTolerance ?? 0.0)) / 2;
