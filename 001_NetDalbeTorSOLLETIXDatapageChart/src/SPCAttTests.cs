@@ -181,8 +181,8 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
 
         /// <summary>
         /// Returns false for a null or empty list or missing parameters; otherwise marks failed
-        /// points and fills Results, Failures and crossing counts. A run on the same object keeps
-        /// adding to the crossing count, because it is never reset.
+        /// points and fills Results, Failures and crossing counts. Each run counts crossings
+        /// afresh.
         /// </summary>
         public bool Calculate(List<object> objList, double ucl, double lcl, double cl)
         {
@@ -575,6 +575,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
             }
 
             _failures = 0;
+            _crossings = 0;
 
             // We need to see if T1 > OF1 swap the values
             int swap = 0;
