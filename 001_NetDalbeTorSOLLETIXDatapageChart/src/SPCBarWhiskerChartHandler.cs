@@ -209,7 +209,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
             var charWidth = (1 + SystemOptions.Current.SystemGeneralParams.RegDecimals.Value) * 2;//width is double than the height
             // The longest name sets how many label rows every bar gets, so all X labels have the
             // same height.
-            var maxName = _statisticReportMathList.Select(p => p.ChartData.Dimension_Feature_Variable_Name).OrderByDescending(n => n.Length).FirstOrDefault();
+            var maxName = _statisticReportMathList.Select(p => p.ChartData.Dimension_Feature_Variable_Name).OrderByDescending(n => n.Length).FirstOrDefault() ?? string.Empty;
             // This is the ceiling of length / charWidth. For example, a name of 17 characters with
             // charWidth 8 gives 3 rows.
             int rowNum = maxName.Length / charWidth;
@@ -423,8 +423,13 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
                         int tag = curWidth == charWidth ? 0 : 1;
                         strTip.Text += math.ChartData.Dimension_Feature_Variable_Name.Substring(startPos, tmpCount - startPos + tag) + "\n";
                         startPos = tmpCount + tag;
-                        curWidth = 0;
+                        curWidth = tag == 0 ? curCharWidth : 0;
                         ++countEachline;
+                        if (tag == 0 && tmpCount == (math.ChartData.Dimension_Feature_Variable_Name.Length - 1))
+                        {
+                            strTip.Text += math.ChartData.Dimension_Feature_Variable_Name.Substring(startPos) + "\n";
+                            ++countEachline;
+                        }
                     }
                 }
                 // Shorter names are padded with empty lines up to rowNum, so all labels have the
