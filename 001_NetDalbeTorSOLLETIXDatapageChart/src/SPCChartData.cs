@@ -15,6 +15,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
         private List<Transaction_Data> _fullMeasuredTDList = new List<Transaction_Data>();
         private List<Transaction_Data> _validMeasuredTDList = new List<Transaction_Data>();
         private List<Transaction_Data> _trimmedTDList = new List<Transaction_Data>();
+        private List<int> _trimmedTDIndexes = new List<int>();
 
         private SPCSortData _sortDataObj = new SPCSortData();
         private int _count = 0;
@@ -137,7 +138,9 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
                 _trimmedTDList.Add(_validMeasuredTDList[i]);
                 // Trimmed readings also leave the full list and wait in _trimmedTDList until
                 // PullTrimmedDatasBack puts them back.
-                _fullMeasuredTDList.Remove(_validMeasuredTDList[i]);
+                int fullIndex = _fullMeasuredTDList.IndexOf(_validMeasuredTDList[i]);
+                _trimmedTDIndexes.Add(fullIndex);
+                if (fullIndex >= 0) _fullMeasuredTDList.RemoveAt(fullIndex);
 
                 _validMeasuredTDList.RemoveAt(i);
             }
@@ -145,7 +148,9 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
             for (int i = 0; i < deleteCountFront; i++)
             {
                 _trimmedTDList.Add(_validMeasuredTDList[0]);
-                _fullMeasuredTDList.Remove(_validMeasuredTDList[0]);
+                int fullIndex = _fullMeasuredTDList.IndexOf(_validMeasuredTDList[0]);
+                _trimmedTDIndexes.Add(fullIndex);
+                if (fullIndex >= 0) _fullMeasuredTDList.RemoveAt(fullIndex);
 
                 _validMeasuredTDList.RemoveAt(0);
             }
@@ -168,7 +173,12 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
         /// </summary>
         private void PullTrimmedDatasBack()
         {
-            _fullMeasuredTDList.AddRange(_trimmedTDList);
+            for (int i = _trimmedTDList.Count - 1; i >= 0; i--)
+            {
+                int fullIndex = _trimmedTDIndexes[i];
+                if (fullIndex >= 0 && fullIndex <= _fullMeasuredTDList.Count) _fullMeasuredTDList.Insert(fullIndex, _trimmedTDList[i]);
+                else _fullMeasuredTDList.Add(_trimmedTDList[i]);
+            }
 
             _validMeasuredTDList.Clear();
             _validMeasuredTDList.AddRange(_fullMeasuredTDList.Where(p => p != null && !p.Exclude).ToList());
@@ -176,6 +186,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
             _count = _validMeasuredTDList.Count;
 
             _trimmedTDList.Clear();
+            _trimmedTDIndexes.Clear();
         }
 
         private void ClearTestDetails()
@@ -193,6 +204,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
             _fullMeasuredTDList.Clear();
             _validMeasuredTDList.Clear();
             _trimmedTDList.Clear();
+            _trimmedTDIndexes.Clear();
         }
 
         #region Properties
