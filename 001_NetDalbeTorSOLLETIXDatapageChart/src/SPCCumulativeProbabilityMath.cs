@@ -277,6 +277,10 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
             double temp = _xMin;
             // Rounds the limits to multiples of the increment, xMin downward and xMax upward, so
             // grid lines fall on whole steps.
+            while (temp < 0)
+            {
+                temp += _xIncr;
+            }
             while (temp > _xIncr)
             {
                 temp -= _xIncr;
@@ -288,6 +292,10 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
             }
 
             temp = _xMax;
+            while (temp < 0)
+            {
+                temp += _xIncr;
+            }
             while (temp > _xIncr)
             {
                 temp -= _xIncr;
