@@ -51,13 +51,13 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
             List<double> tmed = new List<double>();
             int i;
 
-            // For 1000 or more samples the plain (i+1)/size positions are used instead of the beta
-            // solve. The last one is then exactly 1.0.
+            // For 1000 or more samples the plain (i+1)/(size+1) positions are used instead of the
+            // beta solve. The last one then stays below 1.0.
             if (size >= 1000)
             {
                 for (i = 0; i < size; i++)
                 {
-                    tmed.Add((double)(i + 1) / (size));
+                    tmed.Add((double)(i + 1) / (size + 1));
                 }
                 return tmed;
             }
@@ -946,7 +946,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
 
         /// <summary>
         /// Percentile estimates for a Weibull. The threshold comes from the two smallest values and
-        /// the largest two, the scale from the value at the 63% position, and the shape from the
+        /// the largest, the scale from the value at the 63% position, and the shape from the
         /// ratio of the values at about the 97.4% and 16.7% positions. It needs at least 2 values.
         /// </summary>
         public static void zanakis(List<Transaction_Data> sort, ref double p0, ref double p1, ref double p2)
@@ -960,7 +960,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
             p0 = (tmp *
                    (sort[(int)(count - 1)].Data_Value.HasValue ? sort[(int)(count - 1)].Data_Value.GetValueOrDefault() : 0.0) -
                    SQR(sort[1].Data_Value.HasValue ? sort[1].Data_Value.GetValueOrDefault() : 0.0)) / ((sort[0].Data_Value.HasValue ? sort[0].Data_Value.GetValueOrDefault() : 0.0) +
-                   (sort[(int)(count - 2)].Data_Value.HasValue ? sort[(int)(count - 2)].Data_Value.GetValueOrDefault() : 0.0) - (sort[1].Data_Value.HasValue ? sort[1].Data_Value.GetValueOrDefault() : 0.0));
+                   (sort[(int)(count - 1)].Data_Value.HasValue ? sort[(int)(count - 1)].Data_Value.GetValueOrDefault() : 0.0) - 2.0 * (sort[1].Data_Value.HasValue ? sort[1].Data_Value.GetValueOrDefault() : 0.0));
 
             p1 = (sort[(int)(0.63 * count)].Data_Value.HasValue ? sort[(int)(0.63 * count)].Data_Value.GetValueOrDefault() : 0.0) - p0;
 
@@ -1090,7 +1090,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
             u = -0.5 * u;
             double tmp = Math.Exp(u);
 
-            double den = (v - a) * sigma * k_sqrt2pi;
+            double den = sigma * k_sqrt2pi;
 
             u = 2.0 * tmp;
             u /= den;
@@ -1114,7 +1114,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
         public static double denWeibull(double v, double a, double alpha, double beta)
         {
             if (v < a)
-                return 1.0;
+                return 0.0;
 
             if (alpha < 0.00000001)
                 alpha = 0.00000001;
