@@ -40,25 +40,33 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
             }
             //Xr Bar
             double Xrb = 0;
+            int n = 0;
 
             foreach (var transaction in transactions)
             {
                 Transaction_Data data = transaction.GetTransactionData(variable);
-                // A missing reading counts as 0 and still counts towards n.
-                double x = data == null ? 0 : data.Data_Value ?? 0;
+                // A missing reading is skipped and does not count towards n.
+                if (data == null || data.Data_Value == null) continue;
+                double x = (double)data.Data_Value;
                 Xrb += x;
+                n++;
             }
-            Xrb /= transactions.Count;
+            if (n <= 1)
+            {
+                return false;
+            }
+            Xrb /= n;
 
             //σm
             double Sigm = 0;
             foreach (var transaction in transactions)
             {
                 Transaction_Data data = transaction.GetTransactionData(variable);
-                double x = data == null ? 0 : data.Data_Value ?? 0;
+                if (data == null || data.Data_Value == null) continue;
+                double x = (double)data.Data_Value;
                 Sigm += Math.Pow(x - Xrb, 2);
             }
-            Sigm /= transactions.Count - 1;
+            Sigm /= n - 1;
             Sigm = Math.Sqrt(Sigm);
 
             double USL = variable.USL ?? 0;
