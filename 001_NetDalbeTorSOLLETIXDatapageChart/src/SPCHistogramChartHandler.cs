@@ -210,12 +210,12 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
                     yMax = Math.Max(yMax, bellCurvePoints[j].Y);
             }
 
-            // The y scale must fit both the bell curve peak and the tallest bar scaled by the
-            // sample count, so the two are comparable. An infinite bell peak is replaced by the
-            // bar value alone.
+            // The y scale must fit both the bell curve peak and the tallest bar; the bell curve is
+            // scaled to bar counts, so the two are comparable. An infinite bell peak is replaced
+            // by the bar value alone.
             yMax = double.IsInfinity(yMax)
-                ? _math.BarHigh / _math.ChartData.SortDataObj.SortList.Count
-                : Math.Max(yMax, _math.BarHigh / _math.ChartData.SortDataObj.SortList.Count);
+                ? _math.BarHigh
+                : Math.Max(yMax, _math.BarHigh);
 
             // Histogram Column
             int k = 0;
