@@ -59,7 +59,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
 
         /// <summary>
         /// Each reference name here must match the one used in Load, or saved settings will not be
-        /// read back. MeasurementDeviationChartParams is registered as a sub-register but has no
+        /// read back. MeasurementDeviationChartParams is registered as a sub-register and has an
         /// entry in this list.
         /// </summary>
         public override void Save(DPSerializerNode serializerNode)
@@ -76,6 +76,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
             serializerNode.SaveObjectReference("ColumnChartParams", ColumnChartParams);
             serializerNode.SaveObjectReference("QualifiedRateChartParams", QualifiedRateChartParams);
             serializerNode.SaveObjectReference("MultiDeviationColumnChartParams", MultiDeviationColumnChartParams);
+            serializerNode.SaveObjectReference("MeasurementDeviationChartParams", MeasurementDeviationChartParams);
             serializerNode.SaveObjectReference("MultiRunChartParams", MultiRunChartParams);
             serializerNode.SaveObjectReference("AssemblyQualifiedRateChartParams", AssemblyQualifiedRateChartParams);
 
@@ -112,6 +113,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
                 subNode.LoadObjectReference("ColumnChartParams", ColumnChartParams);
                 subNode.LoadObjectReference("QualifiedRateChartParams", QualifiedRateChartParams);
                 subNode.LoadObjectReference("MultiDeviationColumnChartParams", MultiDeviationColumnChartParams);
+                subNode.LoadObjectReference("MeasurementDeviationChartParams", MeasurementDeviationChartParams);
                 subNode.LoadObjectReference("MultiRunChartParams", MultiRunChartParams);
                 subNode.LoadObjectReference("AssemblyQualifiedRateChartParams", AssemblyQualifiedRateChartParams);
             }
