@@ -39,7 +39,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
             // create chart nodes.
             double maxSigma = ((SPCPareto6SigmaMath)_math).MaxSigma;
             // Indexing entry 0 requires a non-empty Pareto array; an empty one throws here.
-            double minSigma = _math.ParetoArray[0].Sigma;
+            double minSigma = Math.Min(0, _math.ParetoArray[0].Sigma);
             for (int i = 1; i < _math.ParetoArray.Count; ++i)
             {
                 minSigma = Math.Min(minSigma, _math.ParetoArray[i].Sigma);
