@@ -54,7 +54,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
                 // x
                 xValue = SPCChartsHandler.IndexToPixel_Column(i, _szGeneral.Width, _math.ParetoArray.Count);
                 // y
-                yValue = SPCChartsHandler.ValueToPixel(_math.ParetoArray[i].Bad / _math.TotalBad, _szGeneral.Height, 0, 1);
+                yValue = SPCChartsHandler.ValueToPixel(_math.TotalBad == 0 ? 0 : _math.ParetoArray[i].Bad / _math.TotalBad, _szGeneral.Height, 0, 1);
 
 
                 ColumnInfo columnInfo = new ColumnInfo();
@@ -90,7 +90,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
 
                 // Running sum of the shares; the last point reaches 1 (100%) when the shares cover
                 // all of TotalBad. For example, bad counts 6, 3 and 1 give 60%, 90% and 100%.
-                tempValue += _math.ParetoArray[i].Bad / _math.TotalBad;
+                tempValue += _math.TotalBad == 0 ? 0 : _math.ParetoArray[i].Bad / _math.TotalBad;
                 // y
                 yValue = SPCChartsHandler.ValueToPixel(tempValue, _szGeneral.Height, 0, 1);
 
