@@ -195,9 +195,8 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
             //Ticks
 
             double num = _szGeneral.Height / 5;
-            // The right axis shows part counts. Integer division truncates, e.g. maxData 12 gives
-            // n = 2, so labels can fall short of the scale.
-            int n = (int)maxData / 5;
+            // The right axis shows part counts, spaced evenly up to maxData.
+            double n = maxData / 5;
 
             // Six ticks: 0–100% on the left, matched with counts on the right, plus a gridline at
             // each.
@@ -209,7 +208,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
                 _coordinateInfoObj.YAxisLabelList_Left.Add(textBlockLabel);
 
                 textBlockLabel = new SPCLabel();
-                textBlockLabel.Text = (i * n).ToString();
+                textBlockLabel.Text = (i * n).ToString("0.##");
                 textBlockLabel.Position = i * num;
                 _coordinateInfoObj.YAxisLabelList_Right.Add(textBlockLabel);
 
