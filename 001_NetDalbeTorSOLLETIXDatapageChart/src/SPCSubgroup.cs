@@ -123,12 +123,13 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
                 subgroupDataList.Clear();
                 if (subSize == 0)   // Only one subgroup for line charts
                 {
-                    // In this branch readpos never advances, so dataList[readpos] adds the same
-                    // item again and again. The loop only ends through the RegMaxSubgroups cap.
+                    // In this branch readpos advances through every point, so all the data forms
+                    // one subgroup and the outer loop ends after it.
                     for (int i = 0; i < dataList.Count - count; i++)
                     {
                         subgroupDataList.Add(dataList[readpos]
                          );
+                        readpos++;
                     }
                 }
                 else if (moving)
