@@ -62,9 +62,10 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
             _upperMin = _math.UpperMin;
             _upperMax = _math.UpperMax;
             _lowerMax = _math.LowerMax;
-            // The lower half starts at the range/sigma lower control limit rather than at its
-            // smallest value.
-            _lowerMin = _math.RLcl;
+            // The lower half starts at the range/sigma lower control limit, or lower when a
+            // plotted value falls below it.
+            bool isSigma = DBHandler.SPCCalculationParameters.Current.ControlChartsParams.RegSubChartType.Value == SUBChartType.SIGMA;
+            _lowerMin = _math.Subgroups.Aggregate(_math.RLcl, (m, s) => Math.Min(m, isSigma ? s.Sigma : s.Range));
 
             // Widens the upper range to include both control limits, so the limit lines are always
             // inside the plot area.
