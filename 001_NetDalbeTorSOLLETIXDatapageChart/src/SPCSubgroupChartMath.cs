@@ -193,10 +193,10 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
             {
                 _upperMax = _subgroups.Max(p => p.Median);
                 _upperMin = _subgroups.Min(p => p.Median);
-                // The median chart's lower axis uses Sigma, although its limits above were derived
-                // from the range.
-                _lowerMax = _subgroups.Max(p => p.Sigma);
-                _lowerMin = _subgroups.Min(p => p.Sigma);
+                // The median chart's lower axis uses Range, matching its limits above, which were
+                // derived from the range.
+                _lowerMax = _subgroups.Max(p => p.Range);
+                _lowerMin = _subgroups.Min(p => p.Range);
             }
             return true;
         }
