@@ -9,7 +9,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
     {
         /// <summary>
         /// Each table is indexed directly by sample size. Entries 0 and 1 are zero placeholders, so
-        /// index 2 is the smallest real subgroup. Table lengths differ (D4 has 25, E2 16, AT2 13),
+        /// index 2 is the smallest real subgroup. Table lengths differ (E2 has 16, AT2 13),
         /// and each accessor's guard must stay within its own table. Negative sizes throw.
         /// </summary>
         private static double[] table_A2 = new[]       {0.000, 0.000,  1.880,    1.023,   0.729,   0.577,   0.483,    0.419,  0.373,   0.337,   0.308,   0.285,   0.266,   0.249,   0.235,   0.223,   0.212,   0.203,   0.194,   0.187,   0.180,   0.173,   0.167,   0.162,   0.157,   0.153};
@@ -17,7 +17,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
         private static double[] table_c4 = new[]       {0.000, 0.000,  0.7979,   0.8862,  0.9213,  0.9400,  0.9515,   0.9594, 0.9650,  0.9693,  0.9727,  0.9754,  0.9776,  0.9794,  0.9810,  0.9823,  0.9835,  0.9845,  0.9854,  0.9862,  0.9869,  0.9876,  0.9882,  0.9887,  0.9892,  0.9896};
         private static double[] table_B4 = new[]       {0.000, 0.000,  3.267,    2.568,   2.266,   2.089,   1.970,    1.882,  1.815,   1.761,   1.716,   1.679,   1.646,   1.618,   1.594,   1.572,   1.552,   1.534,   1.518,   1.503,   1.490,   1.477,   1.466,   1.455,   1.445,   1.435};
         private static double[] table_d2 = new[]       {0.000, 0.000,  1.128,    1.693,   2.059,   2.326,   2.534,    2.704,  2.847,   2.970,   3.078,   3.173,   3.258,   3.336,   3.407,   3.472,   3.532,   3.588,   3.640,   3.689,   3.735,   3.778,   3.819,   3.858,   3.895,   3.931};
-        private static double[] table_D4 = new[]       {0.000, 0.000,  3.267,    2.574,   2.282,   2.115,   2.004,    1.924,  1.864,   1.816,   1.777,   1.744,   1.716,   1.692,   1.671,   1.652,   1.636,   1.621,   1.608,   1.586,   1.575,   1.566,   1.557,   1.548,   1.541};
+        private static double[] table_D4 = new[]       {0.000, 0.000,  3.267,    2.574,   2.282,   2.115,   2.004,    1.924,  1.864,   1.816,   1.777,   1.744,   1.716,   1.692,   1.671,   1.652,   1.636,   1.621,   1.608,   1.597,   1.586,   1.575,   1.566,   1.557,   1.548,   1.541};
         private static double[] table_E2 = new[]       {0.000, 0.000,  2.660,    1.772,   1.457,   1.290,   1.184,    1.109,  1.054,   1.010,   0.975,   0.946,   0.921,   0.899,   0.881,   0.864};
         private static double[] table_AT2 = new[]      {0.000, 0.000,  1.880,    1.187,   0.796,   0.691,   0.548,    0.508,  0.433,   0.412,   0.362,   0.350,   0.320};
         private static double[] table_d3 = new[]       {0.000, 0.000,  0.853,    0.888,   0.880,   0.864,   0.848,    0.833,  0.820,   0.808,   0.797,   0.787,   0.778,   0.770,   0.762,   0.755,   0.749,   0.743,   0.738,   0.733,   0.729,   0.724,   0.720,   0.716,   0.712,   0.709};
@@ -129,8 +129,8 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
         /// <returns>D4 constant</returns>
         public static double D4(int size)
         {
-            // table_D4 has only 25 entries (indices 0 to 24), so the Length check also returns 0
-            // for size 25.
+            // table_D4 has 26 entries (indices 0 to 25), so the Length check matches the size
+            // guard.
             if (size > 25 || size >= table_D4.Length)
             {
                 return 0.0;

@@ -41,10 +41,12 @@ namespace Datapage.Tests
             Assert.Equal(0.577, SPCTables.A2(5));
             Assert.Equal(2.326, SPCTables.d2(5));
             Assert.Equal(2.115, SPCTables.D4(5));
+            Assert.Equal(1.597, SPCTables.D4(19));
+            Assert.Equal(1.541, SPCTables.D4(25));
             // Past the tables: A2 falls back to 3/sqrt(n), the others to 0.
             Assert.Equal(0.5, SPCTables.A2(36), 12);
             Assert.Equal(0.0, SPCTables.d2(26));
-            Assert.Equal(0.0, SPCTables.D4(25));
+            Assert.Equal(0.0, SPCTables.D4(26));
             Assert.Equal(0.0, SPCTables.AT2(13));
             Assert.Equal(0.7979, SPCTables.c_4(2), 4);
         }
