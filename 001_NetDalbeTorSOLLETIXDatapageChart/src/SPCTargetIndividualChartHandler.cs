@@ -82,11 +82,11 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
                     {
                             // MeanXTol is treated as a radius, so the diameter form doubles it,
                             // e.g. 0.05 shows as 0.1.
-                            summaryString = string.Format(diameterStr, DPApplication.GetValueString(_math.MeanXTol * 2.0));
+                            summaryString = string.Format(diameterStr + "{0}", DPApplication.GetValueString(_math.MeanXTol * 2.0));
                     }
                     else
                     {
-                        summaryString = string.Format(radiusStr, DPApplication.GetValueString(_math.MeanXTol));
+                        summaryString = string.Format(radiusStr + "{0}", DPApplication.GetValueString(_math.MeanXTol));
                     }
                     break;
                 case TargetToleranceType.Elliptical:
