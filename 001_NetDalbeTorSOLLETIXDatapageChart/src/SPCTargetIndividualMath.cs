@@ -92,7 +92,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
                 Transaction_Data dx = SPCChartDatax.SortDataObj.SortList[i];
                 Transaction_Data dy = SPCChartDatay.SortDataObj.SortList[i];
                 
-                // A missing value is counted as 0, which is a full nominal deviation of -Nominal.
+                // A missing value is not counted as valid, so its subgroup is dropped below.
                 double xValue = dx.Data_Value??0;
                 double yValue = dy.Data_Value??0;
 
@@ -116,8 +116,14 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
                             SPCChartDatax.Parameters.TargetChartParams.RegTraceName.Value).Trace_Value1;
                     }
                 }
-                spcTargetData._valid[0]++;
-                spcTargetData._valid[1]++;
+                if (dx.Data_Value.HasValue)
+                {
+                    spcTargetData._valid[0]++;
+                }
+                if (dy.Data_Value.HasValue)
+                {
+                    spcTargetData._valid[1]++;
+                }
                 spcTargetData._value[0] += xValue - SPCChartDatax.Nominal;
                 spcTargetData._value[1] += yValue - SPCChartDatay.Nominal;
                 spcTargetData._nominal[0] = SPCChartDatax.Nominal;
