@@ -272,11 +272,15 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
             if (!result) return false;
 
             _subMath = new SPCSubgroupChartMath(_chartData);
-            // The subgroup chart type is forced to XBAR_R in the shared global parameters before
-            // the subgroup math runs, so the change persists after this handler returns and also
-            // decides the labels OutputDist later picks.
+            // The subgroup chart type is forced to XBAR_R in the shared global parameters while
+            // the subgroup math runs and restored right after. The type the math ran with is kept
+            // for the labels OutputDist later picks.
+            var originSubChartType = DBHandler.SPCCalculationParameters.Current.ControlChartsParams.RegSubChartType.Value;
             DBHandler.SPCCalculationParameters.Current.ControlChartsParams.RegSubChartType.Value = SUBChartType.XBAR_R;
-            if (!_subMath.Compute())
+            result = _subMath.Compute();
+            _subChartType = DBHandler.SPCCalculationParameters.Current.ControlChartsParams.RegSubChartType.Value;
+            DBHandler.SPCCalculationParameters.Current.ControlChartsParams.RegSubChartType.Value = originSubChartType;
+            if (!result)
                 return false;
 
             _prob = new SPCProbability(_chartData, true);
@@ -379,7 +383,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
             {
                 string nameXbar = null;
                 string nameR = null;
-                switch (SPCCalculationParameters.Current.ControlChartsParams.RegSubChartType.Value)
+                switch (_subChartType)
                 {
                     case SUBChartType.XBAR_R:
                         nameXbar = "XBAR-BAR=";
@@ -714,6 +718,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
         #region 矩阵
         SPCIndividualChartMath _indMath;
         SPCSubgroupChartMath _subMath;
+        SUBChartType _subChartType;
         SPCProbability _prob;
         SPCSkewness _skewnessObj;
 
