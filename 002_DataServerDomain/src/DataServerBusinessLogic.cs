@@ -109,6 +109,7 @@ namespace DataServerDomain
                 {
                     // run script
                     context.ExecuteNonQuery(script);
+                    context.SaveChanges();
 
                 }// using DataServerContext
 
