@@ -15,9 +15,9 @@ namespace DataServerCommon
         /// </summary>
     	public DBTransaction()
     	{
-            // The list starts null, not empty, so callers must check for null before iterating or
-            // adding measurements.
-            Measurements = null;
+            // The list starts empty, so callers can iterate or add
+            // measurements directly.
+            Measurements = new List<DBMeasurement>();
     	}
 
         /// <summary>
