@@ -132,7 +132,7 @@ namespace DataServerCommon
                     SerializeToDisk(path);
                 }
 
-                fileStream = new FileStream(path, FileMode.Open);
+                fileStream = new FileStream(path, FileMode.Open, FileAccess.Read);
                 XmlDictionaryReader xmlDictionaryReader = XmlDictionaryReader.CreateTextReader(fileStream, new XmlDictionaryReaderQuotas());
                 DataContractSerializer ser = new DataContractSerializer(typeof(DataServerLoggerOptions));
 
