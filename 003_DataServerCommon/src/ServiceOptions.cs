@@ -265,7 +265,7 @@ namespace DataServerCommon
                 }
 
                 // Read options from file.
-                file = new FileStream(serviceOptionsFile, FileMode.Open);
+                file = new FileStream(serviceOptionsFile, FileMode.Open, FileAccess.Read, FileShare.Read);
                 // Default quotas apply, so an oversized or deeply nested file fails to read and
                 // lands in the catch.
                 XmlDictionaryReader reader = XmlDictionaryReader.CreateTextReader(file,
