@@ -18,9 +18,10 @@ namespace DataServerDomain
 	    private global::System.String dummy_field;
 
 	    /// <summary>
-	    /// Not marked DataMember, so the data contract serializer leaves the key out and a received
-	    /// record arrives with ID at zero.
+	    /// Marked DataMember, so the data contract serializer carries the key and a received
+	    /// record keeps its ID.
 	    /// </summary>
+	    [DataMember()] 
 	    public virtual global::System.Int64 ID 
 	    {
 	        get
