@@ -80,12 +80,10 @@ public class ConvertUtils
 		{
 			_c = (int) pstrNumber[0];
 				
-			_int *= pintBase;
-						
 			// Parsing stops at the first character that is not 0-9 or A-Z and returns the value so
 			// far. For example, "1Z-9" in base 36 gives 1*36+35 = 71.
-			if(48 <= _c && _c <= 57) _int += (_c - 48);
-				else if(65 <= _c && _c <= 90) _int += (_c - 55);
+			if(48 <= _c && _c <= 57) _int = _int * pintBase + (_c - 48);
+				else if(65 <= _c && _c <= 90) _int = _int * pintBase + (_c - 55);
 				else return _int;
 						
 			pstrNumber = pstrNumber.Substring(1);
