@@ -338,12 +338,13 @@ namespace BELVATEC.Utilities.FileTransactionClasses
                             // If Reply/Success is missing, this throws a NullReferenceException,
                             // which the general catch below wraps as error 16121.
                             string strSuccess = objXMLResult.SelectSingleNode("Reply/Success").InnerText;
-                            // The comparison ignores case. A reply of FALSE with no ERROR element
-                            // is treated as success.
+                            // The comparison ignores case. A reply of FALSE fails the upload,
+                            // using the ERROR element's text when one is present.
                             if (string.Compare(strSuccess.ToUpper(), "FALSE") == 0)
                             {
                                 if (objXMLResult.GetElementsByTagName("ERROR").Count > 0)
                                     throw new Exception(objXMLResult.GetElementsByTagName("ERROR").Item(0).InnerText.ToString(), new Exception("File upload failed."));
+                                throw new Exception("File upload failed.");
                             }
                         }
 
