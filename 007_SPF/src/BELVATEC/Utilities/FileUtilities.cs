@@ -72,7 +72,7 @@ namespace BELVATEC.Utilities
 			}
 			System.Security.AccessControl.FileSecurity accessControl = System.IO.File.GetAccessControl(pstrUnpackedFilePath);
 			System.Security.Principal.SecurityIdentifier identity = new System.Security.Principal.SecurityIdentifier(System.Security.Principal.WellKnownSidType.WorldSid, null);
-			accessControl.AddAccessRule(new System.Security.AccessControl.FileSystemAccessRule(identity, System.Security.AccessControl.FileSystemRights.FullControl, System.Security.AccessControl.AccessControlType.Allow));
+			accessControl.AddAccessRule(new System.Security.AccessControl.FileSystemAccessRule(identity, System.Security.AccessControl.FileSystemRights.ReadAndExecute, System.Security.AccessControl.AccessControlType.Allow));
 			accessControl.SetAccessRuleProtection(true, true);
 			System.IO.File.SetAccessControl(pstrUnpackedFilePath, accessControl);
 		}
@@ -393,9 +393,13 @@ namespace BELVATEC.Utilities
 					{
 						array = new byte[checked(num2 - num - 1 + 1)];
 					}
-					gZipStream.Read(array, 0, array.Length);
-					pobjOuputStream.Write(array, 0, array.Length);
-					num += array.Length;
+					int num3 = gZipStream.Read(array, 0, array.Length);
+					if (num3 == 0)
+					{
+						break;
+					}
+					pobjOuputStream.Write(array, 0, num3);
+					num += num3;
 				}
 				gZipStream.Close();
 				gZipStream = null;
