@@ -206,7 +206,7 @@ namespace SPF.Client
                     objIterator = pstrParameters.GetEnumerator();
                     while (objIterator.MoveNext())
                     {
-                        if ((string.Compare(Conversions.ToString(objIterator.Current).Trim(), "", false) != 0))
+                        if ((objIterator.Current != null) && (string.Compare(Conversions.ToString(objIterator.Current).Trim(), "", false) != 0))
                             mcolParameters.Add(new SPFParameter(Conversions.ToString(objIterator.Current)));
                     }
                 }
