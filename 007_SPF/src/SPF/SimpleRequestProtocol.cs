@@ -44,7 +44,12 @@ namespace SPF
 				ProjectData.SetProjectError(ex);
 				SoapException ex2 = ex;
 				SoapExceptionHelper pobjSoapException = new SoapExceptionHelper(ex2);
-				throw SPFServerException.Create(pobjSoapException);
+				SPFServerException objServerException = SPFServerException.Create(pobjSoapException);
+				// A fault without a nested detail element gives no server exception; the SOAP fault
+				// itself is thrown then.
+				if (objServerException == null)
+					throw;
+				throw objServerException;
 			}
 			// With the wrapped document style the return value comes back as the first element of
 			// the result array.

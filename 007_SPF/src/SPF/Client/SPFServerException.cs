@@ -109,7 +109,7 @@ namespace SPF.Client
         {
             Detail soapDetail = pobjSoapExceptionHelper.InnerException;
             // To facillitate this we must walk down the detail structure until nothing remains
-            while (soapDetail.InnerException != null)
+            while (soapDetail != null && soapDetail.InnerException != null)
             {
                 // Walks down the inner exception structure and references only the last one
                 soapDetail = soapDetail.InnerException;
