@@ -20,11 +20,11 @@ namespace SPF.Client {
             while ((objDetail != null)) {
                 int i;
                 string[] strParameters = null;
-                // Rebuilds the array on every pass, but the last pass sizes it to the full
-                // parameter count and fills it, so the result is one entry per parameter node, in
+                // Rebuilds the array on every pass, each time sized to the full parameter count
+                // and filled, so the result is one entry per parameter node, in
                 // document order. With no parameter nodes the array stays null.
                 for (i = 0; (i <= (objDetail.SelectNodes("parameters/parameter").Count - 1)); i++) {
-                    strParameters = new string[(i + 1)];
+                    strParameters = new string[objDetail.SelectNodes("parameters/parameter").Count];
                     int j = 0;
                     foreach (XmlElement objNode in objDetail.SelectNodes("parameters/parameter")) {
                         strParameters[j] = objNode.InnerText;
