@@ -528,9 +528,9 @@ namespace SPF.Common.DifferenceClasses
 
 				nodRefObject = (XmlElement)nodInstruction.AppendChild(nodInstruction.OwnerDocument.CreateElement("IRefObject"));
 				nodRefObject.SetAttribute("RefClass", pobjObject.ClassDefinitionUID);
-				// RefUID takes the old value, which is empty for an added object whose UID exists
+				// RefUID takes the new value, since an added object's UID exists
 				// only as a new value.
-				nodRefObject.SetAttribute("RefUID", ((PropertyDifference)pobjObject.Interfaces["IObject"].Properties["UID"]).Value);
+				nodRefObject.SetAttribute("RefUID", ((PropertyDifference)pobjObject.Interfaces["IObject"].Properties["UID"]).NewValue);
 				nodRefObject.SetAttribute("RefName", strName);
 
 				strNewPropertyValues = "";
