@@ -473,7 +473,15 @@ namespace SPF.Common.LiteClasses
             {
                 XmlElement objI = null;
                 if (string.Compare(objInterface.Key, "IObject", false) == 0) objI = objIO;
-                else if (string.Compare(objInterface.Key, "ISchemaObj", false) == 0) objI = objSc;
+                else if (string.Compare(objInterface.Key, "ISchemaObj", false) == 0)
+                {
+                    if (objSc == null)
+                    {
+                        objSc = objXmlDoc.CreateElement("ISchemaObj");
+                        objClass.AppendChild(objSc);
+                    }
+                    objI = objSc;
+                }
                 else
                 {
                     objI = objXmlDoc.CreateElement(objInterface.Key);
