@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 using System.Diagnostics;
 using System.Configuration;
@@ -454,18 +455,17 @@ namespace SPF.Diagnostics
                     intErrorRowIndex = ExtractErrorRows(pobjException, pobjCommand);
 
                     // ExtractErrorRows always returns a list. When the exception is not an Oracle
-                    // exception, that list is empty, the loop below writes nothing, and this
-                    // branch is not reached.
-                    if (intErrorRowIndex == null)
+                    // exception, that list is empty and this branch writes the plain SQL.
+                    if (intErrorRowIndex == null || !intErrorRowIndex.Any())
                     {
                         strMessage = "SQL: " + SQLUtilities.WriteSQL(pobjCommand).Replace("\r\n", "");
                         // Only the inner exception is written when there is one. The outer
                         // exception text is then left out of the entry.
                         if (pobjException.InnerException != null)
-                            WriteLoggingTrace(pobjException.InnerException.ToString() + "-" + strMessage, pobjType.ToString(), 4, 0, TraceEventType.Verbose, null, extendedProperties);
+                            WriteLoggingTrace(pobjException.InnerException.ToString() + "-" + strMessage, pobjType.ToString(), 4, 0, TraceEventType.Error, pstrDescription, extendedProperties);
                         else
                         {
-                            WriteLoggingTrace(pobjException.ToString() + "-" + strMessage, pobjType.ToString(), 4, 0, TraceEventType.Verbose, null, extendedProperties);
+                            WriteLoggingTrace(pobjException.ToString() + "-" + strMessage, pobjType.ToString(), 4, 0, TraceEventType.Error, pstrDescription, extendedProperties);
                         }
 
                     }
@@ -478,10 +478,10 @@ namespace SPF.Diagnostics
                             strMessage = "SQL: " + SQLUtilities.WriteSQL(pobjCommand,errorRow).Replace("\r\n", "");
 
                             if (pobjException.InnerException != null)
-                                WriteLoggingTrace(pobjException.InnerException.ToString() + "-" + strMessage, pobjType.ToString(), 4, 0, TraceEventType.Verbose, null, extendedProperties);
+                                WriteLoggingTrace(pobjException.InnerException.ToString() + "-" + strMessage, pobjType.ToString(), 4, 0, TraceEventType.Error, pstrDescription, extendedProperties);
                             else
                             {
-                                WriteLoggingTrace(pobjException.ToString() + "-" + strMessage, pobjType.ToString(), 4, 0, TraceEventType.Verbose, null, extendedProperties);
+                                WriteLoggingTrace(pobjException.ToString() + "-" + strMessage, pobjType.ToString(), 4, 0, TraceEventType.Error, pstrDescription, extendedProperties);
                             }
                         }
                     }
@@ -495,10 +495,10 @@ namespace SPF.Diagnostics
                      CalledFromMethod objCall = new CalledFromMethod();
 
                      // This is the same per-row expansion as on the logging-block path. A
-                     // non-Oracle exception gives an empty list and no entry.
+                     // non-Oracle exception gives an empty list and the plain SQL entry.
                      intErrorRowIndex = ExtractErrorRows(pobjException, pobjCommand);
 
-                     if( intErrorRowIndex == null){
+                     if( intErrorRowIndex == null || !intErrorRowIndex.Any()){
                         strMessage = "SQL: " + SQLUtilities.WriteSQL(pobjCommand).Replace("\r\n","");
                         Write(pobjType, objCall.ClassName, objCall.MethodName, pstrDescription, pobjException, strMessage);
                      }
@@ -996,13 +996,13 @@ namespace SPF.Diagnostics
                 }
             }
             //Bug#4258902 - Accessing mutliple Trace File throws exception, #Start
-            if (!blnTraceWritten)
+            if (!blnTraceWritten && !pstrFilePath.Contains("-lck"))
             {
-                // After 50 failures the write is retried on a "-lck" name built from the original
-                // path. The returned path replaces the cached one.
-                FileInfo objFileInfo = new FileInfo(pstrFilePath);
-                // The call is recursive. If the "-lck" file also stays blocked, another "-lck" is
-                // added to the name on each level.
+                // After 50 failures the write is retried on a "-lck" name built from the path just
+                // tried. The returned path replaces the cached one.
+                FileInfo objFileInfo = new FileInfo(strFilePath);
+                // The call is recursive, but only from a call whose given path was not already a
+                // "-lck" name, so at most one further level runs.
                 strFilePath = WriteTrace(pobjValue, System.IO.Path.Combine(objFileInfo.DirectoryName, objFileInfo.Name.Substring(0, objFileInfo.Name.Length - objFileInfo.Extension.Length) + "-lck" + objFileInfo.Extension));
             }
             //Bug#4258902 - Accessing mutliple Trace File throws exception, #End
