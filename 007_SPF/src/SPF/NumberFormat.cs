@@ -176,8 +176,12 @@ namespace SPF
                             // "N" output. This keeps every digit the user typed, where "N" would
                             // round to the culture's default number of decimals. For example,
                             // "1,234.5678" stays "1,234.5678" and does not become "1,234.57".
-                            var strfraction = pstrNumber.Split(FromNumberFormat.NumberDecimalSeparator.ToCharArray())[1];
-                            return dblNumber.ToString("N", ToNumberFormat).Split(ToNumberFormat.NumberDecimalSeparator.ToCharArray())[0] + ToNumberFormat.NumberDecimalSeparator + strfraction;
+                            var strParts = pstrNumber.Split(FromNumberFormat.NumberDecimalSeparator.ToCharArray());
+                            var strfraction = strParts[1];
+                            var dblIntegerPart = 0d;
+                            if (!double.TryParse(strParts[0], get_NumberStyles(pblnIncludeThousandSeparator), FromNumberFormat, out dblIntegerPart))
+                                return pstrNumber;
+                            return dblIntegerPart.ToString("N0", ToNumberFormat) + ToNumberFormat.NumberDecimalSeparator + strfraction;
                         }
                     }
                 }
