@@ -317,10 +317,10 @@ namespace SPF
             // With offset "+02", a server time of 2020/01/01-23:30 becomes 2020/01/02-01:30, and
             // that calendar day is used.
             objTempDate = mobjServerDate.AddHours(Conversions.ToDouble(GetOffset()));
-            objStartDate = new DateTime(objTempDate.Year, objTempDate.Month, objTempDate.Day, objTempDate.Hour, objTempDate.Minute, objTempDate.Second, 0);
-            objStartDate = objStartDate.AddHours(Conversions.ToDouble(GetOffset()));
+            objStartDate = new DateTime(objTempDate.Year, objTempDate.Month, objTempDate.Day, 0, 0, 0, 0);
+            objStartDate = objStartDate.AddHours(-Conversions.ToDouble(GetOffset()));
             objEndDate = new DateTime(objTempDate.Year, objTempDate.Month, objTempDate.Day, 23, 59, 59, 999);
-            objEndDate = objEndDate.AddHours(Conversions.ToDouble(GetOffset()));
+            objEndDate = objEndDate.AddHours(-Conversions.ToDouble(GetOffset()));
             return GetOffsetQuerySQL(objStartDate, objEndDate);
         }
 
