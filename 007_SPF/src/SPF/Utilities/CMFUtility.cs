@@ -154,7 +154,7 @@ namespace SPF.Utilities
             objReaderSettings.IgnoreComments = true;
             objReaderSettings.IgnoreWhitespace = true;
 
-            objReadFileStream = new FileStream(mstrSourceFilePath, FileMode.Open);
+            objReadFileStream = new FileStream(mstrSourceFilePath, FileMode.Open, FileAccess.Read);
             objXMLReader = XmlReader.Create(objReadFileStream, objReaderSettings);
 
             try
@@ -203,7 +203,7 @@ namespace SPF.Utilities
                             }
                         }
                         bool blnLoadData = Array.IndexOf(strConfigs, pstrConfigName) > -1;
-                        if (blnLoadData && !blnShouldSuppress)
+                        if (blnLoadData && !blnShouldSuppress && !objXMLReader.IsEmptyElement)
                         {
                             do
                             {
