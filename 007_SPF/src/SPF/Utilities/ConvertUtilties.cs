@@ -42,7 +42,7 @@ namespace SPF.Utilities
             if(blnHasChildren)
                 strEnding = ">";
             stringBuilder.Append(strSpace + "<" + value.Name + strAttributes + strEnding + Environment.NewLine);
-            foreach (XmlElement child in value.ChildNodes)
+            foreach (XmlElement child in value.ChildNodes.OfType<XmlElement>())
                 ToString(child, level + 1, stringBuilder);
 
             if (blnHasChildren)
