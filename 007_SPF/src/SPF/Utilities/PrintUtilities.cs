@@ -284,10 +284,10 @@ namespace SPF.Utilities
 				Tracing.Info(TracingTypes.General, (string.Concat("Expression : ", pstrExpression, ", Delimiter : ", pstrDelimiter, ", Qualifier : ", pstrQualifier, ", Ignore case : ", pblnIgnoreCase.ToString())));
 				int loopTo = pstrExpression.Length - 1;
 				for (int intCounter = 0; intCounter <= loopTo; intCounter++) {
-					if (pstrQualifier != null && string.Compare(pstrExpression.Substring(intCounter, pstrQualifier.Length), pstrQualifier, pblnIgnoreCase) == 0) {
+					if (!string.IsNullOrEmpty(pstrQualifier) && string.Compare(pstrExpression, intCounter, pstrQualifier, 0, pstrQualifier.Length, pblnIgnoreCase) == 0) {
 						blnQualifier = !blnQualifier;
 					}
-					else if (!blnQualifier && pstrDelimiter != null && string.Compare(pstrExpression.Substring(intCounter, pstrDelimiter.Length), pstrDelimiter, pblnIgnoreCase) == 0) {
+					else if (!blnQualifier && pstrDelimiter != null && string.Compare(pstrExpression, intCounter, pstrDelimiter, 0, pstrDelimiter.Length, pblnIgnoreCase) == 0) {
 						if (intCounter > intStart) {
 							string strToken = pstrExpression.Substring(intStart, intCounter - intStart);
 							if (!string.IsNullOrEmpty(pstrQualifier))
@@ -295,7 +295,7 @@ namespace SPF.Utilities
 							Tracing.Info(TracingTypes.General, string.Concat("Adding ", strToken));
 							oResultList.Add(strToken);
 						}
-						intStart = intCounter + 1;
+						intStart = intCounter + pstrDelimiter.Length;
 					}
 				}
 
@@ -311,6 +311,7 @@ namespace SPF.Utilities
                 ProjectData.SetProjectError(exc);
                 Exception exc1;
                 exc1 = exc;
+                Tracing.Error(TracingTypes.General, string.Concat("Failed to split the expression : ", pstrExpression), exc1);
                 ProjectData.ClearProjectError();
             }
 
