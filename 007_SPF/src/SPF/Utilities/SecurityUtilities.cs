@@ -48,7 +48,7 @@ namespace SPF.Utilities
 			strTmpPassword = strTmpPassword + "";
 			strTmpHashPassword = strTmpHashPassword + "";
 
-			blnReturnValue = strTmpHashPassword.Equals(strTmpPassword);
+			blnReturnValue = strTmpHashPassword.Equals(CreateHashFromPassword(strTmpPassword));
 			if (blnReturnValue == true)
 				return true;
 
