@@ -12,19 +12,19 @@ namespace SPF.Utilities.Sorting
 		public int Compare(string x, string y)
 		{
 			if (!(x is string))
-				return 0;
+				return string.IsNullOrEmpty(y) ? 0 : -1;
 
 			if (!(y is string))
-				return 0;
+				return string.IsNullOrEmpty(x) ? 0 : 1;
 
             string strX = x;
             string strY = y;
 
 			if (string.IsNullOrEmpty(strX))
-				return 0;
+				return string.IsNullOrEmpty(strY) ? 0 : -1;
 
 			if (string.IsNullOrEmpty(strY))
-				return 0;
+				return 1;
 			int intLengthX = strX.Length;
 			int intLengthY = strY.Length;
 			int intCharPositionX = 0;
