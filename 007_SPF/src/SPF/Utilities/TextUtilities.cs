@@ -40,9 +40,9 @@ namespace SPF.Utilities
                 }
                 else
                 {
-                    // Hex has no zero padding, so a tab (9) becomes "%9" rather than "%09". Asc
+                    // Hex has no zero padding, so the result is padded to two digits. Asc
                     // uses the ANSI code page, so characters outside it may not round-trip.
-                    lstrResult = lstrResult + "%" + Conversion.Hex(Strings.Asc(lstrChar));
+                    lstrResult = lstrResult + "%" + Conversion.Hex(Strings.Asc(lstrChar)).PadLeft(2, '0');
                 }
             }
 
@@ -96,7 +96,7 @@ namespace SPF.Utilities
             {
                 return strInput.Substring(0, 1).ToUpper() + strInput.Substring(1, strInput.Length - (strAbbreviation.Length + 1)).ToLower() + strInput.Substring(strInput.IndexOf(strAbbreviation), strAbbreviation.Length).ToUpper();
             }
-            else if (strInput.IndexOf(" " + strAbbreviation + " ") > -1)
+            else if (strAbbreviation.Length > 0 && strInput.IndexOf(" " + strAbbreviation + " ") > -1)
             {
                 return strInput.Substring(0, 1).ToUpper() + strInput.Substring(1, strInput.IndexOf(strAbbreviation) - 1).ToLower() + strInput.Substring(strInput.IndexOf(strAbbreviation), strAbbreviation.Length).ToUpper() + strInput.Substring(strInput.IndexOf(strAbbreviation) + strAbbreviation.Length).ToLower();
             }
