@@ -35,6 +35,11 @@ namespace System.Timers
         /// </summary>
         public void Stop()
         {
+            if (IsPaused)
+            {
+                mblnIsPaused = false;
+                return;
+            }
             mobjDateStop = DateTime.Now;
             mobjTimeSpan = mobjTimeSpan.Add(mobjDateStop.Subtract(mobjDateStart));
         }
