@@ -104,7 +104,9 @@ namespace DataServerService
                 this.logger.LogError(ex.Message, ex);
                 this.logger.LogServiceAPIExit(message);
                 this.logger.LogExit(message);
-                throw;
+                DataServerFault fault = new DataServerFault { Message = ex.Message, Status = ex.status };
+
+                throw new FaultException<DataServerFault>(fault);
             }
             catch (Exception ex)
             {
@@ -155,7 +157,9 @@ namespace DataServerService
                 this.logger.LogError(ex.Message, ex);
                 this.logger.LogServiceAPIExit(message);
                 this.logger.LogExit(message);
-                throw;
+                DataServerFault fault = new DataServerFault { Message = ex.Message, Status = ex.status };
+
+                throw new FaultException<DataServerFault>(fault);
             }
             catch (Exception ex)
             {
@@ -198,7 +202,9 @@ namespace DataServerService
                 this.logger.LogError(ex.Message, ex);
                 this.logger.LogServiceAPIExit(message);
                 this.logger.LogExit(message);
-                throw;
+                DataServerFault fault = new DataServerFault { Message = ex.Message, Status = ex.status };
+
+                throw new FaultException<DataServerFault>(fault);
             }
             catch (Exception ex)
             {
