@@ -337,7 +337,9 @@ namespace DataServerService
 
                 var dataServerFault = new DataServerFault
                 {
-                    Message = exception.Message,
+                    Message =
+                        String.Format("{0} {1}", DataServerResources.Properties.Resources.DataServerUnableToCompleteRequest,
+                            DataServerResources.Properties.Resources.DataServerSeeLogFile),
                     Status = DataServerFaultStatus.UnhandledError,
                 };
 
@@ -393,7 +395,9 @@ namespace DataServerService
 
                 var dataServerFault = new DataServerFault()
                 {
-                    Message = exception.Message,
+                    Message =
+                        String.Format("{0} {1}", DataServerResources.Properties.Resources.DataServerUnableToCompleteRequest,
+                            DataServerResources.Properties.Resources.DataServerSeeLogFile),
                     Status = DataServerFaultStatus.UnhandledError,
                 };
 
@@ -449,7 +453,9 @@ namespace DataServerService
 
                 var dataServerFault = new DataServerFault()
                 {
-                    Message = exception.Message,
+                    Message =
+                        String.Format("{0} {1}", DataServerResources.Properties.Resources.DataServerUnableToCompleteRequest,
+                            DataServerResources.Properties.Resources.DataServerSeeLogFile),
                     Status = DataServerFaultStatus.UnhandledError,
                 };
 
@@ -505,7 +511,9 @@ namespace DataServerService
 
                 var dataServerFault = new DataServerFault()
                 {
-                    Message = exception.Message,
+                    Message =
+                        String.Format("{0} {1}", DataServerResources.Properties.Resources.DataServerUnableToCompleteRequest,
+                            DataServerResources.Properties.Resources.DataServerSeeLogFile),
                     Status = DataServerFaultStatus.UnhandledError,
                 };
 
