@@ -105,8 +105,8 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
             string s = (string)o;
             double D;
             // NumberStyles.Any also accepts group separators, currency signs, exponents and
-            // parentheses under the UI culture. Text that fails to parse yields null.
-            if (double.TryParse(s, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.CurrentUICulture, out D))
+            // parentheses under the current culture. Text that fails to parse yields null.
+            if (double.TryParse(s, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.CurrentCulture, out D))
             {
                 return D;
             }
@@ -129,9 +129,9 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
                 return null;
             }
             double D;
-            // The value goes through its text and is parsed again with the binding's culture, so
+            // The value goes through its text and is parsed again with the current culture, so
             // numeric types and numeric strings both work. Anything unparsable yields null.
-            if (double.TryParse(value.ToString(), System.Globalization.NumberStyles.Any, culture, out D))
+            if (double.TryParse(value.ToString(), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.CurrentCulture, out D))
             {
                 return DPApplication.GetValueString(D);
             }
@@ -142,9 +142,9 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
           object parameter, System.Globalization.CultureInfo culture)
         {
             double D;
-            // Parses under the UI culture rather than the culture argument, as DoubleToStringCvt
-            // does.
-            if (!double.TryParse(o.ToString(), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.CurrentUICulture, out D))
+            // Parses under the current culture that Convert formats with, rather than the culture
+            // argument, as DoubleToStringCvt does.
+            if (!double.TryParse(o.ToString(), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.CurrentCulture, out D))
             {
                 return null;
             }
@@ -456,11 +456,11 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
             {
                 throw new NotSupportedException();
             }
-            // Only a checked state writes back, sending the parameter as given. An unchecked one
-            // returns null.
+            // Only a checked state writes back, sending the enum member named by the parameter.
+            // An unchecked one returns null.
             if ((bool)value)
             {
-                return parameter;
+                return Enum.Parse(targetType, parameter.ToString());
             }
             return null;
         }
@@ -484,7 +484,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
                 return null;
             }
             double D;
-            if (double.TryParse(value.ToString(), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.CurrentUICulture, out D))
+            if (double.TryParse(value.ToString(), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.CurrentCulture, out D))
             {
                 // Math.Round uses banker's rounding and needs RegDecimals in 0..15, or it throws
                 // ArgumentOutOfRangeException. With 2 decimals, 3.14159 gives 3.14.
@@ -498,8 +498,8 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
           object parameter, System.Globalization.CultureInfo culture)
         {
             double D;
-            // Text that does not parse under the UI culture yields null.
-            if (!double.TryParse(o.ToString(), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.CurrentUICulture, out D))
+            // Text that does not parse under the current culture yields null.
+            if (!double.TryParse(o.ToString(), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.CurrentCulture, out D))
             {
                 return null;
             }
