@@ -197,12 +197,12 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
                 {
                     if (i == dataList.Count - 1)
                     {
-                        // ToString() uses the current culture's number format.
-                        strData += dataList[i].ToString();
+                        // ToString uses DefaultCultureInfo (en-US), matching ConvertStringToDoubleList.
+                        strData += dataList[i].ToString(DefaultCultureInfo);
                     }
                     else
                     {
-                        strData += dataList[i].ToString() + ",";
+                        strData += dataList[i].ToString(DefaultCultureInfo) + ",";
                     }
                 }
             }
@@ -498,18 +498,18 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
         {
             string resultStr = "";
             // Coordinates are separated by spaces and points by ',', so two points give "1 2 3,4 5
-            // 6". Numbers use the current culture. A null collection throws.
+            // 6". Numbers use DefaultCultureInfo (en-US). A null collection throws.
             for (int i = 0; i < pt3DColl.Count; i++)
             {
-                resultStr += pt3DColl[i].X.ToString() + " ";
-                resultStr += pt3DColl[i].Y.ToString() + " ";
+                resultStr += pt3DColl[i].X.ToString(DefaultCultureInfo) + " ";
+                resultStr += pt3DColl[i].Y.ToString(DefaultCultureInfo) + " ";
                 if (i == pt3DColl.Count - 1)
                 {
-                    resultStr += pt3DColl[i].Z.ToString();
+                    resultStr += pt3DColl[i].Z.ToString(DefaultCultureInfo);
                 }
                 else
                 {
-                    resultStr += pt3DColl[i].Z.ToString() + ",";
+                    resultStr += pt3DColl[i].Z.ToString(DefaultCultureInfo) + ",";
 
                 }
             }
@@ -1196,10 +1196,10 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
             //只复制指定名称属性，不在参数列表中的属性不复制.    
             foreach (string strInclude in includePropertyNameList)
             {
-                PropertyInfo toPropInfo = toType.GetProperty(strInclude); ;
-                // Both PropertyInfo variables come from toType. toPropInfo reads the source and
-                // fromPropInfo writes the target. A name is copied only when the PropertyInfo
-                // found on the target type is also in the source's property array.
+                PropertyInfo toPropInfo = fromType.GetProperty(strInclude); ;
+                // toPropInfo comes from fromType and reads the source; fromPropInfo comes from
+                // toType and writes the target. A name is copied only when the PropertyInfo
+                // found on the source type is also in the source's property array.
                 if (toPropInfo == null || !fromPropertys.Contains(toPropInfo))
                     continue;
 
@@ -1680,7 +1680,8 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
             // Strips parentPath and returns the part below it: parent "C:\D" and path
             // "C:\D\Reports" give "Reports". The +1 drops the separator. The prefix test ignores
             // case. Paths outside parentPath come back unchanged.
-            if (path.StartsWith(parentPath, StringComparison.CurrentCultureIgnoreCase))
+            if (path.StartsWith(parentPath, StringComparison.CurrentCultureIgnoreCase) &&
+                path.Length > parentPath.Length && path[parentPath.Length] == Path.DirectorySeparatorChar)
             {
                 path = path.Substring(parentPath.Length + 1);
             }
@@ -1804,19 +1805,19 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
         //将列名转换成数字
         public static int ConvertColumnNameToInt(string colName)
         {            
-            // Letters count A = 0 … Z = 25 in base 26, ignoring case; other characters are
-            // skipped. "BC" gives 1 × 26 + 2 = 28.
+            // Letters count A = 1 … Z = 26 in bijective base 26, ignoring case, and the result is
+            // zero-based; other characters are skipped. "BC" gives 2 × 26 + 3 − 1 = 54.
             int sum = 0;
             for(int i =0; i<colName.Length; i++)
             {
                 char c = colName[i];
                 if (c >= 'a' && c <= 'z')
-                    sum = sum * 26 + c - 'a';
+                    sum = sum * 26 + c - 'a' + 1;
                 else if (c>='A' && c<='Z')
-                    sum = sum * 26  + c - 'A';
+                    sum = sum * 26  + c - 'A' + 1;
             }
 
-            return sum;
+            return Math.Max(sum - 1, 0);
         }
 
         /// <summary>
@@ -1956,10 +1957,12 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
         public static string GetAppVersion()
         {
             string str = DPAssemblyInfo.GetObj().EntryAssemblyAttrib("version");
-            // Needs at least three dot-separated parts. "3.2.0" gives " 3 MR2 " followed by the
-            // release-candidate text, and "3.0.15" gives " 3 QA". The comparison is textual, so
-            // "01" is not "0" and gives " MR01".
+            // Text with fewer than three dot-separated parts, such as "(unknown)", is returned as
+            // is. "3.2.0" gives " 3 MR2 " followed by the release-candidate text, and "3.0.15"
+            // gives " 3 QA". The comparison is textual, so "01" is not "0" and gives " MR01".
             string[] version = str.Split(new Char[] { '.' });//Version: 1.01.4321 = Year.MonthRevision.DateCode
+            if (version.Length < 3)
+                return String.Format(" {0}", str);
             string str1 = String.Format(" {0}", version[0]);//获取年份
             if (version[1] != "0")
                 str1 += String.Format(" MR{0}", version[1]);//获取Month Revision
@@ -1978,9 +1981,9 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
         {
             string str = DPAssemblyInfo.GetObj().EntryAssemblyAttrib("version");
             string[] version = str.Split(new Char[] { '.' });//Version: 1.01.4321 = Year.MonthRevision.DateCode
-            // A third part of exactly "0" is a release build; any other text, including "00", is
-            // not.
-            if (version[2] == "0")
+            // A third part of exactly "0" is a release build; any other text, including "00", or
+            // a version without three parts such as "(unknown)", is not.
+            if (version.Length > 2 && version[2] == "0")
                 return true;
             else
                 return false;
@@ -4049,7 +4052,11 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
             Bitmap bitmap;
             using (MemoryStream stream = CopyFrameworkElementToMemoryStream(copyTarget, width, height, new BmpBitmapEncoder()))
             {
-                bitmap = new Bitmap(stream);
+                stream.Position = 0;
+                using (Bitmap streamBitmap = new Bitmap(stream))
+                {
+                    bitmap = new Bitmap(streamBitmap);
+                }
             }
 
             return bitmap;
