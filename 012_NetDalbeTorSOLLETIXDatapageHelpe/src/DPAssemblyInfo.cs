@@ -85,6 +85,8 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
             // Do something with the version number. 
             string strVer = EntryAssemblyAttrib("version");
             string[] verReleaseMinorMRQA = strVer.Split('.');
+            if (verReleaseMinorMRQA.Length < 3)
+                return string.Format(" {0} ", strVer);
 
             return string.Format(" {0} {1} ", verReleaseMinorMRQA[0],
                 (verReleaseMinorMRQA[1] == "0") ? " " + DPApplication.GetAppResource("strRelease") : "MR" + verReleaseMinorMRQA[1] + " " + ((verReleaseMinorMRQA[2] == "0") ? DPApplication.GetAppResource("strReleaseCandidate") : "QA"));
