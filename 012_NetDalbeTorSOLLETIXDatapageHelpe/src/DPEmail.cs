@@ -261,6 +261,8 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
 				// the next send.
 				recipient.Content = null;
 				recipient.Attachments.Clear();
+				msg.Dispose();
+				smtpClient.Dispose();
 				
 			}
 		    return true;
