@@ -227,8 +227,8 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
         }
 
         /// <summary>
-        /// The writer is neither flushed nor disposed here, so the caller must check how much of
-        /// the XML has reached the stream.
+        /// The writer is disposed here, which flushes the XML to the stream and leaves the stream
+        /// open.
         /// </summary>
         public bool SaveToStream(System.IO.MemoryStream stream)
         {
@@ -240,9 +240,10 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
 
                 XmlWriterSettings settings = new XmlWriterSettings();
                 settings.Indent = true;
-                XmlWriter writer = XmlWriter.Create(stream, settings);
-
-                xdoc.Save(writer);
+                using (XmlWriter writer = XmlWriter.Create(stream, settings))
+                {
+                    xdoc.Save(writer);
+                }
                 bSuccess = true;
             }
             catch (System.Exception ex)
@@ -482,8 +483,8 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
         }
 
         /// <summary>
-        /// Load and LoadObject failures do not change the result; it ends up true unless an
-        /// exception reaches this catch.
+        /// A Load or LoadObject failure makes the result false, as does an exception that reaches
+        /// this catch.
         /// </summary>
         public bool Load(XElement xmlElement, List<object> objects)
         {
@@ -493,12 +494,12 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
             {
                 if (!Load(xmlElement))
                 {
-                    bSuccess = false;
+                    return false;
                 }
 
                 if (!LoadObject(objects))
                 {
-                    bSuccess = false;
+                    return false;
                 }
 
                 bSuccess = true;
@@ -685,12 +686,11 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
             bool bSuccess = false;
             try
             {
-                // The version check only reports; mirroring still goes ahead and the result can
-                // still be true.
+                // Files older than version 3 are reported and not mirrored.
                 if (Version < 3)
                 {
                     ExceptionHandler.ThrowException("Only the file with version (3 or bigger) can be mirrored.", true);
-                    bSuccess = false;
+                    return false;
                 }
 
                 RootNode.Mirror(labelMirrorMode, cadMirrorMode);
