@@ -170,7 +170,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
                     ItemOrderChanged(null, new ItemOrderChangedEventArgs(listbox.Items.IndexOf(dataDropped), listbox.Items.IndexOf(data)));
                 }
 
-                if (DragType.IsVisible)
+                if (DragSource != null)
                 {
                     DragSource.Items.Remove(dataDropped);
                 }
