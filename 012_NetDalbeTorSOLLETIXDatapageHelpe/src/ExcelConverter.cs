@@ -191,7 +191,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
                 // "Type;x:rowStart-rowEnd;y:colStart-colEnd;content", for example
                 // "Statistics;Row:3-5;Col:B-D;Mean". A Type other than Parameters is treated as
                 // Statistics.
-                string[] arr = content.Split(new char[] { '\r' });
+                string[] arr = content.Split(new char[] { '\r', '\n' });
                 foreach (string s in arr)
                 {
                     if (s == "" || s == "\n")
