@@ -594,6 +594,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
                         {
                             string bindingPath = "";
                             string bindingValue = "";
+                            object propertyValue = null;
                             Binding binding = null;
                             if (column is DataGridBoundColumn)
                             {
@@ -623,6 +624,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
                                     if (property != null)
                                     {
                                         object value = property.GetValue(item, null);
+                                        propertyValue = value;
                                         bindingValue = value != null ? value.ToString() : string.Empty;
                                     }
                                 }
@@ -630,15 +632,14 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
                                 if (binding.Converter != null)
                                 {
                                     // With no property value the converter receives the whole
-                                    // item. Otherwise it receives the value already turned into a
-                                    // string, not the original object.
+                                    // item. Otherwise it receives the original property value.
                                     if (string.IsNullOrEmpty(bindingValue))
                                     {
                                         bindingValue = binding.Converter.Convert(item, typeof(string), binding.ConverterParameter, binding.ConverterCulture).ToString();
                                     }
                                     else
                                     {
-                                        bindingValue = binding.Converter.Convert(bindingValue, typeof(string), binding.ConverterParameter, binding.ConverterCulture).ToString();
+                                        bindingValue = binding.Converter.Convert(propertyValue, typeof(string), binding.ConverterParameter, binding.ConverterCulture).ToString();
                                     }
                                 }
                             }
@@ -664,9 +665,8 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
 
         private static string FormatField(string data)
         {
-            // Doubles quotes and drops line breaks but, unlike ExcelCSVHelper.FormatField, does
-            // not wrap the value in quotes.
-            return string.Format("{0}", data.Replace("\"", "\"\"").Replace("\n", "").Replace("\r", ""));
+            // Doubles quotes, drops line breaks and wraps the value in quotes.
+            return string.Format("\"{0}\"", data.Replace("\"", "\"\"").Replace("\n", "").Replace("\r", ""));
         }
     }
     #endregion
