@@ -31,6 +31,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
         private Thread ReceivePing;
         private int nBytes=-1;
         private byte[] ReceiveData = new byte[256];
+        private byte[] sentPacket;
         private static System.TimeSpan waitTime = new System.TimeSpan(0, 0, 0, 3);
 
 
@@ -40,6 +41,12 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
             myIpAddress = "192.168.1.104";
 
             GetMacAddress();
+
+            hostIPAddress = System.Net.IPAddress.Parse(ipAddress);
+            clientIPAddress = System.Net.IPAddress.Parse(myIpAddress);
+
+            hostPoint = new IPEndPoint(hostIPAddress, 0);
+            clientPoint = new IPEndPoint(clientIPAddress, 0);
         }
         public IP(string IPAddress)
         {
@@ -57,10 +64,16 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
 
         public IP(System.Net.IPAddress IPAddress)
         {
-            ipAddress = IPAddress.Address.ToString();
+            ipAddress = IPAddress.ToString();
             myIpAddress = "192.168.1.104";
 
             GetMacAddress();
+
+            hostIPAddress = System.Net.IPAddress.Parse(ipAddress);
+            clientIPAddress = System.Net.IPAddress.Parse(myIpAddress);
+
+            hostPoint = new IPEndPoint(hostIPAddress, 0);
+            clientPoint = new IPEndPoint(clientIPAddress, 0);
         }
 
         public IP(System.Net.IPHostEntry IPAddress)
@@ -68,6 +81,12 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
             ipAddress = IPAddress.AddressList[0].ToString();
             myIpAddress = "192.168.1.104";
             GetMacAddress();
+
+            hostIPAddress = System.Net.IPAddress.Parse(ipAddress);
+            clientIPAddress = System.Net.IPAddress.Parse(myIpAddress);
+
+            hostPoint = new IPEndPoint(hostIPAddress, 0);
+            clientPoint = new IPEndPoint(clientIPAddress, 0);
         }
 
         public void GetMacAddress()
@@ -114,6 +133,8 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
         public bool PingPass(int PingTime,int PingDelay,out int SendReceiveTime)
         {
             socket = new Socket(AddressFamily.InterNetwork, SocketType.Raw, ProtocolType.Icmp);
+            socket.ReceiveTimeout = (int)waitTime.TotalMilliseconds;
+            PingSucess = false;
             int DataSize = 32;
 
 
@@ -146,6 +167,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
             //再次对前面的TypeCode校验码进行转换
             byte[] sSendBuff = new byte[nBytes];
             offset = objPacket.ConvertToByte(sSendBuff);
+            sentPacket = sSendBuff;
 
 
             for (int j = 0; j < PingTime; j++)
@@ -158,7 +180,10 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
 
                 while (timeConsume < PingDelay || (!PingSucess || (ReceivePing.ThreadState == ThreadState.Aborted)))
                 {
-                    ReceivePing.Start();
+                    if (ReceivePing.ThreadState == ThreadState.Unstarted)
+                    {
+                        ReceivePing.Start();
+                    }
                     if (ReceivePing.Join(waitTime))
                     {
                         break;
@@ -187,11 +212,23 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
 
         public void ReceiveICMPData()
         {
-            timeConsume = System.Environment.TickCount - startTime;
             //读取数据
-            nBytes = socket.ReceiveFrom(ReceiveData, 256, SocketFlags.None, ref clientPoint);
+            try
+            {
+                nBytes = socket.ReceiveFrom(ReceiveData, 256, SocketFlags.None, ref clientPoint);
+            }
+            catch (SocketException)
+            {
+                return;
+            }
+            timeConsume = System.Environment.TickCount - startTime;
 
-            if (nBytes != -1)
+            int headerLength = (ReceiveData[0] & 0x0F) * 4;
+            if (nBytes >= headerLength + 8
+                && ((IPEndPoint)clientPoint).Address.Equals(hostIPAddress)
+                && ReceiveData[headerLength] == 0
+                && ReceiveData[headerLength + 4] == sentPacket[4]
+                && ReceiveData[headerLength + 5] == sentPacket[5])
             {
                 PingSucess = true;
             }
