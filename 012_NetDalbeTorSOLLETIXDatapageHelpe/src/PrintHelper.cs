@@ -51,6 +51,11 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
             list1.Clear();
             int first = 0;
             int last = pages.Count;
+            if (prs == PageRangeSelection.UserPages)
+            {
+                first = Math.Max(pr.PageFrom - 1, 0);
+                last = Math.Min(pr.PageTo, pages.Count);
+            }
             for (int i = first; i < last; i++)
             {
                 FrameworkElement fe = DealWithElementsInPage(pages, i, capabilities);
