@@ -303,7 +303,20 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
         public virtual void Default()
         {
             // Only the editing copy is reset. Value is not changed until Submit runs.
-            BindingValue = _defaultValue;
+            if (IsGenericType())
+            {
+                (this.BindingValue as System.Collections.IList).Clear();
+
+                IEnumerator enumerator = (_defaultValue as IList).GetEnumerator();
+                while (enumerator.MoveNext())
+                {
+                    (this.BindingValue as IList).Add(enumerator.Current);
+                }
+            }
+            else
+            {
+                BindingValue = _defaultValue;
+            }
         }
 
         public virtual void Submit()
@@ -362,7 +375,29 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
                 lock(this)
                 {
                     // Assigning only differing values avoids notifications that carry no change.
-                    // For lists, the reference to the other instance's list is taken, not copied.
+                    // For lists, the items of the other instance's lists are copied into this
+                    // instance's own lists.
+                    if (IsGenericType())
+                    {
+                        (_bindingValue as IList).Clear();
+                        IEnumerator bindingEnumerator = (ref1._bindingValue as IList).GetEnumerator();
+                        while (bindingEnumerator.MoveNext())
+                        {
+                            (_bindingValue as IList).Add(bindingEnumerator.Current);
+                        }
+
+                        (_value as IList).Clear();
+                        IEnumerator valueEnumerator = (ref1._value as IList).GetEnumerator();
+                        while (valueEnumerator.MoveNext())
+                        {
+                            (_value as IList).Add(valueEnumerator.Current);
+                        }
+
+                        SendPropertyChanged("BindingValue");
+                        SendPropertyChanged("Value");
+                    }
+                    else
+                    {
                     if (!object.Equals(_bindingValue, ref1._bindingValue))
                     {
                         BindingValue = ref1._bindingValue;
@@ -371,6 +406,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
                     if (!object.Equals(_value, ref1._value))
                     {
                         Value = ref1 ._value;
+                    }
                     }
                     // Copying the loaded flag keeps a copied-but-unloaded value from skipping its
                     // registry read.
