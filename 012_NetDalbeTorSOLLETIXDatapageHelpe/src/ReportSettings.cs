@@ -145,7 +145,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
             set
             {
                 _isSavedAsXPS = value;
-                SendPropertyChanged("IsSaveAsXPS");
+                SendPropertyChanged("IsSavedAsXPS");
             }
         }
         
@@ -159,7 +159,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
             set
             {
                 _isSavedAsReportViewer = value;
-                SendPropertyChanged("IsSaveAsReportViewer");
+                SendPropertyChanged("IsSavedAsReportViewer");
             }
         }
 
@@ -173,7 +173,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
             set
             {
                 _isSavedAsExcel = value;
-                SendPropertyChanged("IsSaveAsExcel");
+                SendPropertyChanged("IsSavedAsExcel");
             }
         }
 
