@@ -142,6 +142,11 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
             double? max = values[2] as double?;
             double? angle = (min == max) ? 0 : (value / (max - min)) * 360;
 
+            if (angle == null)
+            {
+                return null;
+            }
+
             if (angle == 360 && angle !=null)
             {
                 angle = 359.999;
