@@ -162,8 +162,11 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
             tmpRegistryKey.SetValue("WebReportServiceURL", this.WebReportServiceURL);
 
             // Under .Default
-            tmpRegistryKey = Microsoft.Win32.Registry.Users.CreateSubKey(@".DEFAULT\Software\RalraNor\DataPage+\WebReportServer");
-            tmpRegistryKey.SetValue("WebReportServiceURL", this.WebReportServiceURL);
+            if (DPApplication.IsAdmin())
+            {
+                tmpRegistryKey = Microsoft.Win32.Registry.Users.CreateSubKey(@".DEFAULT\Software\RalraNor\DataPage+\WebReportServer");
+                tmpRegistryKey.SetValue("WebReportServiceURL", this.WebReportServiceURL);
+            }
         }
 
         public void Dispose()
@@ -214,6 +217,11 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
             }
             catch (Exception ex)
             {
+                if (_serviceHost != null && _serviceHost.State != CommunicationState.Opened)
+                {
+                    _serviceHost.Abort();
+                    _serviceHost = null;
+                }
                 ExceptionHandler.ThrowException(ex);
                 return false;
             }
