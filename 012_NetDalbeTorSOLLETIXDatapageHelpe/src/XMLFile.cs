@@ -843,8 +843,9 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
         /// <exception cref="DPException">Throw test status exception.</exception>
         public static void WriteAttributeValue(XElement node, string attrName, object attrValue)
         {
-            // The name is passed without being made legal. A null attrValue removes the attribute,
+            // The name is made legal first. A null attrValue removes the attribute,
             // which is the behavior of SetAttributeValue.
+            attrName = GetLegalString(attrName);
             node.SetAttributeValue(attrName, attrValue);
         } // End of WriteAttributeValue()
 
@@ -858,6 +859,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
         {
             // The list is joined with ",", the same separator the string-list readers split on.
             // Items that contain "," will come back as extra items.
+            attrName = GetLegalString(attrName);
             node.SetAttributeValue(attrName, DPApplication.ConvertListToString(attrValue, ","));
         } // End of WriteAttributeValue()
 
@@ -892,9 +894,8 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
             }
             else
             {
-                // Here the name has been made legal first. The two-argument and list overloads
-                // pass attrName as given, so a name with a leading digit or a non-word character
-                // is written under a different name from the one the readers look up.
+                // Here the name has been made legal first, as in the two-argument and list
+                // overloads, so the name written is the one the readers look up.
                 node.SetAttributeValue(attrName, attrValue);
             }
         } // End of WriteAttributeValue()
