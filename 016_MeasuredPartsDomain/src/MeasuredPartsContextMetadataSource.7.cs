@@ -51,7 +51,7 @@ namespace MeasuredPartsDomain
             configuration.HasProperty(x => x.CREATED_BY).HasFieldName("created_by").WithDataAccessKind(DataAccessKind.ReadWrite).ToColumn("CREATED_BY").IsNullable().HasLength(50);
             configuration.HasProperty(x => x.DATE_MODIFIED).HasFieldName("date_modified").WithDataAccessKind(DataAccessKind.ReadWrite).ToColumn("DATE_MODIFIED").IsNullable();
             configuration.HasProperty(x => x.MODIFIED_BY).HasFieldName("modified_by").WithDataAccessKind(DataAccessKind.ReadWrite).ToColumn("MODIFIED_BY").IsNullable().HasLength(50);
-            configuration.HasProperty(x => x.CYCLE_COMPLETE).HasFieldName("cycle_complete").WithDataAccessKind(DataAccessKind.ReadWrite).ToColumn("CYCLE_COMPLETE").IsNullable().HasPrecision(1);
+            configuration.HasProperty(x => x.CYCLE_COMPLETE).HasFieldName("cycle_complete").WithDataAccessKind(DataAccessKind.ReadWrite).ToColumn("CYCLE_COMPLETE").IsNotNullable().HasPrecision(1);
         }
     }
 }
