@@ -48,7 +48,7 @@ namespace CoreViewData.ResultFile
         /// Formats the result file into a XML string
         /// </summary>
         /// <returns>the XML string</returns>
-        public string ToString()
+        public override string ToString()
         {
             return Serialize();
         }
