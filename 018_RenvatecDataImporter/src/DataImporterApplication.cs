@@ -294,7 +294,7 @@ namespace RenvatecDataImporter
                     // mapping entry can yield many attributes.
                     List<RenvatecDataNode> customElements = renvatecDataNodeFinder.getAllDataNodes(customKeySite, MeasuredData);
 
-                    foreach (RenvatecDataNode customElement in customElements)
+                    foreach (RenvatecDataNode customElement in customElements ?? new List<RenvatecDataNode>())
                     {
                         string customName;
 
