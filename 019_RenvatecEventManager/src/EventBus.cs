@@ -344,9 +344,12 @@ namespace RenvatecEventManager
             logger.LogEnter(enterStatement);
             try
             {
-                // This dereferences the gateway before sendMessage can connect it. Before the
-                // first connect it throws, and the cycle-complete message is not sent.
-                gatewayAccessSendMessage.ClearEventMessages();
+                // Pending messages are cleared only when a gateway exists. Before the first
+                // connect there is nothing to clear, and sendMessage connects it.
+                if (gatewayAccessSendMessage != null)
+                {
+                    gatewayAccessSendMessage.ClearEventMessages();
+                }
 
                 var message = new ASECus_HMDS_CycleComplete();
                 message.SerialNumber = serialNumber;

@@ -73,7 +73,7 @@ namespace EventBus.Tests
         }
 
         [Fact]
-        public void EventBus_SendConnectsLazily_ButCycleCompleteBeforeAnyConnectIsDropped()
+        public void EventBus_SendConnectsLazily_AlsoForACycleCompleteBeforeAnyConnect()
         {
             WriteOptions(busFolder, 5);
             var eventBus = new RenvatecEventManager.EventBus();
@@ -82,13 +82,13 @@ namespace EventBus.Tests
             var subscriber = Subscribe();
 
             eventBus.eventBusSendCycleCompleteMessage("SN-2", DateTime.Now, "Aborted");
-            Assert.False(eventBus.isConnected());
+            Assert.True(eventBus.isConnected());
             eventBus.eventBusSendCycleStartedMessage("SN-2", DateTime.Now);
             Assert.True(eventBus.isConnected());
             eventBus.disconnect();
             eventBus.disconnect();
 
-            Assert.Equal(new[] { 8192 }, subscriber.GetEventMessages().Select(e => e.Message.MessageType));
+            Assert.Equal(new[] { 8194, 8192 }, subscriber.GetEventMessages().Select(e => e.Message.MessageType));
         }
 
         [Fact]
