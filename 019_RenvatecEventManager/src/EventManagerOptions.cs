@@ -103,7 +103,7 @@ namespace RenvatecEventManager
                     return;
                 }
 
-                fs = new FileStream(pathToEventManagerOptionsFile, FileMode.Open);
+                fs = new FileStream(pathToEventManagerOptionsFile, FileMode.Open, FileAccess.Read, FileShare.Read);
                 // Default quotas bound the reader's limits for the options document.
                 var reader = XmlDictionaryReader.CreateTextReader(fs, new XmlDictionaryReaderQuotas());
 
