@@ -181,7 +181,7 @@ public class CADAssemblyTree
     }
 
     /// <summary>
-    /// Reads Name/Path pairs from the first SubComponents child only. Returns null, not an empty
+    /// Reads Name/Path pairs from every SubComponents child. Returns null, not an empty
     /// list, when there are none.
     /// </summary>
     private List<CADPart> LoadSubComponents(CADPart pobjParent, XmlNode pnodeAssembly)
@@ -191,17 +191,13 @@ public class CADAssemblyTree
         XmlNode nodeSubComponents = null;
         foreach (XmlNode nodeChild in pnodeAssembly.ChildNodes)
         {
-            if (nodeChild.Name == "SubComponents")
+            if (nodeChild.Name != "SubComponents")
             {
-                nodeSubComponents = nodeChild;
-                break;
-
+                continue;
             }
-        }
+            nodeSubComponents = nodeChild;
 
-        int i = 0;
-        if (nodeSubComponents != null)
-        {
+            int i = 0;
             while (i < nodeSubComponents.ChildNodes.Count)
             {
                 CADPart objCADPart = LoadPart(nodeSubComponents, i);
