@@ -1242,6 +1242,7 @@ public class CADInterfaceBase : SPFBaseForm
 			SPFSession lobjSession = SPFSession;
 			mobjPartsContainer = new ObjectDictionary(ref lobjSession);
 			mobjProcessedParts = null;
+			mobjPartsToBeCreated = null;
 			DisplayWaitDialog();
 			GetRENVATECSettingObjects();
 			
@@ -1263,6 +1264,7 @@ public class CADInterfaceBase : SPFBaseForm
 			//Validate whether it is for the same assembly
 			if (!IsSamePart(lobjExistingAssembly.CADPart, lobjCurrentCADTree.CADAssembly.CADPart, CADCompareType.NameOrPath))
 			{
+				CloseWaitDialog();
 				throw new Exception(Resources.SPFMMSResources.CADReviseOnDifferentAssembly);
 
 			}
@@ -1965,7 +1967,8 @@ public class CADInterfaceBase : SPFBaseForm
 		{
 			IObject lobjControlledItem = lobjAssembly.CADPart.ComplexDocument.DocumentMaster.IObject;
 			CADInterfaceResult lobjInterfaceResult = pobjProductsFormResult.CADInterfaceResult;
-			DataAccessManagement(lobjControlledItem, lobjInterfaceResult.ScopeRestricted, !lobjInterfaceResult.PublicAccess, lobjInterfaceResult.SelectedFactories, lobjInterfaceResult.SelectedUsers);
+			if (lobjInterfaceResult != null)
+				DataAccessManagement(lobjControlledItem, lobjInterfaceResult.ScopeRestricted, !lobjInterfaceResult.PublicAccess, lobjInterfaceResult.SelectedFactories, lobjInterfaceResult.SelectedUsers);
 		}
 
 		CommitAssembly(lobjCurrentCADTree.CADAssembly);
@@ -2288,6 +2291,10 @@ public class CADInterfaceBase : SPFBaseForm
 				if (lobjCurrentSubAssy == null)
 				{
 					OnReviseAssemblyForInsertAssembly(lobjSubAssy);
+				}
+				else
+				{
+					OnReviseAssemblyForInsert(lobjCurrentSubAssy, lobjSubAssy);
 				}
 			}
 		}
