@@ -315,13 +315,14 @@ internal static class HelperModule
         using (System.IO.MemoryStream ms = new System.IO.MemoryStream())
         {
             ms.Write(bytes, 0, bytes.Length);
+            ms.Position = 0;
             image = System.Drawing.Image.FromStream(ms);
-        }
         // The height keeps the aspect ratio. For example, 1400x1050 becomes 350x262, because
         // integer division truncates.
         Image thumb = image.GetThumbnailImage(imageWidth, imageWidth * image.Size.Height / image.Size.Width, () => false, IntPtr.Zero);
         // Save with no format argument writes the thumbnail back to the same file path.
         thumb.Save(i_Filename);
+        }
     }
 
     /// <summary>
@@ -418,6 +419,8 @@ internal static class HelperModule
             //Set ContentLength,ContentType End
 
             System.IO.Stream rs = http.GetRequestStream();
+            try
+            {
             rs.Write(headerbytes, 0, headerbytes.Length);
 
             using (System.IO.FileStream fileStream
@@ -448,6 +451,11 @@ internal static class HelperModule
             }
 
             rs.Write(boundarybytes, 0, boundarybytes.Length);
+            }
+            finally
+            {
+                rs.Close();
+            }
 
             upResponse = (System.Net.HttpWebResponse)http.GetResponse();
             System.IO.Stream stream = upResponse.GetResponseStream();
@@ -464,13 +472,14 @@ internal static class HelperModule
                 string result = rsXML.SelectSingleNode("Reply/Success").InnerText;
                 if (result.ToUpper().Equals("FALSE"))
                 {
-                    // When Success is false and no ERROR element is present, no exception is
-                    // thrown and the upload counts as done.
+                    // When Success is false and no ERROR element is present, a generic upload
+                    // failure is thrown.
                     if (rsXML.GetElementsByTagName("ERROR").Count > 0)
                     {
                         System.Exception innerException = new System.Exception("File upload failed.");
                         throw new System.Exception(rsXML.GetElementsByTagName("ERROR").Item(0).InnerText.ToString(), innerException);
                     }
+                    throw new System.Exception("File upload failed.");
                 }
                 else
                     filePath = rsXML.SelectSingleNode("Reply/FilePath").InnerText;
