@@ -46,6 +46,10 @@ namespace Helpers
                 {
                     firstException = (Exception)req.GetFailureExceptions()[0];
                 }
+                if (firstException != null)
+                {
+                    throw firstException;
+                }
             }
             catch (Exception ex) 
             {
