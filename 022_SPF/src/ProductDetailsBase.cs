@@ -1110,6 +1110,13 @@ public partial class ProductDetailsBase : ProductsFormBase
         }
         catch (Exception pexcError)
         {
+             if (mfrmWait != null)
+             {
+                 mfrmWait.Close();
+                 this.SubTaskStatusChanged -= new SubTaskStatusChangedEventHandler(mfrmWait.SubTaskStatusChangedHandler);
+                 this.SubTaskErrorRaised -= new SubTaskErrorRaisedEventHandler(mfrmWait.SubTaskErrorRaisedHandler);
+             }
+
              // Callers see Cancel before the exception propagates.
              this.DialogResult = DialogResult.Cancel;
              throw pexcError;
