@@ -482,6 +482,11 @@ public class ProductsForm:ProductDetailsBase
     // Enables or disable UI controls that are dependent on the selected CAD part
     private void UpdateCADInterfaceUI(XmlDocument pdomProductTree)
     {
+        this.cmdPartInsert.Enabled = false;
+        this.cmdPartEdit.Enabled = false;
+        this.cmdPartRevise.Enabled = false;
+        this.cmdPartDelete.Enabled = false;
+
         if (RENVATECLoginUser.UserRole < UserRole.Designer)
         {
             IObject obj = this.RENVATECLoginUser.CreateConfigurationItem;
@@ -701,6 +706,9 @@ public class ProductsForm:ProductDetailsBase
                         break;
                     }
                 }
+
+                if (lviIP == null)
+                    continue;
 
                 lviIP.Tag = spoPartDetailed;
 
