@@ -226,9 +226,13 @@ public class ProductsFormCADDelete : CADInterfaceBase
     {
         if (this.rdbDeleteSupersededRevisions.Checked)
         {
-            // Unchecking this option does not re-enable Delete. Checking it enables Delete only if
+            // Unchecking this option re-enables Delete. Checking it enables Delete only if
             // the listing has finished.
             this.cmdDelete.Enabled = this.mbRunWorkerCompleted;
+        }
+        else
+        {
+            this.cmdDelete.Enabled = true;
         }
     }
 
@@ -249,6 +253,11 @@ public class ProductsFormCADDelete : CADInterfaceBase
 
     private void mobjBackgroundWorker_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
     {
+        if (this.IsDisposed || this.Disposing)
+        {
+            return;
+        }
+
         // Items are created off the UI thread, but they are added to the ListView here, on the UI
         // thread.
         this.Invoke(mobjPopulateListViewDelegate);
