@@ -335,7 +335,7 @@ public partial class ProductsFormCADEdit : CADInterfaceBase
                     tempSession = SPFSession;
                     if (lstFactories.GetItemChecked(i))
                     {
-                        if (tempFac != null && (!mobjFactories.Contains(tempFac)))
+                        if (tempFac != null && (mobjFactories == null || !mobjFactories.Contains(tempFac)))
                         {
                             if (tempResult.AddedFactories == null)
                             {
@@ -346,7 +346,7 @@ public partial class ProductsFormCADEdit : CADInterfaceBase
                     }
                     else
                     {
-                        if (tempFac != null && (mobjFactories.Contains(tempFac)))
+                        if (tempFac != null && mobjFactories != null && (mobjFactories.Contains(tempFac)))
                         {
                             if (tempResult.RemovedFactories == null)
                             {
@@ -363,7 +363,7 @@ public partial class ProductsFormCADEdit : CADInterfaceBase
                     tempSession = SPFSession;
                     if ((lstUsers.GetItemChecked(i)))
                     {
-                        if (tempUser != null && (!mobjUsers.Contains(tempUser)))
+                        if (tempUser != null && (mobjUsers == null || !mobjUsers.Contains(tempUser)))
                         {
                             if (tempResult.AddedUsers == null)
                             {
@@ -374,7 +374,7 @@ public partial class ProductsFormCADEdit : CADInterfaceBase
                     }
                     else
                     {
-                        if (tempUser != null && (mobjUsers.Contains(tempUser)))
+                        if (tempUser != null && mobjUsers != null && (mobjUsers.Contains(tempUser)))
                         {
                             if (tempResult.RemovedUsers == null)
                             {
@@ -411,7 +411,8 @@ public partial class ProductsFormCADEdit : CADInterfaceBase
             {
                 mbRENVATECAccessControlSet = true;
                 mbScopeRestricted = mobjParentPartMaster.Interfaces["IMMSAccessControl"].Properties["RENVATECScopeRestricted"].ToBoolean();
-                mbAccessRestricted = mobjParentPartMaster.Interfaces["IMMSAccessControl"].Properties["RENVATECPublicAccessRestricted"].ToBoolean();
+                mbAccessRestricted = mobjParentPartMaster.Interfaces["IMMSAccessControl"].Properties["RENVATECPublicAccessRestricted"] != null &&
+                    mobjParentPartMaster.Interfaces["IMMSAccessControl"].Properties["RENVATECPublicAccessRestricted"].ToBoolean();
             }
             // These are the factories and users related at load. Saving diffs the checked lists
             // against them.
