@@ -60,7 +60,7 @@ public partial class ProductsFormForPlan : ProductDetailsBase
 		// populate the tree with the parts for a selected product
 		PopulatePartsForProduct(this.TreeView1, this.cmbProducts);
 		// The tree's Tag is read as the product XmlDocument. A null Tag leaves the part buttons
-		// unchanged, because UpdateCADInterfaceUI checks for null.
+		// disabled, because UpdateCADInterfaceUI checks for null.
 		UpdateCADInterfaceUI((XmlDocument)TreeView1.Tag);
 	}
 
@@ -245,8 +245,12 @@ public partial class ProductsFormForPlan : ProductDetailsBase
 
 	private void UpdateCADInterfaceUI(XmlDocument pdomProductTree)
 	{
-		// This method only ever enables buttons. They are turned off in OnCheckUserCreationScope
-		// and after a delete empties the tree.
+		// The buttons are turned off first, then enabled only when the loaded product grants
+		// write access.
+		cmdPartInsert.Enabled = false;
+		cmdPartEdit.Enabled = false;
+		cmdPartRevise.Enabled = false;
+		cmdPartDelete.Enabled = false;
 		if (this.RENVATECLoginUser.UserRole < SPFApplication.ApplicationUserRole.RegularUser) {
 			// check to see if we can create CAD and IP files
 			IObject createConfigurationItem = this.RENVATECLoginUser.CreateConfigurationItem;
@@ -411,6 +415,17 @@ public partial class ProductsFormForPlan : ProductDetailsBase
 						});
 						break;
 					}
+				}
+				// A plan with no program file still gets a row, with an empty file name.
+				if (item == null) {
+					item = new ListViewItem(new string[] {
+						pobjComplexDocument.ProductRevision,
+						objectType.IObject.Name,
+						ProductsFormModule.GetObjectVersion(objectType.IObject),
+						"",
+						objectType.IObject.CreationDate.ToDateTimeDisplayString(),
+						objectType.IObject.CreationUser
+					});
 				}
 				item.Tag = objectType;
 				this.listViewIPs.Items.Add(item);
