@@ -81,7 +81,7 @@ public partial class ProductsFormForRoutine : ProductDetailsBase
         this.PopulatePartsForProduct(TreeView1, cmbProducts);
 
         // The tree's Tag is read as the product XmlDocument. When it is null, UpdateCADInterfaceUI
-        // changes nothing.
+        // leaves the part buttons off.
         UpdateCADInterfaceUI((XmlDocument)this.TreeView1.Tag);
     }
 
@@ -312,12 +312,17 @@ public partial class ProductsFormForRoutine : ProductDetailsBase
     }
 
     /// <summary>
-    /// Buttons are only switched on here. This needs a role below 2, a CreateConfigurationItem, and
+    /// Buttons are switched off first and then on here. This needs a role below 2, a CreateConfigurationItem, and
     /// a product whose WriteAccess attribute is exactly "True". OnCheckUserCreationScope and
     /// cmdPartDelete_Click switch them off.
     /// </summary>
     private void UpdateCADInterfaceUI(XmlDocument pdomProductTree)
     {
+        this.cmdPartInsert.Enabled = false;
+        this.cmdPartEdit.Enabled = false;
+        this.cmdPartRevise.Enabled = false;
+        this.cmdPartDelete.Enabled = false;
+
         if (Convert.ToInt32(this.RENVATECLoginUser.UserRole) < 2)
         {
             IObject objCreateConfigurationItem = this.RENVATECLoginUser.CreateConfigurationItem;
