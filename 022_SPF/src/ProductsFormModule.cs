@@ -1015,9 +1015,8 @@ internal static class ProductsFormModule
         }
         if(pobjVersionResult.VersionContainer != null && !string.IsNullOrEmpty(strRelType) && !string.IsNullOrEmpty(strContainerClassDef))
         {
-            // The value is written only when the property lookup returns null, and in that case
-            // SetValue is called on that null result.
-            if (pobjVersionResult.VersionContainer.Interfaces[strIFName].Properties[strPropName] == null)
+            // The value is written only when the property lookup finds the property.
+            if (pobjVersionResult.VersionContainer.Interfaces[strIFName].Properties[strPropName] != null)
             {
                 pobjVersionResult.VersionContainer.Interfaces[strIFName].Properties[strPropName].SetValue((pobjVersionResult.NextVersionNumber - 1).ToString("D2"));
             }
@@ -1615,7 +1614,7 @@ internal static class ProductsFormModule
                     if (xmlSR != null)
                     {
                         // The reply must contain Reply/Success. A FALSE reply with no ERROR
-                        // element throws nothing and returns an empty path.
+                        // element throws a generic upload failure.
                         string strSuccessFlag = xmlSR.SelectSingleNode("Reply/Success").InnerText;
                         if (strSuccessFlag.ToUpper() == "FALSE")
                         {
@@ -1624,6 +1623,7 @@ internal static class ProductsFormModule
                                 Exception CausedByException = new Exception("File upload failed.");
                                 throw new Exception(xmlSR.GetElementsByTagName("ERROR")[0].InnerText.ToString(), CausedByException);
                             }
+                            throw new Exception("File upload failed.");
                         }
                         else
                         {
