@@ -59,7 +59,7 @@ public partial class ProductsFormWF : ProductDetailsBase
 		CleanPartInfoPanel();
 		PopulatePartsForProduct(this.TreeView1, this.cmbProducts);
 		// The tree's Tag is read as the product XmlDocument. A null document leaves the part
-		// buttons unchanged.
+		// buttons disabled.
 		UpdateCADInterfaceUI((XmlDocument)this.TreeView1.Tag);
 	}
 
@@ -132,6 +132,7 @@ public partial class ProductsFormWF : ProductDetailsBase
 		{
 			this.cmdIPDelete.Enabled = false;
 			this.cmdIPEdit.Enabled = false;
+			this.cmdIPTasks.Enabled = false;
 		}
 	}
 
@@ -174,6 +175,7 @@ public partial class ProductsFormWF : ProductDetailsBase
 			this.cmdExecute.Enabled = false;
 			this.cmdRoutineEdit.Enabled = false;
 			this.cmdRoutineDelete.Enabled = false;
+			this.cmdRoutineTasks.Enabled = false;
 		}
 	}
 
@@ -375,14 +377,19 @@ public partial class ProductsFormWF : ProductDetailsBase
 
 	private void UpdateCADInterfaceUI(XmlDocument pdomProductTree)
 	{
+        this.cmdPartInsert.Enabled = false;
+        this.cmdPartEdit.Enabled = false;
+        this.cmdPartRevise.Enabled = false;
+        this.cmdPartDelete.Enabled = false;
+
         if ((int)RENVATECLoginUser.UserRole < (int)RENVATECUserRoles.BSC)
         {
             IObject objCreateCI = RENVATECLoginUser.CreateConfigurationItem;
             if (objCreateCI != null && pdomProductTree != null)
             {
                 // Insert, Edit, Revise and Delete open only when the product node's WriteAccess
-                // attribute is exactly "True". This method only ever enables them. They are
-                // disabled by OnCheckUserCreationScope and when a delete empties the tree.
+                // attribute is exactly "True". They are disabled first, so a product without
+                // write access leaves them off.
                 System.Xml.XmlNode xmlNodeModifyCI = pdomProductTree.SelectSingleNode(".//Product");
                 if (xmlNodeModifyCI.Attributes.GetNamedItem("WriteAccess") != null && xmlNodeModifyCI.Attributes.GetNamedItem("WriteAccess").InnerText == "True")
                 {
@@ -595,8 +602,11 @@ public partial class ProductsFormWF : ProductDetailsBase
 						break;
 					}
 				}
-				objViewItem.Tag = objDetailAreaStructure;
-				this.listViewIPs.Items.Add(objViewItem);
+				if (objViewItem != null)
+				{
+					objViewItem.Tag = objDetailAreaStructure;
+					this.listViewIPs.Items.Add(objViewItem);
+				}
 			}
 			//Measurement Routine
 			else if ((objDetailAreaStructure.IObject.ClassDefinitionUID == "RENVATECProgram"))
