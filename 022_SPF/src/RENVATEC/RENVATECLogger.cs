@@ -27,6 +27,7 @@ namespace RENVATEC
         private static int mintTraceFlag;
         private static string mstrLogFolder;
         private static string mstrLogFile;
+        private static readonly object mobjLogLock = new object();
         #endregion
 
         #region Public Methods
@@ -164,18 +165,21 @@ namespace RENVATEC
                 objCalledFromMethod.ClassName, objCalledFromMethod.MethodName, type, message);
             // The file is opened and closed for every entry, which keeps no handle open between
             // writes.
-            if (!(File.Exists(mstrLogFile)))
+            lock (mobjLogLock)
             {
-                using (StreamWriter sw = File.CreateText(mstrLogFile))
+                if (!(File.Exists(mstrLogFile)))
                 {
-                    sw.WriteLine(strLog);
+                    using (StreamWriter sw = File.CreateText(mstrLogFile))
+                    {
+                        sw.WriteLine(strLog);
+                    }
                 }
-            }
-            else
-            {
-                using (StreamWriter sw = File.AppendText(mstrLogFile))
+                else
                 {
-                    sw.WriteLine(strLog);
+                    using (StreamWriter sw = File.AppendText(mstrLogFile))
+                    {
+                        sw.WriteLine(strLog);
+                    }
                 }
             }
         }
