@@ -288,38 +288,38 @@ public class RENVATECSettings
             case "SPFDocState":
                 strValue = "e1DocStateISSUED";
                 // A key present in the file but left empty returns empty, not the default; the
-                // default only survives when no document is available.
-                if (RENVATECSettingsDOM != null)
+                // default survives when the key is missing.
+                if (RENVATECSettingsDOM != null && RENVATECSettingsDOM.SelectSingleNode(".//CADLoaderSettings/SPFDocState") != null)
                     strValue = GetRENVATECSettingsKey(".//CADLoaderSettings/SPFDocState");
                 break;
             case "RevisionScheme":
                 strValue = "RS_RevA01";
-                if (RENVATECSettingsDOM != null)
+                if (RENVATECSettingsDOM != null && RENVATECSettingsDOM.SelectSingleNode(".//CADLoaderSettings/RevisionScheme") != null)
                     strValue = GetRENVATECSettingsKey(".//CADLoaderSettings/RevisionScheme");
                 break;
             case "OwningGroup":
                 strValue = "DAG_ENGINEER";
-                if (RENVATECSettingsDOM != null)
+                if (RENVATECSettingsDOM != null && RENVATECSettingsDOM.SelectSingleNode(".//CADLoaderSettings/OwningGroup") != null)
                     strValue = GetRENVATECSettingsKey(".//CADLoaderSettings/OwningGroup");
                 break;
             case "SPFRevState":
                 strValue = "e1CURRENT";
-                if (RENVATECSettingsDOM != null)
+                if (RENVATECSettingsDOM != null && RENVATECSettingsDOM.SelectSingleNode(".//CADLoaderSettings/SPFRevState") != null)
                     strValue = GetRENVATECSettingsKey(".//CADLoaderSettings/SPFRevState");
                 break;
             case "SPFClassifiedLevel1":
                 strValue = "DC_Document_category_1";
-                if (RENVATECSettingsDOM != null)
+                if (RENVATECSettingsDOM != null && RENVATECSettingsDOM.SelectSingleNode(".//CADLoaderSettings/SPFClassifiedLevel1") != null)
                     strValue = GetRENVATECSettingsKey(".//CADLoaderSettings/SPFClassifiedLevel1");
                 break;
             case "SPFClassifiedLevel2":
                 strValue = "DC_Metrology_Assembly_Documents_1";
-                if (RENVATECSettingsDOM != null)
+                if (RENVATECSettingsDOM != null && RENVATECSettingsDOM.SelectSingleNode(".//CADLoaderSettings/SPFClassifiedLevel2") != null)
                     strValue = GetRENVATECSettingsKey(".//CADLoaderSettings/SPFClassifiedLevel2");
                 break;
             case "SPFPrimaryClassification":
                 strValue = "DC_Metrology_Assembly_Documents_1";
-                if (RENVATECSettingsDOM != null)
+                if (RENVATECSettingsDOM != null && RENVATECSettingsDOM.SelectSingleNode(".//CADLoaderSettings/SPFPrimaryClassification") != null)
                     strValue = GetRENVATECSettingsKey(".//CADLoaderSettings/SPFPrimaryClassification");
                 break;
             default:
