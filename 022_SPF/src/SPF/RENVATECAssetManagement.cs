@@ -76,8 +76,8 @@ namespace SPF
         }
 
         /// <summary>
-        /// This stops the timer but keeps it, and StartTimer only builds a new one when none
-        /// exists, so alive messages do not resume after a second StartLogin on the same instance.
+        /// This stops the timer but keeps it, and a later StartLogin on the same instance starts
+        /// that timer again.
         /// </summary>
         public void EndLogin(string UID)
         {
@@ -308,6 +308,10 @@ namespace SPF
                 mobjTimer.Interval = 60000;
                 mobjTimer.Enabled = true;
                 mobjTimer.AutoReset = true;
+                mobjTimer.Start();
+            }
+            else
+            {
                 mobjTimer.Start();
             }
         }
