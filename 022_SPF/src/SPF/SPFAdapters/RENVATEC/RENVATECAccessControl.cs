@@ -184,9 +184,10 @@ namespace SPF.SPFAdapters.RENVATEC
                 
                 if (pobjItem.Interfaces.Contains("IMMSAccessControl"))
                 {
-                    // Here the property is read without a null check, unlike in PublicAccess; a
-                    // record with the interface but without this property will throw.
-                    if (pobjItem.Interfaces["IMMSAccessControl"].Properties["RENVATECPublicAccessRestricted"].ToBoolean())
+                    // A record with the interface but without this property is not restricted,
+                    // as the server reads it.
+                    if (pobjItem.Interfaces["IMMSAccessControl"].Properties["RENVATECPublicAccessRestricted"] != null &&
+                        pobjItem.Interfaces["IMMSAccessControl"].Properties["RENVATECPublicAccessRestricted"].ToBoolean())
                     {
                         IObjectDictionary objLinkedUsers = pobjItem.GetEnd1Relationships().GetRels("RENVATECAccessControlOwner").GetEnd2s();
                         IObjectEnumerator objEnumerator = objLinkedUsers.GetEnumerator();
