@@ -986,16 +986,19 @@ public class SPFMMSAdapter : ISPFMMSAdapter, IDisposable
         mstrNoWF = mobjRENVATECSettings.GetRENVATECSettingsKey(".//NoWorkflow");
 
         strDebugLevel = mobjRENVATECSettings.GetRENVATECSettingsKey(".//HttpSubmitTimeout");
-        Int32.TryParse(strDebugLevel, out mintHttpSubmitTimeout);
+        int intHttpSubmitTimeout;
         // The setting is in seconds and is multiplied by 1000 below, so it is capped at 2147483 to
         // keep the product within Int32. For example, 1800 becomes 1800000 ms, and any larger
-        // value is clamped to 2147483000 ms. If the setting is missing or unparsable, TryParse
-        // leaves 0, so the timeout becomes 0.
-        if (mintHttpSubmitTimeout > 2147483)
+        // value is clamped to 2147483000 ms. If the setting is missing or unparsable, the current
+        // timeout is kept.
+        if (Int32.TryParse(strDebugLevel, out intHttpSubmitTimeout))
         {
-            mintHttpSubmitTimeout = 2147483;
+            if (intHttpSubmitTimeout > 2147483)
+            {
+                intHttpSubmitTimeout = 2147483;
+            }
+            mintHttpSubmitTimeout = intHttpSubmitTimeout * 1000;
         }
-        mintHttpSubmitTimeout = mintHttpSubmitTimeout * 1000;
 
         mstrRespondTimeout = mobjRENVATECSettings.GetRENVATECSettingsKey(".//RespondTimeout");
     }
