@@ -35,7 +35,7 @@ public class SPFBaseForm : Form
         this.mobjRENVATECLoginUser = pobjLoginUser;
         this.mobjRENVATECSettings = this.mobjRENVATECLoginUser.RENVATECSettings;
 
-        this.mobjRENVATECSettings.GetRENVATECSettingsKey(".//CurrentFactory");
+        this.mstrCurrentFactorySetting = this.mobjRENVATECSettings.GetRENVATECSettingsKey(".//CurrentFactory");
     }
 
     /// <summary>
