@@ -610,7 +610,7 @@ namespace SPFMMSAdapter
                     this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
                     mobjUsers = mobjAccessControl.GetPossibleUsersForItem(mobjToplineItem);
                     //this should not be necessary but for safty reasons (if the product was changed before) it will be added to the list
-                    if (mobjUsersBeforeEdit != null) mobjUsers.AddRange(mobjUsersBeforeEdit);
+                    if (mobjUsersBeforeEdit != null && mobjUsers != null) mobjUsers.AddRange(mobjUsersBeforeEdit);
 
                     if (mobjUsers != null)
                     {
@@ -670,7 +670,9 @@ namespace SPFMMSAdapter
         /// </summary>
         private void clbUsers_ItemCheck(object sender, ItemCheckEventArgs e)
         {
-            cmdOK.Enabled = clbUsers.CheckedItems.Count > 0;
+            cmdOK.Enabled = clbUsers.CheckedItems.Count
+                + (e.NewValue == CheckState.Checked ? 1 : 0)
+                - (e.CurrentValue == CheckState.Checked ? 1 : 0) > 0;
         }
 
 
