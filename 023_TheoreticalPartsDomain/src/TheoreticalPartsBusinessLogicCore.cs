@@ -793,6 +793,11 @@ namespace TheoreticalPartsDomain
                 // The part is loaded and then saved through two separate calls, and each one opens
                 // its own context. The attribute is attached to the detached object in between.
                 THEORETICAL_PARTS part = getTheoreticalPart(theoreticalPartsID);
+                if (part == null)
+                {
+                    logger.LogExit(startText);
+                    throw new DataServerException(Resources.DataServerPartNotFound, DataServerFaultStatus.ComponentNotFound);
+                }
                 // No check for an existing attribute with the same name is made, so repeated calls
                 // add more rows.
                 THEORETICAL_PART_ATTRIBUTES partAttribute = new THEORETICAL_PART_ATTRIBUTES { PART_ATTRIBUTE_NAME = partAttributeName, VALUE = partAttributeValue, ATTRIBUTE_TYPE = partAttributeType };
@@ -824,6 +829,11 @@ namespace TheoreticalPartsDomain
             try
             {
                 THEORETICAL_PARTS part = getTheoreticalPart(theoreticalPartsID);
+                if (part == null)
+                {
+                    logger.LogExit(startText);
+                    throw new DataServerException(Resources.DataServerPartNotFound, DataServerFaultStatus.ComponentNotFound);
+                }
 
                 foreach (THEORETICAL_PART_ATTRIBUTES partAttribute in part.THEORETICAL_PART_ATTRIBUTES)
                 {
