@@ -68,7 +68,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
             foreach (Variable var in this._chartData.VariableList)
             {
                 Transaction_Data tran_data = tranIndex.GetTransactionData(var);
-                if (tran_data != null)
+                if (tran_data != null && tran_data.Data_Value.HasValue)
                 {
                     // determine out by using the LSL/USL
                     double hTolerance = ((var.UpperTolerance ?? 0.0) - (var.LowerTolerance ?? 0.0)) / 2;
