@@ -61,11 +61,11 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
                 {
                     DBHandler.Transaction_Data td = t.GetTransactionData(v);
 
-                    if (td != null)
+                    if (td != null && td.Data_Value.HasValue)
                     {
                         // t1 is half the tolerance band and mean is its centre. For example,
-                        // tolerances +0.1/-0.1 give t1 0.1 and mean LSL + 0.1. Null values count
-                        // as 0.
+                        // tolerances +0.1/-0.1 give t1 0.1 and mean LSL + 0.1. Features without a
+                        // value are not counted.
                         double t1 = ((v.UpperTolerance ?? 0) - (v.LowerTolerance ?? 0)) / 2;
                         double mean = (v.LSL ?? 0) + t1;
                         double pd = (td.Data_Value ?? 0) - mean;
