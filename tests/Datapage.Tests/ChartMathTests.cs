@@ -64,6 +64,46 @@ namespace Datapage.Tests
         }
 
         [Fact]
+        public void Densities_and_large_sample_fits()
+        {
+            // Below the threshold a Weibull has no density; the half-normal peaks at its
+            // threshold at 2/(sigma*sqrt(2*pi)).
+            Assert.Equal(0.0, SPCDistFunction.denWeibull(0.5, 1.0, 1.0, 2.0));
+            Assert.Equal(2.0 / (0.5 * Math.Sqrt(2 * Math.PI)), SPCDistFunction.denHalfnormal(1.0, 1.0, 0.5), 9);
+            Assert.Equal(2.0 / Math.Sqrt(2 * Math.PI) * Math.Exp(-0.5), SPCDistFunction.denHalfnormal(2.0, 1.0, 1.0), 9);
+
+            // From 1000 values on, the plotting positions stay below 1, so the normal fit of a
+            // normal sample still gives a meaningful PPCC.
+            double[] values = Enumerable.Range(1, 1000).Select(i => SPCDistFunction.invNormal(i / 1001.0, 10, 0.01)).ToArray();
+            var prob = new SPCProbability(ChartData(NewVariable(), values), false);
+            Assert.True(prob.Compute());
+            SPCDistribution dist = prob.TestDistribution(SPCDistType.Normal, 10, 0.01);
+            Assert.InRange(dist._ppcc, 0.99, 1.000001);
+        }
+
+        [Fact]
+        public void Specifications_and_trimming_of_the_readings()
+        {
+            // No reading is an outlier, so the non-outlier range is the data range, whatever
+            // the key set held before.
+            var spec = new DPKeyValues();
+            spec.SetValue("LowNonOutlier", 5.0);
+            Assert.True(ChartHelper.CaculateSpecifications(ChartData(NewVariable(), NormalSample), spec));
+            Assert.Equal(9.98, spec.GetDoubleValue("LowNonOutlier"));
+            Assert.Equal(10.02, spec.GetDoubleValue("HighNonOutlier"));
+
+            // Subgroups of 5: 12 readings are trimmed to 10; untrimming puts the last two back
+            // in their places.
+            double[] values = Enumerable.Range(0, 12).Select(i => 10.0 + i * 0.001).ToArray();
+            var data = ChartData(NewVariable(), values);
+            data.TrimData();
+            Assert.Equal(values.Take(10), data.ValidMeasuredTDList.Select(td => td.Data_Value.Value));
+            data.UntrimData();
+            Assert.Equal(values, data.FullMeasuredTDList.Select(td => td.Data_Value.Value));
+            Assert.Equal(values, data.ValidMeasuredTDList.Select(td => td.Data_Value.Value));
+        }
+
+        [Fact]
         public void Probability_fits_a_normal_distribution_and_capability()
         {
             var v = NewVariable();

@@ -65,6 +65,21 @@ namespace Datapage.Tests
         }
 
         [Fact]
+        public void A_first_part_without_the_traces_adds_nothing()
+        {
+            TraceDefinitions.Current.RegTraceNameOfPartSerialNO.Value = "Serial";
+            TraceDefinitions.Current.RegTraceNameOfProcessID.Value = "Process";
+
+            // The first part defines neither trace, so it yields no buckets; the second part's
+            // buckets are the result.
+            var conditions = Conditions(RFTApplyToEnum.First);
+            conditions.SelectedParts.Insert(0, new Part { Part_Name = "Bare" });
+            List<RFTIndividualInformation> result = RRCalculation.Calculate(conditions);
+            Assert.Equal(new[] { 1, 1, 0 }, result.Select(d => d.TotalParts));
+            Assert.Equal(new[] { 1, 0, 0 }, result.Select(d => d.ConformingParts));
+        }
+
+        [Fact]
         public void Invalid_conditions_and_undefined_traces()
         {
             var noProcess = Conditions(RFTApplyToEnum.First);
