@@ -1,6 +1,10 @@
 using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Net.DalbeTor.SOLLETIX.Datapage.HelperLib;
 using Xunit;
 
@@ -117,6 +121,73 @@ namespace Datapage.Tests
             Assert.Equal("AB", ExcelConverter.ExcelColumnLetter(28));
             Assert.Equal(28, ExcelConverter.ExcelColumnInt("ab"));
             Assert.True(Enumerable.Range(1, 700).All(i => ExcelConverter.ExcelColumnInt(ExcelConverter.ExcelColumnLetter(i)) == i));
+        }
+
+        [Fact]
+        public void Serializer_saves_to_a_stream_and_loads_it_back()
+        {
+            var serializer = new DPSerializer();
+            Assert.True(serializer.Save(new object[] { new GaugeSetting { ObjectID = "g2", Name = "Shaft", Offset = 1.5 } }));
+
+            using (var stream = new MemoryStream())
+            {
+                Assert.True(serializer.SaveToStream(stream));
+                stream.Position = 0;
+                var loaded = (GaugeSetting)DPSerializer.LoadSingleObject(stream);
+                Assert.Equal("Shaft", loaded.Name);
+                Assert.Equal(1.5, loaded.Offset);
+            }
+        }
+
+        [Fact]
+        public void Double_lists_and_column_names_convert_back_to_what_was_written()
+        {
+            CultureInfo old = Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                // A comma-decimal language is active while the list is written.
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                string text = DPApplication.ConvertListToString(new List<double> { 1.5, 2.25, -3 });
+                Assert.Equal(new List<double> { 1.5, 2.25, -3 }, DPApplication.ConvertStringToDoubleList(text));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = old;
+            }
+
+            Assert.Equal(26, DPApplication.ConvertColumnNameToInt("AA"));
+            Assert.True(Enumerable.Range(0, 702).All(i => DPApplication.ConvertColumnNameToInt(DPApplication.ConvertIntToColumnName(i)) == i));
+        }
+
+        [Fact]
+        public void Copying_a_list_setting_keeps_the_edits_of_the_source()
+        {
+            var source = new RegistryValue<List<string>>(null, "Columns", new List<string> { "A" });
+            source.Value = new List<string> { "A", "B" };
+            source.BindingValue.Add("C");   // an edit not yet submitted
+
+            var copy = new RegistryValue<List<string>>(null, "Columns", new List<string> { "A" });
+            copy.CopyFrom(source);
+
+            Assert.Equal(new[] { "A", "B", "C" }, source.BindingValue);
+            Assert.Equal(new[] { "A", "B", "C" }, copy.BindingValue);
+            Assert.Equal(new[] { "A", "B" }, copy.Value);
+            // The copy has lists of its own.
+            copy.BindingValue.Remove("C");
+            Assert.Equal(new[] { "A", "B", "C" }, source.BindingValue);
+        }
+
+        [Fact]
+        public void Excel_config_lines_with_CRLF_keep_their_type()
+        {
+            var sheets = new List<ExcelSheet>();
+            string config = Path.Combine(_dir, "excel.xml");
+            ExcelXMLConfigFile.Save("Statistics;Row:3-5;Col:B-D;Mean\r\nParameters;Row:1-2;Col:A-A;PartName\r\n",
+                config, new ObservableCollection<int>(), 1, sheets, "template.xls", "out.xls");
+
+            ExcelSheet sheet = sheets.Single();
+            Assert.Equal(new[] { ExcelOutType.Statistics, ExcelOutType.Parameters }, sheet.Items.Select(i => i.Type).ToArray());
+            Assert.Equal("PartName", sheet.Items[1].Content);
         }
     }
 }
