@@ -69,6 +69,19 @@ public class AdapterTests
     }
 
     [Fact]
+    public void NumberFormat_KeepsTheIntegerPart_WhenTheTypedFractionWouldRoundUp()
+    {
+        // A grouped value is regrouped for the user's culture; the typed fraction is kept as typed.
+        var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+        System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        try
+        {
+            Assert.Equal("1.234,999", SPF.NumberFormat.ToCurrentCulture_NumberFormat("1,234.999", "DOUBLE", true));
+        }
+        finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
+    }
+
+    [Fact]
     public void FeatureLicenceCheckOut_IsRefused()
     {
         var adapter = mobjSite.Login();

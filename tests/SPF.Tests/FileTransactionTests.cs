@@ -49,6 +49,42 @@ public class FileTransactionTests
     }
 
     [Fact]
+    public void Upload_ThatTheFileServiceReportsAsFailed_WithoutAReason_FailsAndKeepsTheLocalFile()
+    {
+        // A file service that takes the upload but answers Success False with no ERROR element.
+        var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        var service = new System.Net.HttpListener();
+        service.Prefixes.Add("http://127.0.0.1:" + port + "/");
+        service.Start();
+        System.Threading.Tasks.Task.Run(() =>
+        {
+            while (service.IsListening)
+            {
+                System.Net.HttpListenerContext ctx;
+                try { ctx = service.GetContext(); } catch (Exception) { return; }
+                ctx.Request.InputStream.CopyTo(Stream.Null);
+                byte[] reply = System.Text.Encoding.UTF8.GetBytes(ctx.Request.HttpMethod == "HEAD" ? "" : "<Reply><Success>False</Success></Reply>");
+                ctx.Response.ContentLength64 = reply.Length;
+                ctx.Response.OutputStream.Write(reply, 0, reply.Length);
+                ctx.Response.Close();
+            }
+        });
+        try
+        {
+            string source = mobjSite.NewFile("routine.prg", "MOVE X10 Y20");
+            var upload = new UploadTransaction { Timeout = 20000 };
+            upload.StartTransaction("session", "http://127.0.0.1:" + port + "/site/Upload.aspx");
+            upload.AddFile(source);
+            Assert.ThrowsAny<Exception>(() => upload.EndTransaction(true));
+            Assert.Equal("MOVE X10 Y20", File.ReadAllText(source));
+        }
+        finally { service.Stop(); }
+    }
+
+    [Fact]
     public void Upload_OfAMissingFile_IsRefused()
     {
         var upload = new UploadTransaction();
