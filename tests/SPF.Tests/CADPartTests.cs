@@ -40,6 +40,30 @@ public class CADPartTests
     }
 
     [Fact]
+    public void CADCreate_WithAModelOfSeveralComponents_CreatesEveryComponent()
+    {
+        var adapter = mobjSite.HostLogin();
+        string name = "Pump-" + Guid.NewGuid().ToString("N").Substring(0, 6);
+        var driver = new FormDriver()
+            .On("ProductsFormWF", f => FormDriver.Click(f, "cmdPartCreate"))
+            .On("ProductsFormCADCreate", f => { FormDriver.Control<TextBox>(f, "txtPartName").Text = name; FormDriver.Control<TextBox>(f, "txtCADFile").Text = "/cad/pump.step"; FormDriver.Click(f, "cmdCreate"); });
+        string session = driver.Run(adapter.DisplayProducts);
+        Assert.Empty(driver.Errors);
+
+        // The sample format of CADAssemblyTree: each component in its own SubComponents element.
+        string model = mobjSite.NewFile("pump.xml", "<AssemblyTree><Name>" + name + "</Name><Path>pump.cad</Path>"
+            + "<SubComponents><Name>" + name + "-Housing</Name><Path>housing.cad</Path></SubComponents>"
+            + "<SubComponents><Name>" + name + "-Impeller</Name><Path>impeller.cad</Path></SubComponents></AssemblyTree>");
+        foreach (string part in new[] { "pump", "housing", "impeller" })
+            File.WriteAllText(Path.Combine(Path.GetDirectoryName(model), part + ".cad"), "converted " + part);
+        adapter.CADInterfaceSaveFile(session, model);
+
+        Assert.NotNull(Master(adapter, name + "-Housing"));
+        Assert.NotNull(Master(adapter, name + "-Impeller"));
+        adapter.Logout();
+    }
+
+    [Fact]
     public void CADPart_CreatedEditedAndDeleted_InTheProductsDialog()
     {
         var adapter = mobjSite.HostLogin();

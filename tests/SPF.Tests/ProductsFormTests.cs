@@ -70,4 +70,43 @@ public class ProductsFormTests
         Assert.Contains("Plan " + name, plans);
         adapter.Logout();
     }
+
+    [Fact]
+    public void PartButtons_GoOff_WhenAProductWithoutWriteAccessIsSelected()
+    {
+        string writable;
+        mobjSite.NewPart("Yoke", out writable);
+        // A product the operator created and restricted to its owners: the planner sees it but may not change it.
+        var api = new SPFAPI();
+        var operatorServer = api.spfLogin(mobjSite.Site.Host, mobjSite.Site.Name, "operator", "operator1");
+        string revisionId = Guid.NewGuid().ToString("N");
+        string readOnly = "Clevis-" + revisionId.Substring(0, 6);
+        api.createPart(operatorServer.LoginUser, revisionId, readOnly, mobjSite.NewFile(readOnly + ".cad", "cad"), null);
+        var master = operatorServer.SPFSession.GetObjectByName(readOnly, "IMMSExternalProduct");
+        master.Interfaces["IMMSAccessControl"].Properties["RENVATECPublicAccessRestricted"].SetValue("True");
+        var session = operatorServer.SPFSession;
+        var commit = new SPF.Client.Schema.Collection.ObjectDictionary(ref session);
+        commit.Add(master);
+        commit.Commit();
+        operatorServer.Logout();
+
+        var adapter = mobjSite.HostLogin();
+        bool editOnWritable = false, editOnReadOnly = true, deleteOnReadOnly = true;
+        var driver = new FormDriver()
+            .On("ProductsFormWF", f =>
+            {
+                FormDriver.SelectProduct(f, writable);
+                editOnWritable = FormDriver.Control<Button>(f, "cmdPartEdit").Enabled;
+                FormDriver.SelectProduct(f, readOnly);
+                editOnReadOnly = FormDriver.Control<Button>(f, "cmdPartEdit").Enabled;
+                deleteOnReadOnly = FormDriver.Control<Button>(f, "cmdPartDelete").Enabled;
+                f.Close();
+            });
+        driver.Run(adapter.DisplayProducts);
+        Assert.Empty(driver.Errors);
+        Assert.True(editOnWritable);
+        Assert.False(editOnReadOnly);
+        Assert.False(deleteOnReadOnly);
+        adapter.Logout();
+    }
 }

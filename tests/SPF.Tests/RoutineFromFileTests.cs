@@ -36,4 +36,39 @@ public class RoutineFromFileTests
         Assert.Equal("M_CMM1", routine.GetEnd2Relationships().GetRels("RENVATECMachinePrograms").GetEnd1s().Cast<IObject>().Single().UID);
         adapter.Logout();
     }
+
+    [Fact]
+    public void ARoutineForChosenUsers_OKFollowsTheCheckedUsers()
+    {
+        string name;
+        mobjSite.NewPart("Gib", out name);
+        string file = mobjSite.NewFile("Op30" + name + ".prg", "MOVE Z30");
+        var adapter = mobjSite.HostLogin();
+        bool okWithNoUser = true, okWithOperator = false;
+        var driver = new FormDriver()
+            .On("ProductsFormForRoutine", f => { FormDriver.SelectProduct(f, name); FormDriver.Click(f, "cmdCreateRoutineFrom"); })
+            .On("frmRoutineCreateFrom", f => { FormDriver.Control<RadioButton>(f, "rdbFile").Checked = true; FormDriver.Control<TextBox>(f, "txtRoutineFile").Text = file; FormDriver.ClickText(f, "OK"); })
+            .On("RoutineAssignmentFrom", f =>
+            {
+                var assets = FormDriver.Control<TreeView>(f, "tvAssetView");
+                assets.SelectedNode = assets.Nodes.Cast<TreeNode>().Single(n => n.Text == "Plant 1").Nodes.Cast<TreeNode>().Single(n => n.Text == "CMM 1");
+                FormDriver.Click(f, "cmdAddMachine");
+                FormDriver.Control<RadioButton>(f, "rdbUsersAccess").Checked = true;
+                var users = FormDriver.Control<CheckedListBox>(f, "clbUsers");
+                users.SetItemChecked(users.Items.IndexOf("planner"), false);
+                okWithNoUser = FormDriver.Control<Button>(f, "cmdOK").Enabled;
+                users.SetItemChecked(users.Items.IndexOf("operator"), true);
+                okWithOperator = FormDriver.Control<Button>(f, "cmdOK").Enabled;
+                FormDriver.Click(f, "cmdOK");
+            })
+            .On("ProductsFormForRoutine", f => f.Close());
+        driver.Run(adapter.DisplayProductsForRoutine);
+        Assert.Empty(driver.Errors);
+        Assert.False(okWithNoUser);
+        Assert.True(okWithOperator);
+
+        var routine = adapter.SPFSession.GetObjectByName("Op30" + name, "IMMSProgram");
+        Assert.Equal(new[] { "operator" }, routine.GetEnd1Relationships().GetRels("RENVATECAccessControlOwner").GetEnd2s().Cast<IObject>().Select(u => u.Name).ToArray());
+        adapter.Logout();
+    }
 }

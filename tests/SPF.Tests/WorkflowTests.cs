@@ -14,6 +14,30 @@ public class WorkflowTests
         => FormDriver.Control<ListView>(pobjForm, pstrList).Items.Cast<ListViewItem>().Select(i => string.Join("|", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text))).ToArray();
 
     [Fact]
+    public void PlanTasks_IsOff_OnceThePlanRowIsDeselected()
+    {
+        string name;
+        mobjSite.NewPart("Cam", out name);
+        var adapter = mobjSite.HostLogin();
+        bool selected = false, deselected = true;
+        var driver = new FormDriver()
+            .On("ProductsFormWF", f =>
+            {
+                FormDriver.SelectProduct(f, name);
+                FormDriver.SelectRow(f, "listViewIPs", "Plan " + name);
+                selected = FormDriver.Control<Button>(f, "cmdIPTasks").Enabled;
+                FormDriver.Control<ListView>(f, "listViewIPs").SelectedItems.Clear();
+                deselected = FormDriver.Control<Button>(f, "cmdIPTasks").Enabled;
+                f.Close();
+            });
+        driver.Run(adapter.DisplayProducts);
+        Assert.Empty(driver.Errors);
+        Assert.True(selected);
+        Assert.False(deselected);
+        adapter.Logout();
+    }
+
+    [Fact]
     public void AttachAWorkflow_ViewIt_AndReassignItsStep()
     {
         string name;
