@@ -53,9 +53,14 @@ namespace DataServerService
                 logger.LogError(dse.Message, dse); //Log the error
                 logger.LogServiceAPIExit(apiName);
                 logger.LogExit(apiName);
-                // A DataServerException is rethrown unchanged after logging, so it is not wrapped
-                // in a DataServerFault here.
-                throw;
+
+                //Send back to client
+                DataServerFault fault = new DataServerFault();
+                // A DataServerException keeps its own message and status in the fault.
+                fault.Message = dse.Message;
+                fault.Status = dse.status;
+
+                throw new FaultException<DataServerFault>(fault);
             }
             catch (Exception ex)
             {
@@ -113,8 +118,13 @@ namespace DataServerService
                 logger.LogError(dse.Message, dse); //Log the error
                 logger.LogServiceAPIExit(apiName);
                 logger.LogExit(apiName);
-                // Rethrown unchanged, the same as in addMeasuredBinary.
-                throw;
+
+                //Send back to client
+                DataServerFault fault = new DataServerFault();
+                fault.Message = dse.Message;
+                fault.Status = dse.status;
+
+                throw new FaultException<DataServerFault>(fault);
             }
             catch (Exception ex)
             {
@@ -220,7 +230,13 @@ namespace DataServerService
                 logger.LogError(dse.Message, dse); //Log the error
                 logger.LogServiceAPIExit(apiName);
                 logger.LogExit(apiName);
-                throw;
+
+                //Send back to client
+                DataServerFault fault = new DataServerFault();
+                fault.Message = dse.Message;
+                fault.Status = dse.status;
+
+                throw new FaultException<DataServerFault>(fault);
             }
             catch (Exception ex)
             {
@@ -342,7 +358,13 @@ namespace DataServerService
 				logger.LogError(dse.Message, dse); //Log the error
 				logger.LogServiceAPIExit(apiName);
 				logger.LogExit(apiName);
-				throw;
+
+				//Send back to client
+				DataServerFault fault = new DataServerFault();
+				fault.Message = dse.Message;
+				fault.Status = dse.status;
+
+				throw new FaultException<DataServerFault>(fault);
 			}
 			catch (Exception ex)
 			{
@@ -400,7 +422,7 @@ namespace DataServerService
 
                 //Send back to client
                 DataServerFault fault = new DataServerFault();
-                // Unlike the measured-part methods, a DataServerException from the legacy side is
+                // As in the measured-part methods, a DataServerException from the legacy side is
                 // sent to the client as a fault that keeps its own message and status.
                 fault.Message = dse.Message;
                 fault.Status = dse.status;
