@@ -47,10 +47,9 @@ namespace DataServerDataContracts.Planner
         }
 
         /// <summary>
-        /// This hides object.ToString rather than overriding it, so it only runs when the static
-        /// type is InspectionPlan.
+        /// Formats the inspection plan into a XML string
         /// </summary>
-        public new string ToString()
+        public override string ToString()
         {
             return Serialize();
         }
