@@ -96,6 +96,21 @@ namespace DataServerDomain.Tests
         }
 
         [Fact]
+        public void ChangesOfARunScriptAreKept()
+        {
+            var added = AddParameter("script-before");
+            try
+            {
+                logic.runScript("update GENERAL_PARAMETERS set VALUE = 'script-after' where VALUE = 'script-before'");
+                Assert.Equal("script-after", logic.getGeneralParameter(added.ID).VALUE);
+            }
+            finally
+            {
+                logic.deleteGeneralParameterByID(added.ID);
+            }
+        }
+
+        [Fact]
         public void DataServerTypeFollowsTheCentralOption()
         {
             Assert.Equal("Master", logic.getDataServerType(new ServiceOptions { centralDataServer = true }));

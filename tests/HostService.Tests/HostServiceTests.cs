@@ -198,6 +198,11 @@ namespace HostService.Tests
                 Assert.Equal(DataServerFaultStatus.Va, badGuid.Detail.Status);
                 var unknown = Assert.Throws<FaultException<DataServerFault>>(() => client.addData(new DataInfo { Name = "report.xml", Data = "<Report><Value>1</Value></Report>" }));
                 Assert.Equal(DataServerFaultStatus.DataServerInvalidParameter, unknown.Detail.Status);
+                string type;
+                var noBinary = Assert.Throws<FaultException<DataServerFault>>(() => client.getTheoreticalBinary("TP-" + tag, "A", "drawing", out type));
+                Assert.Equal(DataServerFaultStatus.Warning, noBinary.Detail.Status);
+                var noMeasuredBinary = Assert.Throws<FaultException<DataServerFault>>(() => client.getMeasuredBinaryByID(long.MaxValue));
+                Assert.Equal(DataServerFaultStatus.NotFound, noMeasuredBinary.Detail.Status);
                 // Any other error: the generic message and the operation's internal status.
                 var internalError = Assert.Throws<FaultException<DataServerFault>>(() => client.updateTheoreticalData(null));
                 Assert.Equal(DataServerFaultStatus.DATA_SERVER_INTERNAL_ERROR, internalError.Detail.Status);

@@ -111,6 +111,13 @@ namespace TheoreticalPartsDomain.Tests
         }
 
         [Fact]
+        public void PartAttributesOfAnUnknownPartAreRefused()
+        {
+            Assert.Equal(DataServerFaultStatus.ComponentNotFound, Fault(() => logic.addTheoreticalPartAttribute(long.MaxValue, "Shift", "2", "General")));
+            Assert.Equal(DataServerFaultStatus.ComponentNotFound, Fault(() => logic.getTheoreticalPartAttribute(long.MaxValue, "Shift")));
+        }
+
+        [Fact]
         public void DeleteRemovesThePart()
         {
             string name = UniqueName();
