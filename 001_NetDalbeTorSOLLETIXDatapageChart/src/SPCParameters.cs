@@ -1,142 +1,160 @@
+using System;
+using System.Windows;
 using Net.DalbeTor.SOLLETIX.Datapage.HelperLib;
+using Net.DalbeTor.SOLLETIX.Datapage;
 using DBHandler;
 
 namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
 {
     /// <summary>
-    /// SPC Qualified Rate chart Parameters
+    /// Parameter group for all SPC chart types; each chart's settings live in its own sub-register
+    /// under this one, keyed by the names passed in Initialize.
     /// </summary>
-    public class SPCQualifiedRateChartParameters : DPRegister
+    public class SPCParameters : DPRegister
     {
-        #region Fields And Constructors
+        #region Constructors
 
         /// <summary>
-        /// The setting values are created in Initialize so both constructors register the same
-        /// entries in Values.
+        /// Attaches under the current chart report register root with the default key.
         /// </summary>
-        private RegistryValue<bool> _regDisplayPercentageOnColumn;
-        /// <summary>
-        /// Gets the registry value that represents whether to display percentage on column or not.
-        /// </summary>
-        public RegistryValue<bool> RegDisplayPercentageOnColumn
+        public SPCParameters()
+            : base(ChartReportRegisterRoot.Current, DefaultKey)
         {
-            get
-            {
-                return _regDisplayPercentageOnColumn;
-            }
-        }
-
-        private RegistryValue<string> _regXCoordDisplay;
-        /// <summary>
-        /// Gets the registry value that represents what value the x-coordinate uses.
-        /// </summary>
-        public RegistryValue<string> RegXCoordDisplay
-        {
-            get
-            {
-                return _regXCoordDisplay;
-            }
-        }
-
-        private RegistryValueList<double> _regTolGroup;
-        /// <summary>
-        /// Gets the registry value that represents what tol group list will be used.
-        /// </summary>
-        /// <remarks>
-        /// The value is a stirng, which separated by semicolon, for example, "0.2; 0.5; 1.0; 1.5; 2.0".
-        /// </remarks>
-        public RegistryValueList<double> RegTolGroup
-        {
-            get
-            {
-                return _regTolGroup;
-            }
-        }
-
-        /// <summary>
-        /// Create SPC Qualified Rate chart parameters and initialize the settings.
-        /// </summary>
-        public SPCQualifiedRateChartParameters()
-            : base()
-        {
-            // Uses the default registry location of the base class.
             Initialize();
         }
 
-        /// <summary>
-        /// Create a new instance of the SPC Qualified Rate chart parameters class and initializes the owner and key.
-        /// </summary>
-        /// <param name="owner">The instance of DPRegister that contains this instance.</param>
-        /// <param name="key">A relative path to the key (without trailing \).</param>
-        public SPCQualifiedRateChartParameters(DPRegister owner, string key)
+        public SPCParameters(DPRegister owner, String key)
             : base(owner, key)
         {
             Initialize();
         }
 
         /// <summary>
-        /// Initialize the fields.
+        /// Every property must be created here before Save or Load runs, since both pass the
+        /// instances to the serializer rather than creating new ones.
         /// </summary>
-        void Initialize()
+        private void Initialize()
         {
-            Values.Add(_regDisplayPercentageOnColumn = new RegistryValue<bool>(this, "DisplayPercentageOnColumn", false));
-            Values.Add(_regXCoordDisplay = new RegistryValue<string>(this, "XCoordDisplay", "DATETIME"));
-            // Default tolerance groups are stored as one semicolon-separated string that
-            // RegistryValueList parses into doubles.
-            Values.Add(_regTolGroup = new RegistryValueList<double>(this, "TolGroup", "0.2; 0.5; 1.0; 1.5; 2.0"));
+            // Each key string is the sub-register name; renaming one detaches it from settings
+            // already saved under the old name.
+            SubRegisters.Add(RunChartParams = new SPCRunChartParameters(this, "RunChart"));
+            SubRegisters.Add(HistogramChartParams = new SPCHistogramChartParameters(this, "HistogramChart"));
+            SubRegisters.Add(BarWhiskerChartParams = new SPCBarWhiskerChartParameters(this, "BarWhiskerChart"));
+            SubRegisters.Add(MultiChartParams = new SPCMultiChartParameters(this, "MultiChart"));
+            SubRegisters.Add(LabelAngleParams = new SPCLabelAngleParameters(this, "AxisCoordinateAngle"));
+            SubRegisters.Add(ParetoChartParams = new SPCParetoChartParameters(this, "ParetoChart"));
+            SubRegisters.Add(StatisticsAndCapabilityChartParams = new SPCStatisticsAndCapabilityChartParameters(this, "StatsAndCapChart"));
+            SubRegisters.Add(TargetChartParams = new SPCTargetChartParameters(this, "TargetChart"));
+            SubRegisters.Add(ControlChartParams = new SPCControlChartParameters(this, "ControlChart"));
+            SubRegisters.Add(ColumnChartParams = new SPCColumnChartParameters(this, "ColumnChart"));
+            SubRegisters.Add(QualifiedRateChartParams = new SPCQualifiedRateChartParameters(this, "QualifiedRateChart"));
+            SubRegisters.Add(MultiDeviationColumnChartParams = new SPCMultiDeviationColumnChartParameters(this, "MultiDeviationColumnChart"));
+            SubRegisters.Add(MeasurementDeviationChartParams = new SPCMeasurementDeviationChartParameters(this, "MeasurementDeviationChart"));
+            SubRegisters.Add(MultiRunChartParams = new SPCMultiRunChartParameters(this, "MultiRunChart"));
+            SubRegisters.Add(AssemblyQualifiedRateChartParams = new SPCAssemblyQualifiedRateChartParameters(this, "AssemblyQualifiedRateChart"));
+        }
+        #endregion Constructors
+
+        #region Serialization
+
+        /// <summary>
+        /// Each reference name here must match the one used in Load, or saved settings will not be
+        /// read back. MeasurementDeviationChartParams is registered as a sub-register and has an
+        /// entry in this list.
+        /// </summary>
+        public override void Save(DPSerializerNode serializerNode)
+        {
+            serializerNode.SaveObjectReference("RunChartParams", RunChartParams);
+            serializerNode.SaveObjectReference("HistogramChartParams", HistogramChartParams);
+            serializerNode.SaveObjectReference("BarWhiskerChartParams", BarWhiskerChartParams);
+            serializerNode.SaveObjectReference("MultiChartParams", MultiChartParams);
+            serializerNode.SaveObjectReference("LabelAngleParams", LabelAngleParams);
+            serializerNode.SaveObjectReference("ParetoChartParams", ParetoChartParams);
+            serializerNode.SaveObjectReference("StatisticsAndCapabilityChartParams", StatisticsAndCapabilityChartParams);
+            serializerNode.SaveObjectReference("TargetChartParams", TargetChartParams);
+            serializerNode.SaveObjectReference("ControlChartParams", ControlChartParams);
+            serializerNode.SaveObjectReference("ColumnChartParams", ColumnChartParams);
+            serializerNode.SaveObjectReference("QualifiedRateChartParams", QualifiedRateChartParams);
+            serializerNode.SaveObjectReference("MultiDeviationColumnChartParams", MultiDeviationColumnChartParams);
+            serializerNode.SaveObjectReference("MeasurementDeviationChartParams", MeasurementDeviationChartParams);
+            serializerNode.SaveObjectReference("MultiRunChartParams", MultiRunChartParams);
+            serializerNode.SaveObjectReference("AssemblyQualifiedRateChartParams", AssemblyQualifiedRateChartParams);
+
         }
 
-        #endregion
-    }
-
-    /// <summary>
-    /// Spc Histogram Chart parameters
-    /// </summary>
-    public class SPCHistogramChartParameters : DPRegister
-    {
-        #region Fields And Constructors
-
-        private RegistryValue<int> _regDisplaySelection;
         /// <summary>
-        /// Gets the registry value that represents how chart displays
+        /// Loads into the existing sub-register instances, so nothing here replaces the property
+        /// objects.
         /// </summary>
-        public RegistryValue<int> RegDisplaySelection
+        public override void Load(DPSerializerNode serializerNode)
         {
-            get
+            try
             {
-                return _regDisplaySelection;
+                DPSerializerNode subNode = serializerNode;
+                // Accepts two layouts: values directly on this node, or nested under a first child
+                // named "DisplayParams". Only the first child is checked, so a "DisplayParams"
+                // node at any other position is ignored.
+                if (serializerNode.SubSerializerNodes.Count > 0)
+                {
+                    if(serializerNode.SubSerializerNodes[0].NodeName == "DisplayParams")
+                    {
+                        subNode = serializerNode.SubSerializerNodes[0];
+                    }
+                }
+                subNode.LoadObjectReference("RunChartParams", RunChartParams);
+                subNode.LoadObjectReference("HistogramChartParams", HistogramChartParams);
+                subNode.LoadObjectReference("BarWhiskerChartParams", BarWhiskerChartParams);
+                subNode.LoadObjectReference("MultiChartParams", MultiChartParams);
+                subNode.LoadObjectReference("LabelAngleParams", LabelAngleParams);
+                subNode.LoadObjectReference("ParetoChartParams", ParetoChartParams);
+                subNode.LoadObjectReference("StatisticsAndCapabilityChartParams", StatisticsAndCapabilityChartParams);
+                subNode.LoadObjectReference("TargetChartParams", TargetChartParams);
+                subNode.LoadObjectReference("ControlChartParams", ControlChartParams);
+                subNode.LoadObjectReference("ColumnChartParams", ColumnChartParams);
+                subNode.LoadObjectReference("QualifiedRateChartParams", QualifiedRateChartParams);
+                subNode.LoadObjectReference("MultiDeviationColumnChartParams", MultiDeviationColumnChartParams);
+                subNode.LoadObjectReference("MeasurementDeviationChartParams", MeasurementDeviationChartParams);
+                subNode.LoadObjectReference("MultiRunChartParams", MultiRunChartParams);
+                subNode.LoadObjectReference("AssemblyQualifiedRateChartParams", AssemblyQualifiedRateChartParams);
+            }
+            catch (Exception ex)
+            {
+                // Any failure while loading is passed to ExceptionHandler instead of leaving this
+                // method unhandled.
+                ExceptionHandler.ThrowException(ex);
             }
         }
 
-        /// <summary>
-        /// Create SPC Histogram chart parameters and initialize the settings.
-        /// </summary>
-        public SPCHistogramChartParameters()
-            : base()
-        {
-            Initialize();
-        }
+        #endregion Serialization
 
-        /// <summary>
-        /// Create a new instance of the SPC Histogram chart parameters class and initializes the owner and key.
-        /// </summary>
-        /// <param name="owner">The instance of DPRegister that contains this instance.</param>
-        /// <param name="key">A relative path to the key (without trailing \).</param>
-        public SPCHistogramChartParameters(DPRegister owner, string key)
-            : base(owner, key)
-        {
-            Initialize();
-        }
+        #region Properties
 
-        /// <summary>
-        /// Initialize the fields.
-        /// </summary>
-        void Initialize()
-        {
-            // The default display selection is 0.
-            Values.Add(_regDisplaySelection = new RegistryValue<int>(this, "DisplaySelection", 0));
-        }
+        public SPCRunChartParameters RunChartParams { get; set; }
 
-        #endregion
+        public SPCHistogramChartParameters HistogramChartParams { get; set; }
+
+        public SPCBarWhiskerChartParameters BarWhiskerChartParams { get; set; }
+
+        public SPCMultiChartParameters MultiChartParams { get; set; }
+
+        public SPCLabelAngleParameters LabelAngleParams { get; set; }
+
+        public SPCParetoChartParameters ParetoChartParams { get; set; }
+
+        public SPCStatisticsAndCapabilityChartParameters StatisticsAndCapabilityChartParams { get; set; }
+
+        public SPCTargetChartParameters TargetChartParams { get; set; }
+        public SPCControlChartParameters ControlChartParams { get; set; }
+        public SPCColumnChartParameters ColumnChartParams { get; set; }
+        public SPCQualifiedRateChartParameters QualifiedRateChartParams { get; set; }
+        public SPCMultiDeviationColumnChartParameters MultiDeviationColumnChartParams { get; set; }
+
+        public SPCMeasurementDeviationChartParameters MeasurementDeviationChartParams { get; set; }
+        public SPCMultiRunChartParameters MultiRunChartParams { get; set; }
+
+        public SPCAssemblyQualifiedRateChartParameters AssemblyQualifiedRateChartParams { get; set; }
+
+        #endregion Properties
     }
+
 }

@@ -6,7 +6,7 @@ using Telerik.OpenAccess.Metadata.Fluent;
 namespace TheoreticalPartsDomain
 {
 	/// <summary>
-	/// The pieces of the metadata source that the other four files call but do not hold: the class
+	/// The pieces of the metadata source that the other files call but do not hold: the class
 	/// list, the binaries columns, and the characteristic value classes (tables shared with
 	/// MeasuredPartsDomain, linked here to theoretical features and dimensions).
 	/// </summary>
