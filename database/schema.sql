@@ -1,9 +1,9 @@
 -- Schema of the data server database for MariaDB (run with sql_mode=ORACLE, lower_case_table_names=1).
 -- Idempotent: every statement may run again on a loaded database.
--- The tables of the ORM-mapped entities follow the fluent mappings of 005 (DataServerContext),
--- 016 (MeasuredPartsContext) and 025 (TheoreticalPartsContext): one column per mapped property,
+-- The tables of the ORM-mapped entities follow the fluent mappings of DataServerDomain (DataServerContext),
+-- MeasuredPartsDomain (MeasuredPartsContext) and TheoreticalPartsDomain (TheoreticalPartsContext): one column per mapped property,
 -- identity keys as AUTO_INCREMENT. The Q-DAS style tables (TEIL, MERKMAL, WERTEVAR, EG_AEND) and the
--- PULSE_* tables are the ones that 020's SQL names. GUID columns that Oracle keeps as RAW(16) hold
+-- PULSE_* tables are the ones that Pulse's SQL names. GUID columns that Oracle keeps as RAW(16) hold
 -- here the hex text that the given SQL writes and compares.
 
 -- Created in MariaDB's own SQL mode; the functions keep that mode when the Oracle-mode SQL calls them.
@@ -473,7 +473,7 @@ SET FOREIGN_KEY_CHECKS = 1;
 INSERT INTO VERSIONS (DATASERVER_VERSION, DATABASE_VERSION, DATE_CREATED, CREATED_BY)
   SELECT '1.0', '1.0', NOW(), 'schema.sql' FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM VERSIONS);
 
--- Q-DAS style tables of the Pulse sensor hubs (020): TEIL = hub, MERKMAL = sensor, WERTEVAR = reading,
+-- Q-DAS style tables of the Pulse sensor hubs: TEIL = hub, MERKMAL = sensor, WERTEVAR = reading,
 -- EG_AEND = versions of a sensor's tolerance bands
 CREATE TABLE IF NOT EXISTS TEIL (
   TETEIL INT NOT NULL PRIMARY KEY,

@@ -1,4 +1,4 @@
-// Stand-in for WAIASEventBusFoundation (026 names it DALNEZOEventBusFoundation): the event bus's message
+// Stand-in for WAIASEventBusFoundation (DrabeZa names it DALNEZOEventBusFoundation): the event bus's message
 // base class, its type cross reference, the event wrapper the gateway sends and the system error message.
 using System;
 using System.Collections.Generic;

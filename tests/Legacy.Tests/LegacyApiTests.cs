@@ -32,7 +32,7 @@ namespace Legacy.Tests
         public CycleInfo Info(int i) { return new CycleInfo { SerialNumber = Serial(i), Start = First.AddMinutes(i), End = First.AddMinutes(i) }; }
     }
 
-    /// <summary>The sample cycle (Samples/cycle.xml) and the LegacyAPI as 008's service builds it.</summary>
+    /// <summary>The sample cycle (Samples/cycle.xml) and the LegacyAPI as the data server's WCF service builds it.</summary>
     public static class Cycle
     {
         public static LegacyAPI Api()

@@ -10,7 +10,7 @@ using Xunit;
 namespace RenvatecDataImporter.Tests
 {
     /// <summary>
-    /// The planner export of a stored theoretical part (as 013's LegacyHelper runs it) and the
+    /// The planner export of a stored theoretical part (as Legacy's LegacyHelper runs it) and the
     /// result file of a stored cycle.
     /// </summary>
     public class ExportTests

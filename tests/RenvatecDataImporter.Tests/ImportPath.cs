@@ -9,7 +9,7 @@ using TheoreticalPartsDomain;
 namespace RenvatecDataImporter.Tests
 {
     /// <summary>
-    /// Drives the importer classes as 008's DataServerWCFService.addDataWithStreamingMode does
+    /// Drives the importer classes as DataServerWCFService.addDataWithStreamingMode does
     /// (addData: Full, startTransaction: Start, addTransactionData: Add, endTransaction: End;
     /// native measured and theoretical parts as its DataServerMeasuredPart/DataServerTheoreticalPart branches),
     /// without the service and its fault wrapping.

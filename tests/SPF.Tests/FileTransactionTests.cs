@@ -3,7 +3,7 @@ using System.IO;
 using BELVATEC.Utilities.FileTransactionClasses;
 using Xunit;
 
-/// <summary>007's COM file transactions: compression, and upload / download through the site's file service.</summary>
+/// <summary>SPF's COM file transactions: compression, and upload / download through the site's file service.</summary>
 [Collection("SPF site")]
 public class FileTransactionTests
 {

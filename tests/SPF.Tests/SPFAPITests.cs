@@ -5,7 +5,7 @@ using SPF;
 using SPF.Client.Schema.Interface;
 using Xunit;
 
-/// <summary>The data server's SPF path: SPFAPI (021) through VODHelper against the stand-in site.</summary>
+/// <summary>The data server's SPF path: SPFAPI through VODHelper against the stand-in site.</summary>
 [Collection("SPF site")]
 public class SPFAPITests
 {
