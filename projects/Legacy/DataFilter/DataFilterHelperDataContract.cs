@@ -131,16 +131,16 @@ namespace Legacy.DataFilter
             // dimensionID is nullable but starts as 0, not null.
             this.dimensionID = 0;
             this.dimensionName = string.Empty;
-            this.nominal = (decimal?)null;
-            this.deviation = (decimal?)null;
-            this.usl = (decimal?)null;
-            this.lsl = (decimal?)null;
-            this.utl = (decimal?)null;
-            this.ltl = (decimal?)null;
-            this.url = (decimal?)null;
-            this.lrl = (decimal?)null;
-            this.uol = (decimal?)null;
-            this.lol = (decimal?)null;
+            this.nominal = null;
+            this.deviation = null;
+            this.usl = null;
+            this.lsl = null;
+            this.utl = null;
+            this.ltl = null;
+            this.url = null;
+            this.lrl = null;
+            this.uol = null;
+            this.lol = null;
             // The list starts empty. Entries may still be null, one per missing deviation.
             this.deviations = new List<decimal?>();
             // featureType, dimensionType, inOutTolerance and the direction values are not set and

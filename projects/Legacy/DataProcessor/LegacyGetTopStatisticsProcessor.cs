@@ -264,22 +264,22 @@ namespace Legacy.DataProcessor
                             switch (cycleStats.status.ToUpper())
                             {
                                 case "FAILEDTOMEASURE":
-                                    stat.cycleStats.FailedToMeasure = (Double)cycleStats.recCount / (Double)numOfMeasuredPart;
+                                    stat.cycleStats.FailedToMeasure = (Double)cycleStats.recCount / numOfMeasuredPart;
                                     break;
                                 case "NEXTCYCLE":
-                                    stat.cycleStats.NextCycle = (Double)cycleStats.recCount / (Double)numOfMeasuredPart;
+                                    stat.cycleStats.NextCycle = (Double)cycleStats.recCount / numOfMeasuredPart;
                                     break;
                                 case "OK":
-                                    stat.cycleStats.OK = (Double)cycleStats.recCount / (Double)numOfMeasuredPart;
+                                    stat.cycleStats.OK = (Double)cycleStats.recCount / numOfMeasuredPart;
                                     break;
                                 case "OUTOFTOLERANCE":
-                                    stat.cycleStats.OutOfTolerance = (Double)cycleStats.recCount / (Double)numOfMeasuredPart;
+                                    stat.cycleStats.OutOfTolerance = (Double)cycleStats.recCount / numOfMeasuredPart;
                                     break;
                                 case "REJECTED":
-                                    stat.cycleStats.Rejected = (Double)cycleStats.recCount / (Double)numOfMeasuredPart;
+                                    stat.cycleStats.Rejected = (Double)cycleStats.recCount / numOfMeasuredPart;
                                     break;
                                 case "TRENDING":
-                                    stat.cycleStats.Trending = (Double)cycleStats.recCount / (Double)numOfMeasuredPart;
+                                    stat.cycleStats.Trending = (Double)cycleStats.recCount / numOfMeasuredPart;
                                     break;
                                 default:
                                     break;
