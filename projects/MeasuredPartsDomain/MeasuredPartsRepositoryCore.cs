@@ -139,7 +139,7 @@ namespace MeasuredPartsDomain
                              "and (m.REVISION = t.REVISION or (m.REVISION is null and t.REVISION is null)) and m.MASTER = 'Y'";
                 List<long> ids = ((OpenAccessContext)context).ExecuteQuery<long>(sql,
                     new OAParameter { ParameterName = ":theoId", Value = theoreticalPartsID }).ToList();
-                return ids.Count == 0 ? (long?)null : ids[0];
+                return ids.Count == 0 ? null : ids[0];
             }
             finally { logger.LogExit(name); }
         }
