@@ -1616,8 +1616,8 @@ namespace RenvatecDataImporter
                             // Each ratio is a fraction, not a percent: 3 of 12 features with this
                             // status gives 0.25. The divisor is never zero here because the block
                             // only runs when both totals are above zero.
-                            statCalc.FEATURE_PERCENTAGE = (decimal)iStatus / (decimal)iCount;
-                            statCalc.DIMENSION_PERCENTAGE = (decimal)iDimStatus / (decimal)iDimCount;
+                            statCalc.FEATURE_PERCENTAGE = (decimal)iStatus / iCount;
+                            statCalc.DIMENSION_PERCENTAGE = (decimal)iDimStatus / iDimCount;
                             ctx.Add(statCalc);
                         }
                     }
