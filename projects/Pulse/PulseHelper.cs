@@ -83,7 +83,7 @@ namespace Pulse
 
                     foreach (HubData hub in hubData)
                     {
-                        string hubGuid = getGuidForDatabase((Guid)hub.hubGuid);
+                        string hubGuid = getGuidForDatabase(hub.hubGuid);
                         query = "select count(*) from TEIL where TEGUID = '" + hubGuid + "'";
                         logger.LogPulseSQL(query);
                         int itemExists = context.ExecuteQuery<int>(query).ToArray()[0];
@@ -124,7 +124,7 @@ namespace Pulse
 
                         foreach (SensorSettings sensor in hub.sensorData)
                         {
-                            string sensorGuid = getGuidForDatabase((Guid)sensor.sensorGuid);
+                            string sensorGuid = getGuidForDatabase(sensor.sensorGuid);
                             query = "select count(*) from MERKMAL where MEGUID = '" + sensorGuid + "'";
                             logger.LogPulseSQL(query);
                             int itemCount = context.ExecuteQuery<int>(query).ToArray()[0];
