@@ -250,8 +250,7 @@ namespace Legacy.DataProcessor
                 // cycles requested.
                 Statistics.ReportEngineStatistics statistics = Statistics.API.getStatistics(statistic);
 
-                RankedStatistic rankedStatistic = new RankedStatistic() { CP = statistics.cp, CPK = statistics.cpk, PIST = statistics.pist, CyclesFound = statistic.data.Count,  FeatureName = statistic.featureName, DimensionName = statistic.dimensionName, Focus = focus };
-                return rankedStatistic;
+                return new RankedStatistic() { CP = statistics.cp, CPK = statistics.cpk, PIST = statistics.pist, CyclesFound = statistic.data.Count,  FeatureName = statistic.featureName, DimensionName = statistic.dimensionName, Focus = focus };
             }
             catch (Exception)
             {

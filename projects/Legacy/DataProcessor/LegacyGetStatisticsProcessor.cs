@@ -65,8 +65,7 @@ namespace Legacy.DataProcessor
                     if (!list.Any())
                         retrieveStreamingStatistics(cycleInfo, statistics, statisticsMode);
                     else retrieveStatistics(list, statistics, statisticsMode);
-                    object statsObject = statistics;
-                    return statsObject;
+                    return statistics;
                 }
             }
             catch (Exception)

@@ -290,8 +290,7 @@ namespace Legacy.DataProcessor
                     data.Add(stat);
                 }
                 logger.LogExit(strEntryLog);
-                TopStatisticsHelper helperObject = new TopStatisticsHelper() { statistics = data, numCycle = numCycle, topNum = topNum };
-                return helperObject;
+                return new TopStatisticsHelper() { statistics = data, numCycle = numCycle, topNum = topNum };
             }
             catch (Exception)
             {

@@ -101,9 +101,7 @@ namespace Legacy.DataProcessor
 
                 logger.LogExit(ctxMsg);
 
-                StatusInformation statusInfo = new StatusInformation();
-
-                return statusInfo;
+                return new StatusInformation();
             }
             catch (Exception)
             {

@@ -101,8 +101,7 @@ namespace Legacy.DataProcessor
                         measuredPartsContext.SaveChanges();
 
 
-                        StatusInformation statusInfo = new StatusInformation();
-                        return statusInfo;
+                        return new StatusInformation();
                     }
                     else
                     {

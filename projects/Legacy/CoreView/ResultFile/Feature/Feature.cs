@@ -98,9 +98,7 @@ namespace Legacy.CoreView.ResultFile.Feature
                 return null;
             }
 
-            decimal d = Convert.ToDecimal(doubleToConvert);
-
-            return d;
+            return Convert.ToDecimal(doubleToConvert);
         }
 
         /// <summary>
@@ -114,9 +112,7 @@ namespace Legacy.CoreView.ResultFile.Feature
                 return null;
             }
 
-            Double d = Convert.ToDouble(decimalToConvert);
-
-            return d;
+            return Convert.ToDouble(decimalToConvert);
         }
     }
 }
