@@ -161,8 +161,7 @@ namespace RenvatecDataImporter
         /// </summary>
         protected RenvatecFeatureDefinition getRenvatecFeatureDefinition(string featureType)
         {
-            RenvatecFeatureDefinition myDefinition = renvatecFeatureDefinitions.FirstOrDefault(definition => definition.FeatureType == featureType);
-            return myDefinition;
+            return renvatecFeatureDefinitions.FirstOrDefault(definition => definition.FeatureType == featureType);
         }
 
         /// <summary>
