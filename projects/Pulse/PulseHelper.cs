@@ -1009,8 +1009,7 @@ namespace Pulse
                     logger.LogPulseSQL(query);
                     // If the sensor has no band rows, max() gives NULL and the indexing throws.
                     // The catch below turns this into a null return.
-                    EG_AEND_RecordSet bands = context.ExecuteQuery<EG_AEND_RecordSet>(query).ToArray()[0];
-                    return bands;
+                    return context.ExecuteQuery<EG_AEND_RecordSet>(query).ToArray()[0];
                 }
             }
             catch (Exception)
