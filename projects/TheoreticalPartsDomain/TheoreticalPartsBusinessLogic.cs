@@ -480,9 +480,7 @@ namespace TheoreticalPartsDomain
                     {
                         // This path writes neither the SQL log nor LogExit on success, so only a
                         // failure logs the exit.
-                        long returnData = theoreticalPartsRepository.getTheoreticalPartIdByGuid(guid);
-
-                        return returnData;
+                        return theoreticalPartsRepository.getTheoreticalPartIdByGuid(guid);
                     }
                 }
             }
