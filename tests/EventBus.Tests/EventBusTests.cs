@@ -55,7 +55,7 @@ namespace EventBus.Tests
             Assert.False(eventBus.isConnected());
 
             var messages = subscriber.GetEventMessages().Select(e => e.Message).ToArray();
-            Assert.Equal(new[] { 8192, 8193, 8194, 8195, ASESys_ErrorMessage.SystemMessageType }, messages.Select(m => m.MessageType));
+            Assert.Equal(new[] { ASCustomEventMessageType.ASECus_HMDS_CycleStarted, ASCustomEventMessageType.ASECus_HMDS_FeatureReceived, ASCustomEventMessageType.ASECus_HMDS_CycleComplete, ASCustomEventMessageType.ASECus_HMDS_CycleDeleted, ASESys_ErrorMessage.SystemMessageType }, messages.Select(m => m.MessageType));
             Assert.All(messages.Take(4), m => Assert.Equal(ASCustomEventMessageType.CustAssemblyID, m.AssemblyID));
             Assert.Equal("SN-1", ((ASECus_HMDS_CycleStarted)messages[0]).SerialNumber);
             Assert.Equal(when, ((ASECus_HMDS_CycleStarted)messages[0]).DateTime);
@@ -88,7 +88,7 @@ namespace EventBus.Tests
             eventBus.disconnect();
             eventBus.disconnect();
 
-            Assert.Equal(new[] { 8194, 8192 }, subscriber.GetEventMessages().Select(e => e.Message.MessageType));
+            Assert.Equal(new[] { ASCustomEventMessageType.ASECus_HMDS_CycleComplete, ASCustomEventMessageType.ASECus_HMDS_CycleStarted }, subscriber.GetEventMessages().Select(e => e.Message.MessageType));
         }
 
         [Fact]
@@ -132,7 +132,7 @@ namespace EventBus.Tests
             ASCustomEventMessageType.Initialize(second);
 
             Assert.Equal(typeof(ASECus_HMDS_CycleDeleted), first[ASCustomEventMessageType.ASECus_HMDS_CycleDeleted]);
-            Assert.Equal(new[] { 8192, 8193, 8194, 8195 }, first.Keys.OrderBy(k => k));
+            Assert.Equal(new[] { ASCustomEventMessageType.ASECus_HMDS_CycleStarted, ASCustomEventMessageType.ASECus_HMDS_FeatureReceived, ASCustomEventMessageType.ASECus_HMDS_CycleComplete, ASCustomEventMessageType.ASECus_HMDS_CycleDeleted }, first.Keys.OrderBy(k => k));
             Assert.Empty(second);
             Assert.Same(second, ASCustomEventMessageType.EventXRef);
         }
