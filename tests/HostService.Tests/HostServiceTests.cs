@@ -10,6 +10,7 @@ using DataServerDataContracts.Pulse;
 using DataServerDomain;
 using DataServerResources.Properties;
 using DataServerService;
+using DrabeZa;
 using Legacy.CoreView;
 using MeasuredPartsDomain;
 using TheoreticalPartsDomain;
@@ -178,7 +179,7 @@ namespace HostService.Tests
                     subscriber.Connect("subscriber", busFolder);
                     Client().addData(CoreViewCycle());
                 }
-                Assert.Equal(new[] { 8192, 8193, 8194 }, subscriber.GetEventMessages().Select(e => e.Message.MessageType).Distinct());
+                Assert.Equal(new[] { ASCustomEventMessageType.ASECus_HMDS_CycleStarted, ASCustomEventMessageType.ASECus_HMDS_FeatureReceived, ASCustomEventMessageType.ASECus_HMDS_CycleComplete }, subscriber.GetEventMessages().Select(e => e.Message.MessageType).Distinct());
             }
             finally
             {
