@@ -46,14 +46,14 @@ namespace RENVATEC
                     // IgnoreConfig true.
                     SPFSession.IgnoreConfig = true;
   
-                    IObjectDictionary logmachine = mobjRENVATECLoginUser.AccessibleFactories;
+                    IObjectDictionary accessibleFactories = mobjRENVATECLoginUser.AccessibleFactories;
                     
                     //load factory objects
-                    logmachine.ExpandRelation("+RENVATECFactoryMachines", "", null);
+                    accessibleFactories.ExpandRelation("+RENVATECFactoryMachines", "", null);
 
-                    if (logmachine != null)
+                    if (accessibleFactories != null)
                     {
-                        IObjectEnumerator itfac = logmachine.GetEnumerator();
+                        IObjectEnumerator itfac = accessibleFactories.GetEnumerator();
                         while (itfac.MoveNext())
                         {
                             // Objects without the IMMSFactory interface are skipped and never
