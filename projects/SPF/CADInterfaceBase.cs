@@ -2362,10 +2362,10 @@ public class CADInterfaceBase : SPFBaseForm
 	#region OnReviseAssemblyForInsertPart()
 	private void OnReviseAssemblyForInsertPart(CADPart pobjInsertPart)
 	{
-		CADPart illpart = PartHasBeenProcessed(pobjInsertPart);
+		CADPart processedPart = PartHasBeenProcessed(pobjInsertPart);
 		// A new part is only created when its parent exists in the stored structure, since its
 		// parent link is taken from CorrelatedPart.
-		if (illpart == null && pobjInsertPart.Parent != null)
+		if (processedPart == null && pobjInsertPart.Parent != null)
 		{
 			CADPart lobjExistingParent = pobjInsertPart.Parent.CorrelatedPart;
 			if (lobjExistingParent != null)
