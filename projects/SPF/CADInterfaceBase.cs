@@ -1664,10 +1664,10 @@ public class CADInterfaceBase : SPFBaseForm
 			// than ||, the condition reads as two separate cases.
 			if (lnLstViewCounter == e.Index && e.NewValue == System.Windows.Forms.CheckState.Checked || lnLstViewCounter != e.Index && lstFactories.GetItemChecked(lnLstViewCounter))
 			{
-				IObject lobjFacoty = HelperModule.GetObjectByName(RENVATECLoginUser.AccessibleFactories, lstFactories.Items[lnLstViewCounter].ToString());
-				if (lobjFacoty != null)
+				IObject lobjFactory = HelperModule.GetObjectByName(RENVATECLoginUser.AccessibleFactories, lstFactories.Items[lnLstViewCounter].ToString());
+				if (lobjFactory != null)
 				{
-					lobjFactories.Add(lobjFacoty);
+					lobjFactories.Add(lobjFactory);
 				}
 			}
 		}
