@@ -340,9 +340,9 @@ public class RENVATECWorkflowManager
 
 				while(enu.MoveNext())
 				{
-					IObject objOneReclient = enu.Value;
+					IObject objOneRecipient = enu.Value;
 
-					IObjectDictionary objUserRels = objOneReclient.GetEnd1Relationships().GetRels("SPFRecipientUser").GetEnd2s();
+					IObjectDictionary objUserRels = objOneRecipient.GetEnd1Relationships().GetRels("SPFRecipientUser").GetEnd2s();
 					IObjectEnumerator enuR = objUserRels.GetEnumerator();
 
 					while(enuR.MoveNext())
@@ -358,7 +358,7 @@ public class RENVATECWorkflowManager
 					//If assigned to Users, always use that. Don't show Roles. Only when assign to role, you should show role.
 					if(string.IsNullOrEmpty(strReturn))
 					{
-						IObjectDictionary objRoleRels = objOneReclient.GetEnd1Relationships().GetRels("SPFRecipientRole").GetEnd2s();
+						IObjectDictionary objRoleRels = objOneRecipient.GetEnd1Relationships().GetRels("SPFRecipientRole").GetEnd2s();
 						IObjectEnumerator enuRR = objRoleRels.GetEnumerator();
 
 						while(enuRR.MoveNext())
