@@ -261,13 +261,13 @@ public class RENVATECWorkflowManager
 		/// <summary>
 		/// Retrieve Step Type according to the step class of the step definition
 		/// </summary>
-		/// <param name="pstrWFStep"></param>
+		/// <param name="pobjWFStep"></param>
 		/// <returns></returns>
-		public string GetStepTypeName(IObject pstrWFStep)
+		public string GetStepTypeName(IObject pobjWFStep)
 		{
 			// The step must not be null. A step with no step definition gives an empty string,
 			// which GetStepTypeDisplay maps to an empty display string.
-			IObjectDictionary objReturn = pstrWFStep.GetEnd1Relationships().GetRels("SPFWorkflowStepStepDef").GetEnd2s();
+			IObjectDictionary objReturn = pobjWFStep.GetEnd1Relationships().GetRels("SPFWorkflowStepStepDef").GetEnd2s();
 
 			if(objReturn.Count > 0)
 			{
