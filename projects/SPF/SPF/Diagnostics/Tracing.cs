@@ -723,16 +723,16 @@ namespace SPF.Diagnostics
         /// </summary>
         /// <param name="pstrMessage">The main our primary log entry message</param>
         /// <param name="pstrCategory">The category of the log entry (See Microsoft Docs for Configuration.)</param>
-        /// <param name="pstrPriority">The priority of the log entry (See Microsoft Docs for Configuration.)</param>
-        /// <param name="pstrEventID">The EventID of the entry, mainly used for the Windows Event Log.</param>
+        /// <param name="pintPriority">The priority of the log entry (See Microsoft Docs for Configuration.)</param>
+        /// <param name="pintEventID">The EventID of the entry, mainly used for the Windows Event Log.</param>
         /// <param name="pobjEventType">The status (Level) of the log entry (like .sdx trace file)</param>
         /// <param name="pstrTitle">A title of the log entry.</param>
         /// <param name="pobjExtProperties">Additional properties that are to be added to the .sdx as separate columns.</param>
-        private static void WriteLoggingTrace(string pstrMessage, string pstrCategory, int pstrPriority, int pstrEventID, TraceEventType pobjEventType, String pstrTitle, Dictionary<string, object> pobjExtProperties)
+        private static void WriteLoggingTrace(string pstrMessage, string pstrCategory, int pintPriority, int pintEventID, TraceEventType pobjEventType, String pstrTitle, Dictionary<string, object> pobjExtProperties)
         {
             // Category, priority, event id and title are passed through unchanged. The configured
             // logging block decides filtering and targets.
-            Logger.Write(pstrMessage, pstrCategory, pstrPriority, pstrEventID, pobjEventType, pstrTitle, pobjExtProperties);
+            Logger.Write(pstrMessage, pstrCategory, pintPriority, pintEventID, pobjEventType, pstrTitle, pobjExtProperties);
         }
 
         /// <summary>
@@ -743,16 +743,16 @@ namespace SPF.Diagnostics
         /// <param name="pobjException">The Exception object to be traced. The exception information is extracted and Trace entries with
         /// status "LOG" are generated for each exception information and either written to the sdx file, eventlog or email.</param>
         /// <param name="pstrCategory">The category of the log entry (See Microsoft Docs for Configuration.)</param>
-        /// <param name="pstrPriority">The priority of the log entry (See Microsoft Docs for Configuration.)</param>
-        /// <param name="pstrEventID">The EventID of the entry, mainly used for the Windows Event Log.</param>
+        /// <param name="pintPriority">The priority of the log entry (See Microsoft Docs for Configuration.)</param>
+        /// <param name="pintEventID">The EventID of the entry, mainly used for the Windows Event Log.</param>
         /// <param name="pobjEventType">The status (Level) of the log entry (like .sdx trace file)</param>
         /// <param name="pstrTitle">A title of the log entry.</param>
         /// <param name="pobjExtProperties">Additional properties that are to be added to the .sdx as separate columns.</param>
-        private static void WriteLoggingTrace(Exception pobjException, string pstrCategory, int pstrPriority, int pstrEventID, TraceEventType pobjEventType, String pstrTitle, Dictionary<string, object> pobjExtProperties)
+        private static void WriteLoggingTrace(Exception pobjException, string pstrCategory, int pintPriority, int pintEventID, TraceEventType pobjEventType, String pstrTitle, Dictionary<string, object> pobjExtProperties)
         {
             // The exception object is passed whole. How it is formatted is left to the logging
             // block.
-            Logger.Write(pobjException, pstrCategory, pstrPriority, pstrEventID, pobjEventType, pstrTitle, pobjExtProperties);
+            Logger.Write(pobjException, pstrCategory, pintPriority, pintEventID, pobjEventType, pstrTitle, pobjExtProperties);
         }
 
         /// <summary>
