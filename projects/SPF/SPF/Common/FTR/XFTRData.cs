@@ -13,7 +13,7 @@ namespace SPF.Common.FTR
 		[System.Xml.Serialization.XmlIgnore]
 		private XFTRAction mobjFTRAction;
 		[System.Xml.Serialization.XmlIgnore]
-		private long mobjErrorNumber;
+		private long mlngErrorNumber;
 		[System.Xml.Serialization.XmlIgnore]
 		private System.Collections.Generic.List<XFTRResponse> mobjXFTRResponse;
 
@@ -26,7 +26,7 @@ namespace SPF.Common.FTR
 		{
 			mobjFTRConfig = null;
 			mobjFTRAction = null;
-			mobjErrorNumber = 0;
+			mlngErrorNumber = 0;
 			mobjXFTRResponse = null;
 		}
 
@@ -65,11 +65,11 @@ namespace SPF.Common.FTR
 		{
 			get
 			{
-				return mobjErrorNumber;
+				return mlngErrorNumber;
 			}
 			set
 			{
-				mobjErrorNumber = value;
+				mlngErrorNumber = value;
 			}
 		}
 
