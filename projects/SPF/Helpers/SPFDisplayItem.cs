@@ -198,7 +198,7 @@ namespace Helpers
         /// </summary>
         internal void SetQueryItems(SPF.Client.Schema.Interface.IObject pobjContextItem, SPF.Client.Schema.Collection.IObjectDictionary pcolContainer, SPF.Client.Administration.QueryRequest pobjQueryRequest, int pintComplexLevel)
         {
-            SPF.Client.Schema.Interface.IObject dummyObject;
+            SPF.Client.Schema.Interface.IObject interfaceDefObject;
 
             switch (ControlType)
             {
@@ -263,12 +263,12 @@ namespace Helpers
                 case "INTERFACEDEF":
                     // Read before the check, so an item with no children throws even when no value
                     // was entered.
-                    dummyObject = ((SPF.Client.Schema.Model.StructuredObject)_spfDisplayItem.Children[0]).IObject;
+                    interfaceDefObject = ((SPF.Client.Schema.Model.StructuredObject)_spfDisplayItem.Children[0]).IObject;
                     // Only "TRUE", in any case, adds the interface; anything else leaves the query
                     // unfiltered by this interface.
                     if (NewValue != null && NewValue.ToUpper() == "TRUE")
                     {
-                        pobjQueryRequest.AddQueryInterface(dummyObject.UID);
+                        pobjQueryRequest.AddQueryInterface(interfaceDefObject.UID);
                     }
                     break;
                 case "UOMLISTTYPE":
