@@ -282,19 +282,19 @@ namespace Helpers
 
                         // The UOM case differs from the default only in rejecting a leading space
                         // before the conversion.
-                        SPF.Client.Schema.Interface.IObject dummyPropertyObject = ((SPF.Client.Schema.Model.StructuredObject)_spfDisplayItem.Children[0]).IObject;
+                        SPF.Client.Schema.Interface.IObject propertyDefObject = ((SPF.Client.Schema.Model.StructuredObject)_spfDisplayItem.Children[0]).IObject;
                         // The converted value replaces NewValue, so calling SetQueryItems again
                         // converts the value that was already converted.
-                        NewValue = ConvertValueToInvariantFormat(NewValue, ISPFDisplayItem.DynScopedByClassDefUID, dummyPropertyObject);
-                        pobjQueryRequest.AddQueryProperty(dummyPropertyObject.UID, NewValue, "", pintComplexLevel);
+                        NewValue = ConvertValueToInvariantFormat(NewValue, ISPFDisplayItem.DynScopedByClassDefUID, propertyDefObject);
+                        pobjQueryRequest.AddQueryProperty(propertyDefObject.UID, NewValue, "", pintComplexLevel);
                     }
                     break;
                 default:
                     if (!string.IsNullOrEmpty(NewValue) && NewValue != "FALTA")
                     {
-                        SPF.Client.Schema.Interface.IObject dummyPropertyObject = ((SPF.Client.Schema.Model.StructuredObject)_spfDisplayItem.Children[0]).IObject;
-                        NewValue = ConvertValueToInvariantFormat(NewValue, ISPFDisplayItem.DynScopedByClassDefUID, dummyPropertyObject);
-                        pobjQueryRequest.AddQueryProperty(dummyPropertyObject.UID, NewValue, "", pintComplexLevel);
+                        SPF.Client.Schema.Interface.IObject propertyDefObject = ((SPF.Client.Schema.Model.StructuredObject)_spfDisplayItem.Children[0]).IObject;
+                        NewValue = ConvertValueToInvariantFormat(NewValue, ISPFDisplayItem.DynScopedByClassDefUID, propertyDefObject);
+                        pobjQueryRequest.AddQueryProperty(propertyDefObject.UID, NewValue, "", pintComplexLevel);
                     }
                     break;
             }
