@@ -1200,11 +1200,11 @@ public partial class ProductsFormWF : ProductDetailsBase
 					IObject objStep = selectedToDoItem.WFStep.IObject;
 					// objStep is passed by reference, and the possibly replaced object is the one
 					// handed to StepReassign.
-					using (StepReassign objReassingFrom = new StepReassign(ref objStep))
+					using (StepReassign objReassignForm = new StepReassign(ref objStep))
 					{
-						if (DialogResult.OK == objReassingFrom.ShowDialog())
+						if (DialogResult.OK == objReassignForm.ShowDialog())
 						{
-                            this.RENVATECWorkflowManager.StepReassign(objStep, objReassingFrom.ReAssignTo);
+                            this.RENVATECWorkflowManager.StepReassign(objStep, objReassignForm.ReAssignTo);
 							if (this.RENVATECLoginUser.SPFSession.AutoRefreshInbox)
 								RefreshToDoList();
 						}
