@@ -1498,12 +1498,12 @@ internal static class ProductsFormModule
         {
             // Web service creation
             HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(pstrUploadURL);
-            WebProxy weproxy = null;
-            weproxy = WebProxy.GetDefaultProxy();
-            weproxy.BypassProxyOnLocal = true;
-            weproxy.UseDefaultCredentials = true;
-            System.Net.GlobalProxySelection.Select = weproxy;
-            webRequest.Proxy = weproxy;
+            WebProxy webProxy = null;
+            webProxy = WebProxy.GetDefaultProxy();
+            webProxy.BypassProxyOnLocal = true;
+            webProxy.UseDefaultCredentials = true;
+            System.Net.GlobalProxySelection.Select = webProxy;
+            webRequest.Proxy = webProxy;
             webRequest.Credentials = CredentialCache.DefaultCredentials;
             webRequest.UnsafeAuthenticatedConnectionSharing = true;
 
@@ -1549,7 +1549,7 @@ internal static class ProductsFormModule
 
             if (pintUploadTimeout != 0)
                 webRequest.Timeout = pintUploadTimeout;
-            webRequest.Proxy = weproxy;
+            webRequest.Proxy = webProxy;
             webRequest.Credentials = CredentialCache.DefaultCredentials;
             webRequest.UnsafeAuthenticatedConnectionSharing = true;
 
