@@ -34,7 +34,7 @@ namespace SPF.Diagnostics
         // Tracing Source Path 
         private static Dictionary<string, string> mobjListenerFilePath;
 
-        // Bugfix CR#4240090: Fix locking issue with trace files
+        // Locking for the trace files: guards the first build of the listener file path cache.
         private static object mobjSyncLock = new Object();
 
         /// <summary>
@@ -910,7 +910,7 @@ namespace SPF.Diagnostics
                 objTraceEntry.Append(pstrTimeSpan);
             }
             
-            //Bug#4258903 - Trace file path. #Start
+            // Trace file path: write to the listener's own file, caching its path per listener.
             string listenerName = pobjType.ToString() + "fileOut";
             if (Trace.Listeners[listenerName] != null)
             {
@@ -949,10 +949,9 @@ namespace SPF.Diagnostics
                     }
                 }                
             }
-            //Bug#4258903 - Trace file path. #End
         }
 
-        //Bug#4211650 - Handle locking for trace file write. #Start
+        // Handles locking for the trace file write: appends an entry, retrying on IOException.
         private static string WriteTrace(StringBuilder pobjValue, string pstrFilePath)
         {
             // The file is opened in append mode for each entry, with up to 50 attempts on
@@ -962,15 +961,14 @@ namespace SPF.Diagnostics
 
             string strFilePath = pstrFilePath;
 
-            //Bug#4258902 - Accessing mutliple Trace File throws exception, #Start
-            if(HttpContext.Current==null && !pstrFilePath.Contains("-lck")) // Bug #4287429: Trace file write corrupted
+            // Accessing multiple trace files throws an exception: outside ASP.NET, write to a "-lck" copy of the file.
+            if(HttpContext.Current==null && !pstrFilePath.Contains("-lck")) // keeps the trace file write from being corrupted
             {
                 FileInfo objFileInfo = new FileInfo(pstrFilePath);
                 // An empty extension still works, because Substring then keeps the whole name. The
                 // path must be a valid file path for FileInfo.
                 strFilePath = System.IO.Path.Combine(objFileInfo.DirectoryName, objFileInfo.Name.Substring(0, objFileInfo.Name.Length - objFileInfo.Extension.Length) + "-lck" + objFileInfo.Extension);
             }
-            //Bug#4258902 - Accessing mutliple Trace File throws exception, #End
             
             while (!blnTraceWritten && iteration < 50)
             {
@@ -995,7 +993,7 @@ namespace SPF.Diagnostics
                     Thread.Sleep(1);
                 }
             }
-            //Bug#4258902 - Accessing mutliple Trace File throws exception, #Start
+            // Still locked: retry on a "-lck" name.
             if (!blnTraceWritten && !pstrFilePath.Contains("-lck"))
             {
                 // After 50 failures the write is retried on a "-lck" name built from the path just
@@ -1005,10 +1003,8 @@ namespace SPF.Diagnostics
                 // "-lck" name, so at most one further level runs.
                 strFilePath = WriteTrace(pobjValue, System.IO.Path.Combine(objFileInfo.DirectoryName, objFileInfo.Name.Substring(0, objFileInfo.Name.Length - objFileInfo.Extension.Length) + "-lck" + objFileInfo.Extension));
             }
-            //Bug#4258902 - Accessing mutliple Trace File throws exception, #End
             return strFilePath;
         }
-        //Bug#4211650 - Handle locking for trace file write. #End
 
         private class CalledFromMethod
         {
