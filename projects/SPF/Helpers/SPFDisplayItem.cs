@@ -259,7 +259,7 @@ namespace Helpers
                         }
                     }
                     break;
-                // Fix/SPF-11947, If the NewValue is empty means not have query to the interface, so the query will fetch all the object. 
+                // An empty NewValue adds no query on the interface, so the query fetches all the objects.
                 case "INTERFACEDEF":
                     // Read before the check, so an item with no children throws even when no value
                     // was entered.
