@@ -78,7 +78,7 @@ public class ConvertUtils
 			
 		while(pstrNumber.Length > 0)
 		{
-			_c = (int) pstrNumber[0];
+			_c = pstrNumber[0];
 				
 			// Parsing stops at the first character that is not 0-9 or A-Z and returns the value so
 			// far. For example, "1Z-9" in base 36 gives 1*36+35 = 71.

@@ -155,7 +155,7 @@ namespace BELVATEC.Utilities
 				}
 				else
 				{
-					double num5 = Microsoft.VisualBasic.CompilerServices.Conversions.ToDouble(Microsoft.VisualBasic.Interaction.IIf(num != 0, (double)num4 / (double)num, 1));
+					double num5 = Microsoft.VisualBasic.CompilerServices.Conversions.ToDouble(Microsoft.VisualBasic.Interaction.IIf(num != 0, (double)num4 / num, 1));
 					SPF.Diagnostics.Tracing.Info(SPF.Diagnostics.TracingTypes.Core, string.Concat(new string[]
 					{
 						"File compressed. Original size: ",
