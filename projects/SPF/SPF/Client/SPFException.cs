@@ -21,12 +21,12 @@ namespace SPF.Client
         private int mintNumber;
         private string mstrStackTrace;
         private string mstrSource;
-        public SPFException(int pintNumber) : this(pintNumber, SPFResources.GetString(pintNumber), (string[])null, null, "", (string)null)
+        public SPFException(int pintNumber) : this(pintNumber, SPFResources.GetString(pintNumber), null, null, "", null)
         {
 
         }
 
-        public SPFException(int pintNumber, string[] pstrParameters) : this(pintNumber, ConvertMsgPlaceHolders(pintNumber, SPFResources.GetString(pintNumber), ref pstrParameters), pstrParameters, null, "", (string)null)
+        public SPFException(int pintNumber, string[] pstrParameters) : this(pintNumber, ConvertMsgPlaceHolders(pintNumber, SPFResources.GetString(pintNumber), ref pstrParameters), pstrParameters, null, "", null)
         {
 
         }
@@ -34,7 +34,7 @@ namespace SPF.Client
         /// <summary>
         /// Message is looked up by number from the resources, with no parameters.
         /// </summary>
-        public SPFException(int pintNumber, ref System.Exception pobjInnerException) : this(pintNumber, SPFResources.GetString(pintNumber), (string[])null, pobjInnerException, "", (string)null)
+        public SPFException(int pintNumber, ref System.Exception pobjInnerException) : this(pintNumber, SPFResources.GetString(pintNumber), null, pobjInnerException, "", null)
         {
 
         }
@@ -43,17 +43,17 @@ namespace SPF.Client
         /// Parameters are substituted into the resource message; if substitution yields nothing,
         /// the plain resource message is used instead.
         /// </summary>
-        public SPFException(int pintNumber, string[] pstrParameters, ref System.Exception pobjInnerException) : this(pintNumber, ConvertMsgPlaceHolders(pintNumber, SPFResources.GetString(pintNumber), ref pstrParameters), pstrParameters, pobjInnerException, "", (string)null)
+        public SPFException(int pintNumber, string[] pstrParameters, ref System.Exception pobjInnerException) : this(pintNumber, ConvertMsgPlaceHolders(pintNumber, SPFResources.GetString(pintNumber), ref pstrParameters), pstrParameters, pobjInnerException, "", null)
         {
 
         }
 
-        protected SPFException(string pstrString, int pintNumber, string[] pstrParameters, string pstrSource) : this(pintNumber, pstrString, pstrParameters, null, pstrSource, (string)null)
+        protected SPFException(string pstrString, int pintNumber, string[] pstrParameters, string pstrSource) : this(pintNumber, pstrString, pstrParameters, null, pstrSource, null)
         {
 
         }
 
-        protected SPFException(string pstrString, int pintNumber, string[] pstrParameters, string pstrSource, ref System.Exception pobjInnerException) : this(pintNumber, pstrString, pstrParameters, pobjInnerException, pstrSource, (string)null)
+        protected SPFException(string pstrString, int pintNumber, string[] pstrParameters, string pstrSource, ref System.Exception pobjInnerException) : this(pintNumber, pstrString, pstrParameters, pobjInnerException, pstrSource, null)
         {
 
         }
@@ -275,7 +275,7 @@ namespace SPF.Client
                             strParameters = new string[1];
                         else
                         {
-                            strParameters = (string[])Utils.CopyArray((Array)strParameters, (Array)new string[(strParameters.GetUpperBound(0) + 1 + 1)]);
+                            strParameters = (string[])Utils.CopyArray(strParameters, new string[(strParameters.GetUpperBound(0) + 1 + 1)]);
                         }
                         strParameters[intIndex] = ((SPFParameter)objParameter.Current).Info;
                         intIndex = checked(intIndex + 1);

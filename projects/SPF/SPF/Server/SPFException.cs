@@ -18,7 +18,7 @@ namespace SPF.Server
 		private SPFParameterCollection mobjParameters;
 
         public SPFException(long plngNumber, string pstrDescription)
-            : this(plngNumber, pstrDescription, (string[])null, null)
+            : this(plngNumber, pstrDescription, null, null)
 		{
         }
 
@@ -28,7 +28,7 @@ namespace SPF.Server
 		}
 
         public SPFException(long plngNumber, string pstrDescription, System.Exception innerException)
-            : this(plngNumber, pstrDescription, (string[])null, innerException)
+            : this(plngNumber, pstrDescription, null, innerException)
         {
 		}
 
