@@ -36,7 +36,7 @@ namespace SPF.SmartComponents
                 {
                     // Ordinal, case-sensitive string equality: "Tag" and "tag" are different
                     // attributes.
-                    if ((string)(((ISmartAttribute)(objSmartAttributeEnumerator.Current)).Name) == pstrName)
+                    if (((ISmartAttribute)(objSmartAttributeEnumerator.Current)).Name == pstrName)
                     {
                         return (ISmartAttribute)(objSmartAttributeEnumerator.Current);
                     }

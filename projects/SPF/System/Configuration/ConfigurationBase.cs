@@ -38,7 +38,7 @@ namespace System.Configuration
 		{
 
 			//Required for Windows.Forms Class Composition Designer support
-			Container.Add((IComponent)this);
+			Container.Add(this);
 		}
 
 		public ConfigurationBase()

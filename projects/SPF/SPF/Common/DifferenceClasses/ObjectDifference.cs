@@ -345,7 +345,7 @@ namespace SPF.Common.DifferenceClasses
 
 			public int Add(ObjectDifference value)
 			{
-				return List.Add((object)value);
+				return List.Add(value);
 			}
 
 			public ObjectDifference Add(DifferenceState pobjState, string pstrClassDefintionUID)
