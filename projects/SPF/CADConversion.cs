@@ -81,7 +81,7 @@ public class CADConversion : SPFBaseForm
         while (myProcess.HasExited != true);
 
         // A nonzero exit code throws, so callers receive only 0 as a return value.
-        if ((bool)(myProcess.ExitCode == 0))
+        if (myProcess.ExitCode == 0)
         {
             iRetVal = 0;
         }

@@ -246,7 +246,7 @@ public partial class ProductsFormForRoutine : ProductDetailsBase
     private void cmdExecute_Click(object sender, EventArgs e)
     {
         // Execute is enabled only while a row is selected, so index 0 exists here.
-        ListViewItem item = (ListViewItem)this.listViewRoutines.SelectedItems[0];
+        ListViewItem item = this.listViewRoutines.SelectedItems[0];
         StructuredObject objStructuredObj = (StructuredObject)item.Tag;
 
         if (null != objStructuredObj)
@@ -263,7 +263,7 @@ public partial class ProductsFormForRoutine : ProductDetailsBase
         // Grab the routine information to perform the update
         if (this.listViewRoutines.SelectedItems.Count > 0)
         {
-            ListViewItem item = (ListViewItem)this.listViewRoutines.SelectedItems[0];
+            ListViewItem item = this.listViewRoutines.SelectedItems[0];
             strProductVersion = item.SubItems[0].Text;
             XmlNode nodeProduct = (XmlNode)this.TreeView1.SelectedNode.Tag;
 
