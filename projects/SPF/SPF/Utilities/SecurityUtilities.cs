@@ -87,9 +87,7 @@ namespace SPF.Utilities
   			HashAlgorithm md5 = new MD5CryptoServiceProvider();
 			byte[] buffer2 = Encoding.UTF8.GetBytes(pstrOriginal);
 			var abyteHash = md5.ComputeHash(buffer2);
-			string strHashValue = Convert.ToBase64String(abyteHash);
-
-			return strHashValue;  
+			return Convert.ToBase64String(abyteHash);
 		}
 	}
 }
