@@ -34,9 +34,7 @@ namespace Helpers
                 HelperModule.ExecuteServerRequest(requestTx);
                 
                 // Create a container from the response from SPF.
-                StructuredObjectCollection structuredObjectCollection = objectToExpand.SPFSession.InstantiateContainer((XmlNode)requestTx.Response.GetElementsByTagName("Container").Item(0)).GetStructure();
-
-                return structuredObjectCollection;
+                return objectToExpand.SPFSession.InstantiateContainer((XmlNode)requestTx.Response.GetElementsByTagName("Container").Item(0)).GetStructure();
             }
             catch (Exception ex)
             {
@@ -63,9 +61,7 @@ namespace Helpers
                 HelperModule.ExecuteServerRequest(requestTx);
 
                 // Create a container from the response from SPF.
-                StructuredObjectCollection structuredObjectCollection = objectsToExpand.SPFSession.InstantiateContainer((XmlNode)requestTx.Response.GetElementsByTagName("Container").Item(0)).GetStructure();
-
-                return structuredObjectCollection;
+                return objectsToExpand.SPFSession.InstantiateContainer((XmlNode)requestTx.Response.GetElementsByTagName("Container").Item(0)).GetStructure();
             }
             catch (Exception ex)
             {
