@@ -49,9 +49,7 @@ public class RENVATECWorkflowManager
 		/// <returns></returns>
 		public bool IsObjectInWorkflow(IObject pobjIObject)
 		{
-			bool blnReturn = false;
-
-			return blnReturn;
+			return false;
 		}
 
 		/// <summary>
@@ -121,9 +119,7 @@ public class RENVATECWorkflowManager
 			
 			ContainerObjectDictionary objContainer = new ContainerObjectDictionary(ref mobjSPFSession);
 			// The steps are read from Reply/Objects, not Reply/Container as in the other queries.
-			IObjectDictionary objReturn = objContainer.InstantiateContainer(svrReq.Response.SelectSingleNode("Reply/Objects"));
-	  
-			return objReturn;
+			return objContainer.InstantiateContainer(svrReq.Response.SelectSingleNode("Reply/Objects"));
 		}
 
 		/// <summary>
@@ -387,8 +383,7 @@ public class RENVATECWorkflowManager
 				IObjectDictionary objWFs = pobjStep.IObject.GetEnd2Relationships().GetRels("SPFWorkflowWorkflowStep", ExpandRelationSource.Next).GetEnd1s();
 				// Assumes every step has at least one owning workflow. An empty dictionary makes
 				// this indexer call fail instead of returning null.
-				IObject obj = objWFs[0];
-				return obj;
+				return objWFs[0];
 			}
 			else
 				return null;
