@@ -125,9 +125,9 @@ namespace BELVATEC.Utilities
 				int num3;
 				for (int num2 = 0; num2 < num; num2 += num3)
 				{
-					if (checked(num - num2) > 409600)
+					if (checked(num - num2) > BUFFER_LENGTH)
 					{
-						array = new byte[409600];
+						array = new byte[BUFFER_LENGTH];
 					}
 					else
 					{
@@ -201,9 +201,9 @@ namespace BELVATEC.Utilities
 					int num6;
 					for (int num2 = 0; num2 < num4; num2 += num6)
 					{
-						if (checked(num4 - num2) > 409600)
+						if (checked(num4 - num2) > BUFFER_LENGTH)
 						{
-							array = new byte[409600];
+							array = new byte[BUFFER_LENGTH];
 						}
 						else
 						{
@@ -385,9 +385,9 @@ namespace BELVATEC.Utilities
 				while (num < num2)
 				{
 					byte[] array;
-					if (checked(num2 - num) > 409600)
+					if (checked(num2 - num) > BUFFER_LENGTH)
 					{
-						array = new byte[409600];
+						array = new byte[BUFFER_LENGTH];
 					}
 					else
 					{
