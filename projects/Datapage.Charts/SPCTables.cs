@@ -278,7 +278,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
                 return (double)1.0 / lookf(CHI.CHI_05, v2, v1);
             }
             int y1 = 0, y2 = 0;
-            double x1, x2, x, foo1, foo2;
+            double x1, x2, x, lowerRowLeft, lowerRowRight;
             // Degrees of freedom below 1 are clamped to the first grid point.
             if (v1 < 1.0)
                 v1 = 1.0;
@@ -338,19 +338,19 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
             // rows, then between those results along v2.
             if (prob == CHI.CHI_05)
             {
-                foo1 = table_f05[y2, y1];
-                foo2 = table_f05[y2, y1 + 1];
+                lowerRowLeft = table_f05[y2, y1];
+                lowerRowRight = table_f05[y2, y1 + 1];
                 x = table_f05[y2 + 1, y1];
                 x1 = table_f05[y2 + 1, y1 + 1];
             }
             else
             {
-                foo1 = table_f25[y2, y1];
-                foo2 = table_f25[y2, y1 + 1];
+                lowerRowLeft = table_f25[y2, y1];
+                lowerRowRight = table_f25[y2, y1 + 1];
                 x = table_f25[y2 + 1, y1];
                 x1 = table_f25[y2 + 1, y1 + 1];
             }
-            x2 = foo1 + (foo2 - foo1) * (v1 - table_finds[y1]) / (table_finds[y1 + 1] - table_finds[y1]);
+            x2 = lowerRowLeft + (lowerRowRight - lowerRowLeft) * (v1 - table_finds[y1]) / (table_finds[y1 + 1] - table_finds[y1]);
             x1 = x + (x1 - x) * (v1 - table_finds[y1]) / (table_finds[y1 + 1] - table_finds[y1]);
             return x2 + (x1 - x2) * (v2 - table_finds[y2]) / (table_finds[y2 + 1] - table_finds[y2]);
         }
