@@ -1126,12 +1126,12 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
                 XAttribute objAtt = _currentElement.Attribute(gridinfo);
                 if (objAtt != null)
                 {
-                    string oraigfloat = objAtt.Value;
+                    string floatText = objAtt.Value;
                     string pattern = "^([+|-]?\\d*\\.?\\d*)$";
                     System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(pattern);
-                    if (regex.IsMatch(oraigfloat))
+                    if (regex.IsMatch(floatText))
                     {
-                        double dValue = DPApplication.ConvertFromInvariantString(oraigfloat);
+                        double dValue = DPApplication.ConvertFromInvariantString(floatText);
                         return new GridLength(dValue);
                     }
                     else
