@@ -48,13 +48,13 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
             spec.SetValue("Low Deviation", data.SortDataObj.MinValue - data.Nominal);
             spec.SetValue("High Deviation", data.SortDataObj.MaxValue - data.Nominal);
             spec.SetValue("Range", data.SortDataObj.MaxValue - data.SortDataObj.MinValue);
-            spec.SetValue("Mean", sum / ((double) count));
-            spec.SetValue("% Out Spec", (outOfSpec * 100.0) / ((double) count));
+            spec.SetValue("Mean", sum / count);
+            spec.SetValue("% Out Spec", (outOfSpec * 100.0) / count);
             spec.SetValue("Mean Deviation", spec.GetDoubleValue("Mean", 0.0) - data.Nominal);
             int index = count / 2;
             // For an even count the median is the mean of the two middle values; for example 4
             // values take the mean of indexes 1 and 2.
-            spec.SetValue("Median", (double) (((count % 2) != 0) ? data.SortDataObj.SortList[index].Data_Value.Value : ((data.SortDataObj.SortList[index].Data_Value.Value + data.SortDataObj.SortList[index - 1].Data_Value.Value) / 2.0)));
+            spec.SetValue("Median", ((count % 2) != 0) ? data.SortDataObj.SortList[index].Data_Value.Value : ((data.SortDataObj.SortList[index].Data_Value.Value + data.SortDataObj.SortList[index - 1].Data_Value.Value) / 2.0));
             if (count > 1)
             {
                 // The quartiles are picked by count % 4. For count 8, index is 2: Q1 is the mean
@@ -140,7 +140,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
                 // This is the sample variance from running sums: (Σx² − (Σx)²/n)/(n−1). For the
                 // values 1, 2 and 3 it is (14 − 12)/2 = 1. The square root is taken in the next
                 // step.
-                spec.SetValue("Sigma", (sumSquares - ((sum * sum) / ((double) count))) / ((double) (count - 1)));
+                spec.SetValue("Sigma", (sumSquares - ((sum * sum) / count)) / (count - 1));
             }
             else
             {
@@ -192,7 +192,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
                 }
                 // Only values that are present are counted. If there are none, the result is 0/0,
                 // which gives NaN rather than an exception.
-                mean = sum / ((double) count);
+                mean = sum / count;
             }
             return mean;
         }
@@ -216,8 +216,8 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
                 {
                     // Uses the same n−1 sample formula as the Sigma value above. With one value it
                     // divides 0 by 0 and gives NaN.
-                    std_dev = Math.Sqrt((sumSquares - ((sum * sum) / ((double) count))) / (count - 1));
-                    mean = sum / ((double) count);
+                    std_dev = Math.Sqrt((sumSquares - ((sum * sum) / count)) / (count - 1));
+                    mean = sum / count;
                 }
             }
         }
