@@ -265,11 +265,11 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
                     for (j = 0; j < _spcAttParams.RegOf1.Value; j++)
                     {
                         // Added for ticket No.58354
-                        if (GetValue(objList[(int)i + j]) < sigmaMinus2_1)
+                        if (GetValue(objList[i + j]) < sigmaMinus2_1)
                         {
                             inner2_3++;
                         }
-                        else if (GetValue(objList[(int)i + j]) > sigmaPlus2)
+                        else if (GetValue(objList[i + j]) > sigmaPlus2)
                         {
                             outer2_3++;
                         }
@@ -287,9 +287,9 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
                         {
                             for (j = 0; j < _spcAttParams.RegOf1.Value; j++)
                             {
-                                if (GetValue(objList[(int)i + j]) < sigmaMinus2_1)
+                                if (GetValue(objList[i + j]) < sigmaMinus2_1)
                                 {
-                                    AddReason(objList[(int)i + j], DBHandler.SPCCalculationParameters.Current.ControlTestParams.Test1);
+                                    AddReason(objList[i + j], DBHandler.SPCCalculationParameters.Current.ControlTestParams.Test1);
                                 }
                             }
                         }
@@ -298,9 +298,9 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
                         {
                             for (j = 0; j < _spcAttParams.RegOf1.Value; j++)
                             {
-                                if (GetValue(objList[(int)i + j]) > sigmaPlus2)
+                                if (GetValue(objList[i + j]) > sigmaPlus2)
                                 {
-                                    AddReason(objList[(int)i + j], DBHandler.SPCCalculationParameters.Current.ControlTestParams.Test1);
+                                    AddReason(objList[i + j], DBHandler.SPCCalculationParameters.Current.ControlTestParams.Test1);
                                 }
                             }
                         }
@@ -315,11 +315,11 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
                     for (j = 0; j < _spcAttParams.RegOf2.Value; j++)
                     {
                         // Added for ticket No.58354
-                        if (GetValue(objList[(int)i + j]) < sigmaMinus1_1)
+                        if (GetValue(objList[i + j]) < sigmaMinus1_1)
                         {
                             inner2_3++;
                         }
-                        else if (GetValue(objList[(int)i + j]) > sigmaPlus1)
+                        else if (GetValue(objList[i + j]) > sigmaPlus1)
                         {
                             outer2_3++;
                         }
@@ -337,9 +337,9 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
                         {
                             for (j = 0; j < _spcAttParams.RegOf2.Value; j++)
                             {
-                                if (GetValue(objList[(int)i + j]) < sigmaMinus1_1)
+                                if (GetValue(objList[i + j]) < sigmaMinus1_1)
                                 {
-                                    AddReason(objList[(int)i + j], DBHandler.SPCCalculationParameters.Current.ControlTestParams.Test2);
+                                    AddReason(objList[i + j], DBHandler.SPCCalculationParameters.Current.ControlTestParams.Test2);
                                 }
                             }
                         }
@@ -348,9 +348,9 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
                         {
                             for (j = 0; j < _spcAttParams.RegOf2.Value; j++)
                             {
-                                if (GetValue(objList[(int)i + j]) > sigmaPlus1)
+                                if (GetValue(objList[i + j]) > sigmaPlus1)
                                 {
-                                    AddReason(objList[(int)i + j], DBHandler.SPCCalculationParameters.Current.ControlTestParams.Test2);
+                                    AddReason(objList[i + j], DBHandler.SPCCalculationParameters.Current.ControlTestParams.Test2);
                                 }
                             }
                         }
@@ -365,11 +365,11 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
                     {
                         // Points exactly on CL count for neither side, so they neither extend nor
                         // break the run.
-                        if (GetValue(objList[(int)i + j]) < cl)
+                        if (GetValue(objList[i + j]) < cl)
                         {
                             inner2_3++;
                         }
-                        else if (GetValue(objList[(int)i + j]) > cl)
+                        else if (GetValue(objList[i + j]) > cl)
                         {
                             outer2_3++;
                         }
@@ -389,7 +389,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
                         }
 
                         // Only the last point of the run is flagged for test 3.
-                        AddReason(objList[(int)i + _spcAttParams.RegT3.Value - 1], DBHandler.SPCCalculationParameters.Current.ControlTestParams.Test3);
+                        AddReason(objList[i + _spcAttParams.RegT3.Value - 1], DBHandler.SPCCalculationParameters.Current.ControlTestParams.Test3);
                     }
                 }
                 // Test 4 needs RegT4 consecutive points inside the 1 sigma band, inclusive of its
@@ -399,7 +399,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
                     inner2_3 = 0;
                     for (j = 0; j < _spcAttParams.RegT4.Value; j++)
                     {
-                        if (GetValue(objList[(int)i + j]) < sigmaMinus1_1 || GetValue(objList[(int)i + j]) > sigmaPlus1)
+                        if (GetValue(objList[i + j]) < sigmaMinus1_1 || GetValue(objList[i + j]) > sigmaPlus1)
                         {
                             break;
                         }
@@ -417,7 +417,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
 
                         for (j = 0; j < _spcAttParams.RegT4.Value; j++)
                         {
-                            AddReason(objList[(int)i + j], DBHandler.SPCCalculationParameters.Current.ControlTestParams.Test4);
+                            AddReason(objList[i + j], DBHandler.SPCCalculationParameters.Current.ControlTestParams.Test4);
                         }
                     }
                 }
@@ -428,7 +428,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
                     {
                         // Test 5 stops at the first point inside the band, so all RegT5 points
                         // must lie outside it.
-                        if (GetValue(objList[(int)i + j]) >= sigmaMinus1_1 && GetValue(objList[(int)i + j]) <= sigmaPlus1)
+                        if (GetValue(objList[i + j]) >= sigmaMinus1_1 && GetValue(objList[i + j]) <= sigmaPlus1)
                         {
                             break;
                         }
@@ -446,7 +446,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
 
                         for (j = 0; j < _spcAttParams.RegT5.Value; j++)
                         {
-                            AddReason(objList[(int)i + j], DBHandler.SPCCalculationParameters.Current.ControlTestParams.Test5);
+                            AddReason(objList[i + j], DBHandler.SPCCalculationParameters.Current.ControlTestParams.Test5);
                         }
                     }
                 }
@@ -455,13 +455,13 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
                 {
                     // The direction comes from the first pair; a RegT6 below 2 would read past the
                     // window or leave the count at 2, so it is expected to be at least 2.
-                    direction = DPApplication.Sign(GetValue(objList[(int)i + 1]) - GetValue(objList[(int)i]));
+                    direction = DPApplication.Sign(GetValue(objList[i + 1]) - GetValue(objList[i]));
 
                     inner2_3 = 2;
                     for (j = 2; j < _spcAttParams.RegT6.Value; j++)
                     {
                         // Added for ticket No.58354
-                        tmp1 = DPApplication.Sign(GetValue(objList[(int)i + j]) - GetValue(objList[(int)i + j - 1]));
+                        tmp1 = DPApplication.Sign(GetValue(objList[i + j]) - GetValue(objList[i + j - 1]));
                         // Equal neighbours (sign 0) neither break nor count against the trend.
                         if (tmp1 != 0 && tmp1 != direction)
                         {
@@ -479,12 +479,12 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
                             _failures++;
                         }
 
-                        AddReason(objList[(int)i + _spcAttParams.RegT6.Value - 1], DBHandler.SPCCalculationParameters.Current.ControlTestParams.Test6);
+                        AddReason(objList[i + _spcAttParams.RegT6.Value - 1], DBHandler.SPCCalculationParameters.Current.ControlTestParams.Test6);
                     }
                 }
 
                 // A point on CL has sign 0, so moving onto or off CL also counts as a crossing.
-                tmp1 = DPApplication.Sign(GetValue(objList[(int)i]) - cl);
+                tmp1 = DPApplication.Sign(GetValue(objList[i]) - cl);
                 if (i == 0)
                 {
                     side = tmp1;
@@ -495,7 +495,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
                     side = tmp1;
                 }
 
-                if (GetValue(objList[(int)i]) <= sigmaPlus1 && GetValue(objList[(int)i]) >= sigmaMinus1_1)
+                if (GetValue(objList[i]) <= sigmaPlus1 && GetValue(objList[i]) >= sigmaMinus1_1)
                 {
                     samplesInside++;
                 }
@@ -585,14 +585,14 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
             {
                 swap = (int)_spcAttParams.RegT1.Value;
                 _spcAttParams.RegT1.Value = (int)_spcAttParams.RegOf1.Value;
-                _spcAttParams.RegOf1.Value = (int)swap;
+                _spcAttParams.RegOf1.Value = swap;
             }
 
             if (_spcAttParams.RegT2.Value > _spcAttParams.RegOf2.Value)
             {
                 swap = (int)_spcAttParams.RegT2.Value;
                 _spcAttParams.RegT2.Value = (int)_spcAttParams.RegOf2.Value;
-                _spcAttParams.RegOf2.Value = (int)swap;
+                _spcAttParams.RegOf2.Value = swap;
             }
 
             // Percentage thresholds are clamped to 0 to 100.
