@@ -250,7 +250,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
                         }
                         else
                         {
-                            // Fix for ticket no.35996 cpk values not matching between two charts
+                            // Recorded as passed so that cpk values match between two charts.
                             AddReason(objList[i], DBHandler.SPCCalculationParameters.Current.ControlTestParams.Test0, true);
                         }
                     }
@@ -264,7 +264,6 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
                     outer2_3 = 0;
                     for (j = 0; j < _spcAttParams.RegOf1.Value; j++)
                     {
-                        // Added for ticket No.58354
                         if (GetValue(objList[i + j]) < sigmaMinus2_1)
                         {
                             inner2_3++;
@@ -314,7 +313,6 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
                     outer2_3 = 0;
                     for (j = 0; j < _spcAttParams.RegOf2.Value; j++)
                     {
-                        // Added for ticket No.58354
                         if (GetValue(objList[i + j]) < sigmaMinus1_1)
                         {
                             inner2_3++;
@@ -460,7 +458,6 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
                     inner2_3 = 2;
                     for (j = 2; j < _spcAttParams.RegT6.Value; j++)
                     {
-                        // Added for ticket No.58354
                         tmp1 = DPApplication.Sign(GetValue(objList[i + j]) - GetValue(objList[i + j - 1]));
                         // Equal neighbours (sign 0) neither break nor count against the trend.
                         if (tmp1 != 0 && tmp1 != direction)

@@ -83,7 +83,6 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
             // one-sided adjustment must come after it.
             SetData();
 
-            // Added for ticket No.65840
             if (_chartData.IsOneSideSpecLimits &&
                 _xlcl < _chartData.Nominal && _chartData.SortDataObj.MinValue >= _chartData.Nominal)
             {
@@ -149,7 +148,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
                 _isTestFailed = !IsChartInControl();
             }
 
-            // Tickt No.46272 - Scaling issue in Statistics and Capability chart
+            // Scaling of the Statistics and Capability chart.
             _upperMin = _chartData.SortDataObj.MinValue;
             _upperMax = _chartData.SortDataObj.MaxValue;
             // Max and Min throw on an empty sequence, so at least one subgroup must exist here.

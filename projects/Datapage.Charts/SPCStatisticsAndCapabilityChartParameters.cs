@@ -91,49 +91,31 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
 
         #region public properties
 
-        /// <summary>
-        /// Ticket No.76785
-        /// </summary>
         public RegistryValue<Boolean> RegShowSubMeanRange
         {
             get { return _regShowSubMeanRange; }
         }
 
-        /// <summary>
-        /// Ticket No.76785
-        /// </summary>
         public RegistryValue<Boolean> RegShowIndMeanRange
         {
             get { return _regShowIndMeanRange; }
         }
 
-        /// <summary>
-        /// Ticket No.76785
-        /// </summary>
         public RegistryValue<Boolean> RegShowHighLowValue
         {
             get { return _regShowHighLowValue; }
         }
 
-        /// <summary>
-        /// Ticket No.76785
-        /// </summary>
         public RegistryValue<Boolean> RegShowSpecLimits
         {
             get { return _regShowSpecLimits; }
         }
 
-        /// <summary>
-        /// Ticket No.76785
-        /// </summary>
         public RegistryValue<Boolean> RegShowSkewnessKurtosis
         {
             get { return _regShowSkewnessKurtosis; }
         }
 
-        /// <summary>
-        /// Ticket No.76785
-        /// </summary>
         public RegistryValue<Boolean> RegShowPcPercentNotCR
         {
             get { return _regShowPcPercentNotCR; }
