@@ -85,11 +85,11 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
                 // Starting guess (k - 0.3175)/(n + 0.365). It is then refined by one Newton step
                 // on Betainc, which returns the regularised incomplete beta minus 0.5, so its root
                 // is the median.
-                double x = ((double)k - 0.3175) / (size + 0.365);
+                double x = (k - 0.3175) / (size + 0.365);
 
                 // The divisor is the beta density at x. size * temp_size equals 1/B(k, n-k+1), so
                 // the Newton step does not need to call Lgamma.
-                x -= Betainc(x, k, (double)(size - k + 1.0)) / (size * temp_size * Math.Pow(1.0 - x, (size - k)) * Math.Pow(x, (k - 1.0)));
+                x -= Betainc(x, k, size - k + 1.0) / (size * temp_size * Math.Pow(1.0 - x, (size - k)) * Math.Pow(x, (k - 1.0)));
 
                 tmed_array[k - 1] = x;
                 tmed_array[size - k] = 1.0 - x;
@@ -654,7 +654,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
         /// </summary>
         public static double TestRayleigh(List<Transaction_Data> sort, List<double> tmed, double mean, double sigma, SPCDistribution dist)
         {
-            double num = (double)sort.Count;
+            double num = sort.Count;
             if (num < 2)
                 return 0.0;
 
@@ -891,7 +891,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
                 lgam_table[j] = Math.Exp(lgam_res);
             }
             // The factor 1 - n^(-1/shape) links the expected minimum of n samples to the mean.
-            double result = (1.0 - Math.Pow((double)count, -1.0 / du)) * lgam_table[0];
+            double result = (1.0 - Math.Pow(count, -1.0 / du)) * lgam_table[0];
             double f_a = v - ((lgam_table[1] - SQR(lgam_table[0])) / SQR(result));
 
             for (j = 0; j < 3; ++j)
@@ -900,7 +900,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
                 lgam_table[j] = Math.Exp(lgam_res);
             }
 
-            result = (1.0 - Math.Pow((double)count, -1.0 / dl)) * lgam_table[0];
+            result = (1.0 - Math.Pow(count, -1.0 / dl)) * lgam_table[0];
             double f_b = v - (lgam_table[1] - SQR(lgam_table[0])) / SQR(result);
 
             // root not in bounds
@@ -915,7 +915,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
                     double lgam_res = Lgamma(((j + 1.0) / inter_res) + 1.0);
                     lgam_table[j] = Math.Exp(lgam_res);
                 }
-                result = (1.0 - Math.Pow((double)count, -1.0 / inter_res)) * lgam_table[0];
+                result = (1.0 - Math.Pow(count, -1.0 / inter_res)) * lgam_table[0];
                 double f_res = v - (lgam_table[1] - SQR(lgam_table[0])) / SQR(result);
 
                 if (f_res * f_b <= 0.0)
@@ -958,9 +958,9 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
 
             double tmp = sort[0].Data_Value.HasValue ? sort[0].Data_Value.GetValueOrDefault() : 0.0;
             p0 = (tmp *
-                   (sort[(int)(count - 1)].Data_Value.HasValue ? sort[(int)(count - 1)].Data_Value.GetValueOrDefault() : 0.0) -
+                   (sort[count - 1].Data_Value.HasValue ? sort[count - 1].Data_Value.GetValueOrDefault() : 0.0) -
                    SQR(sort[1].Data_Value.HasValue ? sort[1].Data_Value.GetValueOrDefault() : 0.0)) / ((sort[0].Data_Value.HasValue ? sort[0].Data_Value.GetValueOrDefault() : 0.0) +
-                   (sort[(int)(count - 1)].Data_Value.HasValue ? sort[(int)(count - 1)].Data_Value.GetValueOrDefault() : 0.0) - 2.0 * (sort[1].Data_Value.HasValue ? sort[1].Data_Value.GetValueOrDefault() : 0.0));
+                   (sort[count - 1].Data_Value.HasValue ? sort[count - 1].Data_Value.GetValueOrDefault() : 0.0) - 2.0 * (sort[1].Data_Value.HasValue ? sort[1].Data_Value.GetValueOrDefault() : 0.0));
 
             p1 = (sort[(int)(0.63 * count)].Data_Value.HasValue ? sort[(int)(0.63 * count)].Data_Value.GetValueOrDefault() : 0.0) - p0;
 
@@ -996,7 +996,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
                     return (Z1[mid]);
             }
 
-            double d1 = ((double)(n - knumb[bot])) / ((double)(knumb[top] - knumb[bot]));
+            double d1 = ((double)(n - knumb[bot])) / (knumb[top] - knumb[bot]);
 
             return ((1.0 - d1) * Z1[bot] + d1 * Z1[top]);
         }
