@@ -276,7 +276,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
                 y1 = ValueToPixel(bellCurvePoints[p].Y, _szGeneral.Height, 0, yMax);
 
                 bellCurve.AddNode(new ChartPoint(new Point(x1, y1), ChartPoint.MarkerTypes.NONE, Colors.Transparent,
-                    bellCurvePoints[p].X, bellCurvePoints[p].Y, null, null, (object)null));
+                    bellCurvePoints[p].X, bellCurvePoints[p].Y, null, null, null));
             }
 
             // Adding the bell curve chart to front so that the bell curve displays on top of the column charts
@@ -322,9 +322,9 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
                             point2.Y = _szGeneral.Height * .75;
 
                             cPLSL.AddNode(new ChartPoint(point1, ChartPoint.MarkerTypes.NONE, Colors.Transparent,
-                                _math.ChartData.LSL, 0.0, null, null, (object)null));
+                                _math.ChartData.LSL, 0.0, null, null, null));
                             cPLSL.AddNode(new ChartPoint(point2, ChartPoint.MarkerTypes.NONE, Colors.Transparent,
-                                _math.ChartData.LSL, double.NaN, DPApplication.GetValueString(_math.ChartData.LSL), null, (object)null));
+                                _math.ChartData.LSL, double.NaN, DPApplication.GetValueString(_math.ChartData.LSL), null, null));
                             (cPLSL.Nodes.LastOrDefault() as ChartPoint).TextOnPoint = "LSL";
                             // Adding the Lower Specification Limit Column Chart Primitive to the list
                             _primitiveList.Add(cPLSL);
@@ -351,9 +351,9 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
                             point2.Y = _szGeneral.Height * .75;
 
                             cPUSL.AddNode(new ChartPoint(point1, ChartPoint.MarkerTypes.NONE, Colors.Transparent,
-                                _math.ChartData.USL, double.NaN, null, null, (object)null));
+                                _math.ChartData.USL, double.NaN, null, null, null));
                             cPUSL.AddNode(new ChartPoint(point2, ChartPoint.MarkerTypes.NONE, Colors.Transparent,
-                                _math.ChartData.USL, double.NaN, DPApplication.GetValueString(_math.ChartData.USL), null, (object)null));
+                                _math.ChartData.USL, double.NaN, DPApplication.GetValueString(_math.ChartData.USL), null, null));
                             (cPUSL.Nodes.LastOrDefault() as ChartPoint).TextOnPoint = "USL";
                             // Adding the Upper Specification Limit Column Chart Primitive to the list
                             _primitiveList.Add(cPUSL);
@@ -386,9 +386,9 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
                             point2.Y = _szGeneral.Height * .75;
 
                             cPUCL.AddNode(new ChartPoint(point1, ChartPoint.MarkerTypes.NONE, Colors.Transparent,
-                                _math.UCL, 0.0, null, null, (object)null));
+                                _math.UCL, 0.0, null, null, null));
                             cPUCL.AddNode(new ChartPoint(point2, ChartPoint.MarkerTypes.NONE, Colors.Transparent,
-                                _math.UCL, double.NaN, DPApplication.GetValueString(_math.UCL), null, (object)null));
+                                _math.UCL, double.NaN, DPApplication.GetValueString(_math.UCL), null, null));
                             (cPUCL.Nodes.LastOrDefault() as ChartPoint).TextOnPoint = "UCL";
                             // Adding the Upper Control Limit Column Chart Primitive to the list
                             _primitiveList.Add(cPUCL);
@@ -415,9 +415,9 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
                             point2.Y = _szGeneral.Height * .75;
 
                             cPLCL.AddNode(new ChartPoint(point1, ChartPoint.MarkerTypes.NONE, Colors.Transparent,
-                                _math.LCL, 0.0, null, null, (object)null));
+                                _math.LCL, 0.0, null, null, null));
                             cPLCL.AddNode(new ChartPoint(point2, ChartPoint.MarkerTypes.NONE, Colors.Transparent,
-                                _math.LCL, double.NaN, DPApplication.GetValueString(_math.LCL), null, (object)null));
+                                _math.LCL, double.NaN, DPApplication.GetValueString(_math.LCL), null, null));
                             (cPLCL.Nodes.LastOrDefault() as ChartPoint).TextOnPoint = "LCL";
                             // Adding the Lower Control Limit Column Chart Primitive to the list
                             _primitiveList.Add(cPLCL);
@@ -449,9 +449,9 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
                             point2.Y = _szGeneral.Height * .75;
 
                             cPNOM.AddNode(new ChartPoint(point1, ChartPoint.MarkerTypes.NONE, Colors.Transparent,
-                                _math.ChartData.Nominal, 0.0, null, null, (object)null));
+                                _math.ChartData.Nominal, 0.0, null, null, null));
                             cPNOM.AddNode(new ChartPoint(point2, ChartPoint.MarkerTypes.NONE, Colors.Transparent,
-                                _math.ChartData.Nominal, double.NaN, DPApplication.GetValueString(_math.ChartData.Nominal), null, (object)null));
+                                _math.ChartData.Nominal, double.NaN, DPApplication.GetValueString(_math.ChartData.Nominal), null, null));
                             (cPNOM.Nodes.LastOrDefault() as ChartPoint).TextOnPoint = "NOM";
                             // Adding the Nominal Column Chart Primitive to the list
                             _primitiveList.Add(cPNOM);
@@ -483,9 +483,9 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
                             point2.Y = _szGeneral.Height * .75;
 
                             cPMEAN.AddNode(new ChartPoint(point1, ChartPoint.MarkerTypes.NONE, Colors.Transparent,
-                                _math.Mean, 0.0, null, null, (object)null));
+                                _math.Mean, 0.0, null, null, null));
                             cPMEAN.AddNode(new ChartPoint(point2, ChartPoint.MarkerTypes.NONE, Colors.Transparent,
-                                _math.Mean, double.NaN, DPApplication.GetValueString(_math.Mean), null, (object)null));
+                                _math.Mean, double.NaN, DPApplication.GetValueString(_math.Mean), null, null));
                             (cPMEAN.Nodes.LastOrDefault() as ChartPoint).TextOnPoint = "MEAN";
                             // Adding the Mean Column Chart Primitive to the list
                             _primitiveList.Add(cPMEAN);
@@ -525,9 +525,9 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
                             point2.Y = _szGeneral.Height * .75;
 
                             cPMinSIGMA.AddNode(new ChartPoint(point1, ChartPoint.MarkerTypes.NONE, Colors.Transparent,
-                                baseValue, 0.0, null, null, (object)null));
+                                baseValue, 0.0, null, null, null));
                             cPMinSIGMA.AddNode(new ChartPoint(point2, ChartPoint.MarkerTypes.NONE, Colors.Transparent,
-                                baseValue, double.NaN, DPApplication.GetValueString(baseValue), null, (object)null));
+                                baseValue, double.NaN, DPApplication.GetValueString(baseValue), null, null));
                             (cPMinSIGMA.Nodes.LastOrDefault() as ChartPoint).TextOnPoint = "-" + s + "s";
                             // Adding the Minimum Sigma Column Chart Primitive to the list
                             _primitiveList.Add(cPMinSIGMA);
@@ -553,9 +553,9 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
                             point2.Y = _szGeneral.Height * .75;
 
                             cPMaxSIGMA.AddNode(new ChartPoint(point1, ChartPoint.MarkerTypes.NONE, Colors.Transparent,
-                                baseValue, 0.0, null, null, (object)null));
+                                baseValue, 0.0, null, null, null));
                             cPMaxSIGMA.AddNode(new ChartPoint(point2, ChartPoint.MarkerTypes.NONE, Colors.Transparent,
-                                baseValue, double.NaN, DPApplication.GetValueString(baseValue), null, (object)null));
+                                baseValue, double.NaN, DPApplication.GetValueString(baseValue), null, null));
                             (cPMaxSIGMA.Nodes.LastOrDefault() as ChartPoint).TextOnPoint = s + "s";
                             // Adding the Maximum Sigma Column Chart Primitive to the list
                             _primitiveList.Add(cPMaxSIGMA);
