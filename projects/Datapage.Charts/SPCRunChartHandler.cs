@@ -133,7 +133,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
                         }
 
                         ChartPoint ptObj = new ChartPoint(new Point(xPos, yPos), markerType, color,
-                            (double)i,
+                            i,
                             yValue, textOnPoint, DPApplication.GetValueString(yValue), _chartData.FullMeasuredTDList[i]);
 
                         // This overwrites the text passed to the constructor, so the point shows

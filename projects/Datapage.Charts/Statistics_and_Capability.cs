@@ -218,7 +218,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
 
         public static System.Windows.Media.Color ColorOutOfTolerance
         {
-            get { return System.Windows.Media.Color.FromRgb((byte)255, (byte)0, (byte)0); }
+            get { return System.Windows.Media.Color.FromRgb(255, 0, 0); }
         }
 
         public static System.Windows.Media.Color ColorExclude
@@ -228,7 +228,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
 
         public static System.Windows.Media.Color ColorOutOfControl
         {
-            get { return System.Windows.Media.Color.FromRgb((byte)214, (byte)186, (byte)16); }
+            get { return System.Windows.Media.Color.FromRgb(214, 186, 16); }
         }
 
         #endregion
