@@ -332,7 +332,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
             }
             foreach (IRegistryValue value in _values)
             {
-                (value as ISerializableObject).Save(serializerNode);
+                value.Save(serializerNode);
             }
         }
 
@@ -343,7 +343,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
         {
             foreach (IRegistryValue value in _values)
             {
-                (value as ISerializableObject).Load(serializerNode);
+                value.Load(serializerNode);
             }
             foreach (DPRegister register in _subRegisters)
             {

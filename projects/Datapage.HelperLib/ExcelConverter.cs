@@ -44,7 +44,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
         {
             // Reads the letters as base-26 digits with A=1. For example, "AB" gives 1*26 + 2 = 28.
             int sum = colName.ToUpper().ToCharArray()
-                .Select(c => (int)c - (int)'A' + 1)
+                .Select(c => c - 'A' + 1)
                 .Reverse()
                 .Select((v, i) => v * (int)Math.Pow(26, i))
                .Sum();

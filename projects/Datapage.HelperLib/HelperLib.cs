@@ -423,7 +423,7 @@ namespace OS
             // relativeTo's coordinate space, including DPI scaling, and needs relativeTo to be
             // connected to a presentation source.
             GetCursorPos(ref mouse);
-            return relativeTo.PointFromScreen(new System.Windows.Point((double)mouse.X, (double)mouse.Y));
+            return relativeTo.PointFromScreen(new System.Windows.Point(mouse.X, mouse.Y));
         }
     }
 }

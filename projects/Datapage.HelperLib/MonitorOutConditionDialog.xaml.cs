@@ -38,11 +38,11 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
             if (_regOutCondition == null)
                 return;
             // If no radio button is checked, BindingValue keeps its previous value.
-            if ((bool)(rbMean.IsChecked ?? false))
+            if (rbMean.IsChecked ?? false)
                 _regOutCondition.BindingValue=OutConditions.Mean;
-            else if ((bool)(rbAny.IsChecked ?? false))
+            else if (rbAny.IsChecked ?? false)
                 _regOutCondition.BindingValue = OutConditions.Any;
-            else if ((bool)(rbLast.IsChecked ?? false))
+            else if (rbLast.IsChecked ?? false)
                 _regOutCondition.BindingValue = OutConditions.Last;
         }
         #endregion
