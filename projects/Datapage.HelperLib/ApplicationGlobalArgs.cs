@@ -172,8 +172,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
             string bots = String.Format("{0:f2}", th.Bottom);
             // Order is left:top:right:bottom, and colons stay clear of a comma decimal separator.
             // Thickness(1,2,3,4) gives "1.00:2.00:3.00:4.00".
-            string ret = lefts + ":" + tops + ":" + rights + ":" + bots;
-            return ret;
+            return lefts + ":" + tops + ":" + rights + ":" + bots;
         }
 
         object System.Windows.Data.IValueConverter.ConvertBack(object o, Type type,
@@ -201,8 +200,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
             ColorItem ci = (ColorItem)o;
             if (o == null) return null;
 
-            SolidColorBrush sb = ci.Brush;
-            return sb;
+            return ci.Brush;
         }
         object System.Windows.Data.IValueConverter.ConvertBack(object o, Type type,
           object parameter, System.Globalization.CultureInfo culture)

@@ -965,8 +965,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
             if (strm != null)
             {
                 ImageSourceConverter converter = new ImageSourceConverter();
-                ImageSource imgSrc = (ImageSource)converter.ConvertFrom(strm);
-                return imgSrc;
+                return (ImageSource)converter.ConvertFrom(strm);
             }
 
             return null;
@@ -1544,8 +1543,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
                 // Directory of the assembly that contains this class, which need not be the entry
                 // executable's.
                 Assembly thisExe = System.Reflection.Assembly.GetExecutingAssembly();
-                string path = System.IO.Path.GetDirectoryName(thisExe.Location);
-                return path;
+                return System.IO.Path.GetDirectoryName(thisExe.Location);
             }
         }
 

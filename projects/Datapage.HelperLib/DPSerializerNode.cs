@@ -243,8 +243,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
             }
             
 
-            string fullName = nsName + "." + localName;
-            return fullName;
+            return nsName + "." + localName;
         }
 
         public void SaveGlobalObject(String xName, Object globalObject)

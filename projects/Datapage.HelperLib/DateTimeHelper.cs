@@ -30,8 +30,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
 		public static DateTime GetLastDayOfWeek(DateTime dayInWeek, CultureInfo cultureInfo)
 		{
 			DateTime firstDayInWeek = GetFirstDayOfWeek(dayInWeek, cultureInfo);
-			DateTime lastDayInWeek = firstDayInWeek.AddDays(6);
-			return lastDayInWeek;
+			return firstDayInWeek.AddDays(6);
 		}
 		public static DateTime GetFirstDayOfMonth(DateTime dayInMonth)
 		{
@@ -42,8 +41,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
 			DateTime firstDayInMonth = GetFirstDayOfMonth(dayInMonth);
 			// Taking the first of next month minus one day covers 28- to 31-day months and leap
 			// years. For example, any day in April gives April 30.
-			DateTime lastDayInMonth = firstDayInMonth.AddMonths(1).AddDays(-1);
-			return lastDayInMonth;
+			return firstDayInMonth.AddMonths(1).AddDays(-1);
 		}
 	}
 	

@@ -259,8 +259,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
         /// </summary>
         public static IEnumerable<object> GetItemsCollection(string parentName)
         {
-            var subitems = (from item in items where item.ParentName == parentName select item.ItemName).Distinct();
-            return subitems;
+            return (from item in items where item.ParentName == parentName select item.ItemName).Distinct();
         }
 
         /// <summary>

@@ -15,8 +15,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
 
         private static ICollection<string> GetDefaultStatistic()
         {
-            var defaultStatistic = new List<string>();
-            return defaultStatistic;
+            return new List<string>();
         }
 
         private static readonly ICollection<LanuageInfo> _defaultLanguage = GetDefaultLanguage();

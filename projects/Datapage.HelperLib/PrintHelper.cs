@@ -117,8 +117,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
             tg.Children.Add(st);
             Size fitSize = new Size(capabilities.PageImageableArea.ExtentWidth, capabilities.PageImageableArea.ExtentHeight);
             printableCanvas.Measure(fitSize);
-            Canvas whole = CreatePaper(capabilities, printableCanvas);
-            return whole;
+            return CreatePaper(capabilities, printableCanvas);
         }
 
         public static Canvas CreatePaper(PrintCapabilities capabilities, Canvas printCanvas)

@@ -28,8 +28,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
                     return false;
 
                 bool result = (bool)value;
-                bool ret = !result;
-                return ret;
+                return !result;
             }
 
             catch (Exception ex)
@@ -115,9 +114,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
             double? min = values[1] as double?;
             double? max = values[2] as double?;
 
-            bool result = (((value * 2) >= (max - min)) == true);
-
-            return result;
+            return (((value * 2) >= (max - min)) == true);
         }
         public object[] ConvertBack(object value, Type[] targetTypes, object parameter, CultureInfo culture)
         {

@@ -91,8 +91,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
             if (parent == null) { return null; }
 
             name = GetLegalString(name);
-            XElement node = parent.Element(name);
-            return node;
+            return parent.Element(name);
         } // End of FindElement()
 
         /// <summary>
@@ -129,8 +128,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
             name = GetLegalString(name);
 
             // ToList takes a snapshot, so later edits to the tree do not change the returned list.
-            List<XElement> nodes = parent.Elements(name).ToList();
-            return nodes;
+            return parent.Elements(name).ToList();
         } // End of FindElements()
 
         /// <summary>
@@ -306,8 +304,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
             if (node == null) { return null; }
             attrName = GetLegalString(attrName);
 
-            XAttribute att = node.Attribute(attrName);
-            return att;
+            return node.Attribute(attrName);
         } // End of FindAttribute()
 
         /// <summary>
