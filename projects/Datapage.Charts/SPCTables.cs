@@ -32,7 +32,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
             // Past the table, A2 falls back to 3/sqrt(n); for n = 36 that gives 0.5.
             if (size > 25)
             {
-                return (double)3.0 / Math.Sqrt(size);
+                return 3.0 / Math.Sqrt(size);
             }
 
             return table_A2[size];
@@ -49,7 +49,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
             {
                 // Here size > 25, so c4(size) uses its closed-form approximation rather than the
                 // table.
-                return (double)3.0 / (c4(size) * Math.Sqrt(size));
+                return 3.0 / (c4(size) * Math.Sqrt(size));
             }
 
             return table_A3[size];
@@ -83,7 +83,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
             {
                 // For n = 26, c4 ≈ 0.9901 and sqrt(50) ≈ 7.071, giving about 1.43, which continues
                 // the table's 1.435 at 25.
-                return (double)1.0 + 3.0 / (c4(size) * Math.Sqrt(2.0 * (size - 1.0)));
+                return 1.0 + 3.0 / (c4(size) * Math.Sqrt(2.0 * (size - 1.0)));
             }
 
             return table_B4[size];
@@ -100,7 +100,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
             {
                 // The approximation is 4(n-1)/(4n-3). For n = 26 it gives 100/101 ≈ 0.9901, which
                 // continues the table's 0.9896 at 25.
-                return (double)4.0 * (size - 1.0) / (4.0 * size - 3.0);
+                return 4.0 * (size - 1.0) / (4.0 * size - 3.0);
             }
 
             return table_c4[size];
@@ -275,7 +275,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
             // recursive call passes CHI_05, so it ends after one level.
             if (prob == CHI.CHI_95)
             {
-                return (double)1.0 / lookf(CHI.CHI_05, v2, v1);
+                return 1.0 / lookf(CHI.CHI_05, v2, v1);
             }
             int y1 = 0, y2 = 0;
             double x1, x2, x, lowerRowLeft, lowerRowRight;
@@ -387,7 +387,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
             // row 1. For v = 30 with CHI_05 it gives about 43.5, against 43.8 in the table.
             u = (prnt != 0 ? -1.645 : 1.645) + Math.Sqrt(2 * v - 1.0);
 
-            return (double)0.5 * u * u;
+            return 0.5 * u * u;
         }
 
         /// <summary>
