@@ -305,17 +305,21 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
             // Only the editing copy is reset. Value is not changed until Submit runs.
             if (IsGenericType())
             {
-                (this.BindingValue as System.Collections.IList).Clear();
-
-                IEnumerator enumerator = (_defaultValue as IList).GetEnumerator();
-                while (enumerator.MoveNext())
-                {
-                    (this.BindingValue as IList).Add(enumerator.Current);
-                }
+                CopyItems(_defaultValue as IList, this.BindingValue as IList);
             }
             else
             {
                 BindingValue = _defaultValue;
+            }
+        }
+
+        // Replaces the items of a list copy with those of another list; the instance is kept.
+        private static void CopyItems(IList source, IList target)
+        {
+            target.Clear();
+            foreach (object item in source)
+            {
+                target.Add(item);
             }
         }
 
@@ -325,13 +329,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
             // is not called, so no "Value" change notification is raised for lists.
             if (IsGenericType())
             {
-                (this.Value as System.Collections.IList).Clear();
-
-                IEnumerator enumerator = (_bindingValue as IList).GetEnumerator();
-                while (enumerator.MoveNext())
-                {
-                    (this.Value as IList).Add(enumerator.Current);
-                }
+                CopyItems(_bindingValue as IList, this.Value as IList);
             }
             else
             {
@@ -379,19 +377,8 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
                     // instance's own lists.
                     if (IsGenericType())
                     {
-                        (_bindingValue as IList).Clear();
-                        IEnumerator bindingEnumerator = (ref1._bindingValue as IList).GetEnumerator();
-                        while (bindingEnumerator.MoveNext())
-                        {
-                            (_bindingValue as IList).Add(bindingEnumerator.Current);
-                        }
-
-                        (_value as IList).Clear();
-                        IEnumerator valueEnumerator = (ref1._value as IList).GetEnumerator();
-                        while (valueEnumerator.MoveNext())
-                        {
-                            (_value as IList).Add(valueEnumerator.Current);
-                        }
+                        CopyItems(ref1._bindingValue as IList, _bindingValue as IList);
+                        CopyItems(ref1._value as IList, _value as IList);
 
                         SendPropertyChanged("BindingValue");
                         SendPropertyChanged("Value");
