@@ -35,18 +35,8 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
         private static System.TimeSpan waitTime = new System.TimeSpan(0, 0, 0, 3);
 
 
-        public IP()
+        public IP() : this("192.168.1.254")
         {
-            ipAddress = "192.168.1.254";
-            myIpAddress = "192.168.1.104";
-
-            GetMacAddress();
-
-            hostIPAddress = System.Net.IPAddress.Parse(ipAddress);
-            clientIPAddress = System.Net.IPAddress.Parse(myIpAddress);
-
-            hostPoint = new IPEndPoint(hostIPAddress, 0);
-            clientPoint = new IPEndPoint(clientIPAddress, 0);
         }
         public IP(string IPAddress)
         {
@@ -62,31 +52,12 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
             clientPoint = new IPEndPoint(clientIPAddress, 0);
         }
 
-        public IP(System.Net.IPAddress IPAddress)
+        public IP(System.Net.IPAddress IPAddress) : this(IPAddress.ToString())
         {
-            ipAddress = IPAddress.ToString();
-            myIpAddress = "192.168.1.104";
-
-            GetMacAddress();
-
-            hostIPAddress = System.Net.IPAddress.Parse(ipAddress);
-            clientIPAddress = System.Net.IPAddress.Parse(myIpAddress);
-
-            hostPoint = new IPEndPoint(hostIPAddress, 0);
-            clientPoint = new IPEndPoint(clientIPAddress, 0);
         }
 
-        public IP(System.Net.IPHostEntry IPAddress)
+        public IP(System.Net.IPHostEntry IPAddress) : this(IPAddress.AddressList[0].ToString())
         {
-            ipAddress = IPAddress.AddressList[0].ToString();
-            myIpAddress = "192.168.1.104";
-            GetMacAddress();
-
-            hostIPAddress = System.Net.IPAddress.Parse(ipAddress);
-            clientIPAddress = System.Net.IPAddress.Parse(myIpAddress);
-
-            hostPoint = new IPEndPoint(hostIPAddress, 0);
-            clientPoint = new IPEndPoint(clientIPAddress, 0);
         }
 
         public void GetMacAddress()
