@@ -249,6 +249,12 @@ public class RENVATECSettings
 		}
         return strValue;
     }
+    // The key's text, or pstrDefault when there is no settings document or no such key.
+    private string GetRENVATECSettingsKey(string pstrSettingKey, string pstrDefault)
+    {
+        XmlNode objSKeyNode = RENVATECSettingsDOM == null ? null : RENVATECSettingsDOM.SelectSingleNode(pstrSettingKey);
+        return objSKeyNode == null ? pstrDefault : objSKeyNode.InnerText;
+    }
     public void SetRENVATECSettingsKey(string pstrSettingKey, string pstrKeyValue)
     {
         //Get Key Node
@@ -286,41 +292,27 @@ public class RENVATECSettings
         switch (key)
         {
             case "SPFDocState":
-                strValue = "e1DocStateISSUED";
                 // A key present in the file but left empty returns empty, not the default; the
                 // default survives when the key is missing.
-                if (RENVATECSettingsDOM != null && RENVATECSettingsDOM.SelectSingleNode(".//CADLoaderSettings/SPFDocState") != null)
-                    strValue = GetRENVATECSettingsKey(".//CADLoaderSettings/SPFDocState");
+                strValue = GetRENVATECSettingsKey(".//CADLoaderSettings/SPFDocState", "e1DocStateISSUED");
                 break;
             case "RevisionScheme":
-                strValue = "RS_RevA01";
-                if (RENVATECSettingsDOM != null && RENVATECSettingsDOM.SelectSingleNode(".//CADLoaderSettings/RevisionScheme") != null)
-                    strValue = GetRENVATECSettingsKey(".//CADLoaderSettings/RevisionScheme");
+                strValue = GetRENVATECSettingsKey(".//CADLoaderSettings/RevisionScheme", "RS_RevA01");
                 break;
             case "OwningGroup":
-                strValue = "DAG_ENGINEER";
-                if (RENVATECSettingsDOM != null && RENVATECSettingsDOM.SelectSingleNode(".//CADLoaderSettings/OwningGroup") != null)
-                    strValue = GetRENVATECSettingsKey(".//CADLoaderSettings/OwningGroup");
+                strValue = GetRENVATECSettingsKey(".//CADLoaderSettings/OwningGroup", "DAG_ENGINEER");
                 break;
             case "SPFRevState":
-                strValue = "e1CURRENT";
-                if (RENVATECSettingsDOM != null && RENVATECSettingsDOM.SelectSingleNode(".//CADLoaderSettings/SPFRevState") != null)
-                    strValue = GetRENVATECSettingsKey(".//CADLoaderSettings/SPFRevState");
+                strValue = GetRENVATECSettingsKey(".//CADLoaderSettings/SPFRevState", "e1CURRENT");
                 break;
             case "SPFClassifiedLevel1":
-                strValue = "DC_Document_category_1";
-                if (RENVATECSettingsDOM != null && RENVATECSettingsDOM.SelectSingleNode(".//CADLoaderSettings/SPFClassifiedLevel1") != null)
-                    strValue = GetRENVATECSettingsKey(".//CADLoaderSettings/SPFClassifiedLevel1");
+                strValue = GetRENVATECSettingsKey(".//CADLoaderSettings/SPFClassifiedLevel1", "DC_Document_category_1");
                 break;
             case "SPFClassifiedLevel2":
-                strValue = "DC_Metrology_Assembly_Documents_1";
-                if (RENVATECSettingsDOM != null && RENVATECSettingsDOM.SelectSingleNode(".//CADLoaderSettings/SPFClassifiedLevel2") != null)
-                    strValue = GetRENVATECSettingsKey(".//CADLoaderSettings/SPFClassifiedLevel2");
+                strValue = GetRENVATECSettingsKey(".//CADLoaderSettings/SPFClassifiedLevel2", "DC_Metrology_Assembly_Documents_1");
                 break;
             case "SPFPrimaryClassification":
-                strValue = "DC_Metrology_Assembly_Documents_1";
-                if (RENVATECSettingsDOM != null && RENVATECSettingsDOM.SelectSingleNode(".//CADLoaderSettings/SPFPrimaryClassification") != null)
-                    strValue = GetRENVATECSettingsKey(".//CADLoaderSettings/SPFPrimaryClassification");
+                strValue = GetRENVATECSettingsKey(".//CADLoaderSettings/SPFPrimaryClassification", "DC_Metrology_Assembly_Documents_1");
                 break;
             default:
                 // Any other key is passed on as an XPath expression, with no default.
