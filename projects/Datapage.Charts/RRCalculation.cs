@@ -398,13 +398,12 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
                     }
                 }
 
-                int newItemCount = 0;
                 var groupedWeekTransactions = g.GroupBy(p => CultureInfo.CurrentCulture.Calendar.GetWeekOfYear(p.Transaction_Date ?? DateTime.Now, CultureInfo.CurrentCulture.DateTimeFormat.CalendarWeekRule, CultureInfo.CurrentCulture.DateTimeFormat.FirstDayOfWeek));
                 foreach (var gw in groupedWeekTransactions)
                 {
                     // Bucket index is the week number relative to the start week plus the offset
                     // carried over from earlier years.
-                    newItemCount = gw.Key - sWeek + itemCount;
+                    int newItemCount = gw.Key - sWeek + itemCount;
                     if (newItemCount >= 0 && newItemCount < result.Count)
                     {
                         result[newItemCount].TransList.AddRange(gw);
