@@ -1085,6 +1085,9 @@ public partial class ProductDetailsBase : ProductsFormBase
                     break;
             }
             
+            // A download that failed on its worker thread was reported only to the wait dialog; it
+            // stops here, before FormResult.xml is written and the form is closed with OK.
+            if (mfrmWait.SubTaskException != null) throw mfrmWait.SubTaskException;
             
             //-- write
             dmDocumentProductsFormResult.AppendChild(nodProducts);

@@ -69,6 +69,24 @@ public class PlanAndRoutineFormTests
     }
 
     [Fact]
+    public void PlanDialog_OnAnAssembly_WhoseCADFileFailsToDownload_DoesNotCloseWithOK()
+    {
+        string name;
+        mobjSite.NewPart("Frame #", out name);
+        var adapter = mobjSite.HostLogin();
+        var insert = new FormDriver()
+            .On("ProductsFormWF", f => { FormDriver.SelectProduct(f, name); FormDriver.Click(f, "cmdPartInsert"); })
+            .On("ProductsFormCADInsert", f => { FormDriver.Control<TextBox>(f, "txtPartName").Text = name + "-Pin"; FormDriver.Control<TextBox>(f, "txtCADFile").Text = "/cad/pin.step"; FormDriver.ClickText(f, "OK"); });
+        adapter.CADInterfaceSaveFile(insert.Run(adapter.DisplayProducts), mobjSite.NewFile("pin.xml", "<AssemblyTree><Name>" + name + "-Pin</Name><Path>pin.cad</Path></AssemblyTree>"));
+
+        // The '#' in the CAD file's name ends its view URL early, so the file service answers 404.
+        var driver = new FormDriver().On("ProductsFormForPlan", f => { FormDriver.SelectProduct(f, name); FormDriver.Click(f, "cmdIPCreate"); });
+        Assert.Equal(string.Empty, driver.Run(adapter.DisplayProductsForPlan));
+        Assert.Contains(driver.Errors, e => e.Contains("404"));
+        adapter.Logout();
+    }
+
+    [Fact]
     public void RoutineDialog_CreatesAndAssignsARoutine_ThenPicksItForExecution()
     {
         string name;
