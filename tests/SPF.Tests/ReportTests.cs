@@ -51,8 +51,10 @@ public class ReportTests
         Assert.Equal(revisionId, qdas.GetPartFromReport(report).UID);
         Assert.Equal(new[] { "K0100 3" }, mobjSite.Contents(qdas.GetReportsForPart(revision).Cast<IObject>().Single()));
 
-        new QDASReportTemplateManager(adapter.LoginUser).CreateTemplateForPart("Template " + name, "", new FileInfo(mobjSite.NewFile("hub.def", "template")), revision);
+        var templates = new QDASReportTemplateManager(adapter.LoginUser);
+        templates.CreateTemplateForPart("Template " + name, "", new FileInfo(mobjSite.NewFile("hub.def", "template")), revision);
         var template = revision.IObject.GetEnd1Relationships().GetRels("RENVATECPartQDasReportTemplate").GetEnd2s().Cast<IObject>().Single();
+        Assert.Equal(template.UID, templates.QueryTemplates(revision.IObject, DateTime.Now.AddHours(-1), DateTime.Now.AddHours(1)).Cast<IObject>().Single().UID);
         var templateRevision = (ISPFDocumentRevision)((ISPFDocumentMaster)template.Interfaces["ISPFDocumentMaster"]).GetDocumentRevisions()[0].Interfaces["ISPFDocumentRevision"];
         Assert.Equal("Template " + name, template.Name);
         Assert.Equal("1", templateRevision.SPFMajorRevision);

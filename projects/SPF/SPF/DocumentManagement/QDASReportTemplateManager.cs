@@ -138,13 +138,13 @@ namespace SPF.DocumentManagement
             objDocumentContainer.Commit();
         }
 
-        public void QueryTemplatesForEnterprise(DateTime startDateTime, DateTime endDateTime, RENVATECSortOrder sortOrder = RENVATECSortOrder.ASC, string sortProperty = "CreationDate")
+        public IObjectDictionary QueryTemplatesForEnterprise(DateTime startDateTime, DateTime endDateTime, RENVATECSortOrder sortOrder = RENVATECSortOrder.ASC, string sortProperty = "CreationDate")
         {
-            QueryTemplates(GetConfigurationTop(), startDateTime, endDateTime, sortOrder, sortProperty);
+            return QueryTemplates(GetConfigurationTop(), startDateTime, endDateTime, sortOrder, sortProperty);
         }
 
         // Use this method to query report templates associated with factory or part
-        public void QueryTemplates(IObject relatedFactoryOrPart, DateTime startDateTime, DateTime endDateTime, RENVATECSortOrder sortOrder = RENVATECSortOrder.ASC, string sortProperty = "CreationDate")
+        public IObjectDictionary QueryTemplates(IObject relatedFactoryOrPart, DateTime startDateTime, DateTime endDateTime, RENVATECSortOrder sortOrder = RENVATECSortOrder.ASC, string sortProperty = "CreationDate")
         {
             IObjectDictionary objDocuments = null;
 
@@ -174,8 +174,9 @@ namespace SPF.DocumentManagement
             {
                 throw objServerRequest.GetFailureExceptions()[0];
             }
-            // The resulting container is held only in a local and not returned to the caller.
+            // The templates come back in the reply's container, which is returned to the caller.
             objDocuments = this.LoginUser.SPFSession.InstantiateContainer(objServerRequest.Response.SelectSingleNode("/Reply/Container"));
+            return objDocuments;
         }
 
         // Use this method to get the QDas report template document class.
