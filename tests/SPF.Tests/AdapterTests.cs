@@ -82,6 +82,26 @@ public class AdapterTests
     }
 
     [Fact]
+    public void AQueryFormValue_IsConvertedTheSame_WhenTheSearchRunsTwiceInACommaDecimalCulture()
+    {
+        var adapter = mobjSite.Login();
+        var doc = new System.Xml.XmlDocument();
+        doc.LoadXml("<Container><SPFSectionDisplayItem><IObject UID='DI1'/><ISPFDisplayItem DynScopedByClassDefUID='DOUBLE'/></SPFSectionDisplayItem>"
+            + "<PropertyDef><IObject UID='Weight'/></PropertyDef><Rel><IRel UID1='DI1' UID2='Weight'/></Rel></Container>");
+        var item = new SPFDisplayItem(adapter.SPFSession.InstantiateContainer(doc.DocumentElement)[0]) { NewValue = "1,5" };
+        var setQueryItems = typeof(SPFDisplayItem).GetMethod("SetQueryItems", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+        var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+        System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        try
+        {
+            for (int run = 0; run < 2; run++)
+                setQueryItems.Invoke(item, new object[] { null, null, new SPF.Client.Administration.QueryRequest(adapter.SPFSession, false), 0 });
+        }
+        finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
+        adapter.Logout();
+    }
+
+    [Fact]
     public void FeatureLicenceCheckOut_IsRefused()
     {
         var adapter = mobjSite.Login();

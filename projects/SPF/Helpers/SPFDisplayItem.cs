@@ -184,8 +184,7 @@ namespace Helpers
         /// </summary>
         public String NewValue
         {
-            // Set by the user interface; SetQueryItems may overwrite it with the converted
-            // invariant text.
+            // Set by the user interface; SetQueryItems reads it and leaves it as typed.
             get;
             set;
         }
@@ -283,18 +282,18 @@ namespace Helpers
                         // The UOM case differs from the default only in rejecting a leading space
                         // before the conversion.
                         SPF.Client.Schema.Interface.IObject propertyDefObject = ((SPF.Client.Schema.Model.StructuredObject)_spfDisplayItem.Children[0]).IObject;
-                        // The converted value replaces NewValue, so calling SetQueryItems again
-                        // converts the value that was already converted.
-                        NewValue = ConvertValueToInvariantFormat(NewValue, ISPFDisplayItem.DynScopedByClassDefUID, propertyDefObject);
-                        pobjQueryRequest.AddQueryProperty(propertyDefObject.UID, NewValue, "", pintComplexLevel);
+                        // NewValue keeps the typed text, so calling SetQueryItems again converts
+                        // the same text.
+                        string strInvariantValue = ConvertValueToInvariantFormat(NewValue, ISPFDisplayItem.DynScopedByClassDefUID, propertyDefObject);
+                        pobjQueryRequest.AddQueryProperty(propertyDefObject.UID, strInvariantValue, "", pintComplexLevel);
                     }
                     break;
                 default:
                     if (!string.IsNullOrEmpty(NewValue) && NewValue != "FALTA")
                     {
                         SPF.Client.Schema.Interface.IObject propertyDefObject = ((SPF.Client.Schema.Model.StructuredObject)_spfDisplayItem.Children[0]).IObject;
-                        NewValue = ConvertValueToInvariantFormat(NewValue, ISPFDisplayItem.DynScopedByClassDefUID, propertyDefObject);
-                        pobjQueryRequest.AddQueryProperty(propertyDefObject.UID, NewValue, "", pintComplexLevel);
+                        string strInvariantValue = ConvertValueToInvariantFormat(NewValue, ISPFDisplayItem.DynScopedByClassDefUID, propertyDefObject);
+                        pobjQueryRequest.AddQueryProperty(propertyDefObject.UID, strInvariantValue, "", pintComplexLevel);
                     }
                     break;
             }
