@@ -1128,9 +1128,9 @@ namespace Pulse
             }
             catch (Exception)
             {
-                // Failures here are logged as an exit only and then swallowed, so LoadHubs carries
-                // on and the band change is silently not stored.
+                // Failures are passed on through updateSensorBands to LoadHubs and its caller.
                 logger.LogPulseExit(methodName);
+                throw;
             }
             
         }
@@ -1166,6 +1166,7 @@ namespace Pulse
             catch (Exception)
             {
                 logger.LogPulseExit(methodName);
+                throw;
             }
             
         }
