@@ -1185,8 +1185,8 @@ namespace Pulse
 
                     foreach (RENVATECPulseEvent pulseEvent in events)
                     {
-                        // On Oracle the event time is truncated to whole seconds by TO_DATE. On
-                        // SQL Server it is sent as DateTime.ToString() in the current culture.
+                        // The event time is truncated to whole seconds: by TO_DATE on Oracle, by
+                        // the invariant ISO 8601 text on SQL Server.
                         string hubGuidString = getGuidForDatabase(hubGuid);
 
                         string query;
@@ -1214,7 +1214,7 @@ namespace Pulse
                             query = "insert into PULSE_EVENTS (EVENTID, GUID, DATE_TIME, DESCRIPTION, PARAM0, PARAM1, PARAM2, PARAM3, PARAM4, PARAM5) values ("
                             + pulseEvent.EventID + ", '"
                             + hubGuidString + "', '"
-                            + pulseEvent.TimeStamp + "', '"
+                            + pulseEvent.TimeStamp.ToString("s", CultureInfo.InvariantCulture) + "', '"
                             + escapeSqlValue(pulseEvent.EventDescription) + "', '"
                             + escapeSqlValue(pulseEvent.Param0) + "', '"
                             + escapeSqlValue(pulseEvent.Param1) + "', '"
