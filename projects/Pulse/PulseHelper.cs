@@ -1353,13 +1353,12 @@ namespace Pulse
                                 hubGuidString + "' " + eventQueryString;
                             if (startDate.HasValue)
                             {
-                                // startDate.ToString() on a nullable uses the current culture, not
-                                // InvariantCulture as in the Oracle branch.
-                                query = query + " and DATE_TIME >= '" + startDate.ToString() + "'";
+                                // Invariant ISO 8601 text, read the same under any culture.
+                                query = query + " and DATE_TIME >= '" + startDate.Value.ToString("s", CultureInfo.InvariantCulture) + "'";
                             }
                             if (endDate.HasValue)
                             {
-                                query = query + " and DATE_TIME <= '" + endDate.ToString() + "'";
+                                query = query + " and DATE_TIME <= '" + endDate.Value.ToString("s", CultureInfo.InvariantCulture) + "'";
                             }
                             query += " order by DATE_TIME desc";
                         }
