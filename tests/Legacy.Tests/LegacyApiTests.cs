@@ -232,6 +232,22 @@ namespace Legacy.Tests
         }
 
         [Fact]
+        public void RankedStatisticsOfAPartKeepFeaturesWithTheSameDimensionNameApart()
+        {
+            string cell = Cycle.NewCell();
+            for (int i = 0; i < 3; i++)
+            {
+                string xml = Cycle.Xml(cell, cell + "-" + i, stored.First.AddMinutes(i), "Ok", 0.01m * i);
+                string h1 = Regex.Match(xml, "<Feature .*</Feature>", RegexOptions.Singleline).Value;
+                api.insertXmlAfterMeasurement(Cycle.WithFeatures(xml, h1 + h1.Replace("<Name>H1</Name>", "<Name>H2</Name>").Replace("<ID>1</ID>", "<ID>2</ID>")));
+            }
+
+            var ranked = api.getRankedStatistics(cell, "PART-" + cell, StatisticsMode.Dimension, StatisticFocus.CP, 10, 5, out status, null);
+            Assert.Equal(new[] { "H1", "H2" }, ranked.Select(r => r.FeatureName).OrderBy(n => n));
+            Assert.All(ranked, r => Assert.Equal(3, r.CyclesFound));
+        }
+
+        [Fact]
         public void TopStatisticsOfACell()
         {
             int cycles, top;

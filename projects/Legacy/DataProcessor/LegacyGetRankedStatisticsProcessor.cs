@@ -403,14 +403,15 @@ namespace Legacy.DataProcessor
 
                     if (databaseConnection == "Oracle")
                     {
-                        // Rows come back ordered by dimension name, then by part id descending.
-                        // Grouping relies on this order, because all rows of one dimension name
-                        // must be adjacent. A numCycles of 0 (all cycles) leaves the rownum limit out.
-                        sqlQuery += "location = " + parameterPrefix + "cellName order by date_time desc)" + (numCycles > 0 ? " where rownum <= " + numCycles : "") + ") order by dimensions.name desc, feature.measured_parts_id desc";
+                        // Rows come back ordered by dimension name, then feature name, then by part
+                        // id descending. Grouping relies on this order, because all rows of one
+                        // feature's dimension must be adjacent. A numCycles of 0 (all cycles)
+                        // leaves the rownum limit out.
+                        sqlQuery += "location = " + parameterPrefix + "cellName order by date_time desc)" + (numCycles > 0 ? " where rownum <= " + numCycles : "") + ") order by dimensions.name desc, feature.name, feature.measured_parts_id desc";
                     }
                     else
                     {
-                        sqlQuery += "location = " + parameterPrefix + "cellName order by date_time desc) order by dimensions.name desc, feature.measured_parts_id desc";
+                        sqlQuery += "location = " + parameterPrefix + "cellName order by date_time desc) order by dimensions.name desc, feature.name, feature.measured_parts_id desc";
                     }
                     parameters.Add(new OAParameter { ParameterName = parameterPrefix + "cellName", Value = cell ?? string.Empty });
 
@@ -446,10 +447,10 @@ namespace Legacy.DataProcessor
         {
             try
             {
-                // Rows are grouped by dimension name only, in the order the query returns them.
-                // Rows with the same dimension name under different features fall into one group,
-                // and that group takes the feature name of its first row.
+                // Rows are grouped by feature and dimension name, in the order the query returns
+                // them, so dimensions of the same name under different features stay apart.
                 string currentDimension = null;
+                string currentFeature = null;
 
                 List<Statistics.Data> statisticsData = new List<Statistics.Data>();
 
@@ -457,7 +458,7 @@ namespace Legacy.DataProcessor
 
                 for (int i = 0; i < data.Count; i++)
                 {
-                    if (data[i].DimensionName != currentDimension)
+                    if (data[i].DimensionName != currentDimension || data[i].FeatureName != currentFeature)
                     {
                         // A finished group is kept only if it has at least one deviation and both
                         // tolerances. Otherwise the report engine would have nothing to compute
@@ -469,6 +470,7 @@ namespace Legacy.DataProcessor
                         }
                         tempData = new Statistics.Data();
                         currentDimension = data[i].DimensionName;
+                        currentFeature = data[i].FeatureName;
                         tempData.partName = part;
                         tempData.dimensionName = data[i].DimensionName;
                         tempData.featureName = data[i].FeatureName;
