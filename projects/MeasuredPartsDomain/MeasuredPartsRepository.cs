@@ -48,8 +48,8 @@ namespace MeasuredPartsDomain
                         measuredParts.DATE_TIME,
                         measuredParts.LOCATION
                     })
-                    .OrderByDescending(o => o.DATE_TIME)
-                    .Distinct().ToList();
+                    .Distinct()
+                    .OrderByDescending(o => o.DATE_TIME).ToList();
 
                 var transactions = new List<TransactionInfo>();
                 int count = 0;
