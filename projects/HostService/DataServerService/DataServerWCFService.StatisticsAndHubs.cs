@@ -477,6 +477,16 @@ namespace DataServerService
                 return result;
 
             }
+            catch (DataServerException e)
+            {
+                logger.LogError(e.Message, e);
+                logger.LogServiceAPIExit(logName);
+                logger.LogExit(logName);
+                var faultException = new DataServerDataContracts.DataServerFault();
+                faultException.Message = e.Message;
+                faultException.Status = e.status;
+                throw new FaultException<DataServerDataContracts.DataServerFault>(faultException);
+            }
             catch (Exception e)
             {
                 logger.LogError(LogStrings.GetTopStatisticsError, e);
