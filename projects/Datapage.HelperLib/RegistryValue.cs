@@ -224,7 +224,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
                             else if (type.IsAssignableFrom(typeof(List<Double>)))
                             {
                                 regValue = DPReg.GetValue(FullKey, _name, DPApplication.ConvertListToString(_defaultValue as List<Double>));
-                                Value = (T)(object)DPApplication.ConvertStringToIntList(regValue.ToString());
+                                Value = (T)(object)DPApplication.ConvertStringToDoubleList(regValue.ToString());
                             }
                         }
                         else

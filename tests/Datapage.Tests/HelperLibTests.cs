@@ -178,6 +178,24 @@ namespace Datapage.Tests
         }
 
         [Fact]
+        public void A_saved_list_of_doubles_loads_back()
+        {
+            string name = "Limits_" + Guid.NewGuid().ToString("N");
+            try
+            {
+                var saved = new RegistryValue<List<double>>(null, name, new List<double> { 1.5 });
+                saved.BindingValue.Add(2.25);
+                saved.Save();
+
+                Assert.Equal(new List<double> { 1.5, 2.25 }, new RegistryValue<List<double>>(null, name, new List<double> { 1.5 }).Value);
+            }
+            finally
+            {
+                DPReg.DeleteRegValue(null, name);
+            }
+        }
+
+        [Fact]
         public void Excel_config_lines_with_CRLF_keep_their_type()
         {
             var sheets = new List<ExcelSheet>();
