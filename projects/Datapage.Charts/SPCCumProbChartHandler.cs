@@ -112,10 +112,8 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.ChartsHandler
             if (_math.XIncr > 0.0)
             {
                 // The loop steps by twice XIncr, so every other increment gets a label. For
-                // example, XMin 0, XMax 10 and XIncr 1 give labels at 0, 2, 4, 6, 8 and 10. The
-                // test compares absolute values, so its result depends on the signs of XMin and
-                // XMax as well as their order.
-                for (double order = _math.XMin; Math.Abs(order) <= Math.Abs(_math.XMax); order += (2 * _math.XIncr))
+                // example, XMin 0, XMax 10 and XIncr 1 give labels at 0, 2, 4, 6, 8 and 10.
+                for (double order = _math.XMin; order <= _math.XMax; order += (2 * _math.XIncr))
                 {
                     pos = ValueToPixel(order, _szGeneral.Width, _math.XMin, _math.XMax);
                     SPCLabel label = new SPCLabel();
